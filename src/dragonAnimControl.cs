@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class dragonAnimControl : MonoBehaviour {
+	
+	public bool alive = false;
+	
+	public void munch()
+	{
+		if(alive)
+		{
+			GetComponent<soundControl>().playDist();
+		}
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class optionControl : MonoBehaviour{
+    public virtual void  Update (){
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class textMeshHandler : MonoBehaviour
+{
+	public Mesh[] textMeshArray;
+
+	public Texture[] textTextureArray;
+}
