@@ -1211,6 +1211,9 @@ public class mainControl : UnityEngine.MonoBehaviour {
             UnityEngine.Application.ExternalEval("window.open('http://www.girlsgogames.com/','GirlsGoGames')");
         }
     }
+    public virtual void gotoSelvaTor(){
+        UnityEngine.Application.ExternalEval("window.open('http://www.selvator.com/','SelvaTor')");
+    }
     public virtual void cheatActivated(){
         levelsUnlocked = 36;
         progress = 3;

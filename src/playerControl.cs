@@ -286,7 +286,7 @@ public class playerControl : MonoBehaviour
                         if (deathState == 7) num = 2;
                         screamCounter = 0;
                         ((levelControl) lControl.GetComponent(typeof(levelControl))).createText(
-                            screamArray[screamCurrent], transform.position.x, transform.position.z, 0f, 5f, 10,
+                            screamArray[screamCurrent], transform.position.x, transform.position.z, 0, 5f, 10,
                             "middle", 36, "pink", num);
                         screamCurrent++;
                         if (deathState == 1 && screamCurrent == 1) audio.Play();
