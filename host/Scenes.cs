@@ -19,11 +19,13 @@ public static partial class Scenes
 		Add("title", Title);
 		RegisterMenus();
 		RegisterLevels();
+		RegisterRace();
 		RegisterStory();
 	}
 
 	static partial void RegisterMenus();
 	static partial void RegisterLevels();
+	static partial void RegisterRace();
 	static partial void RegisterStory();
 
 	// MAIN comes first, in whichever scene the game starts.
