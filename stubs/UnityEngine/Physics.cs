@@ -36,9 +36,12 @@ namespace UnityEngine
 		{
 			min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
 			max = -min;
+			Transform t = transform;
+			Vector3 position = t.position, scale = t.lossyScale;
+			Quaternion rotation = t.rotation;
 			for (int i = 0; i < 8; i++)
 			{
-				Vector3 p = transform.TransformPoint(center + Vector3.Scale(size * 0.5f, new Vector3(i % 2 * 2 - 1, i / 2 % 2 * 2 - 1, i / 4 * 2 - 1)));
+				Vector3 p = position + rotation * Vector3.Scale(scale, center + Vector3.Scale(size * 0.5f, new Vector3(i % 2 * 2 - 1, i / 2 % 2 * 2 - 1, i / 4 * 2 - 1)));
 				min = new Vector3(Math.Min(min.x, p.x), Math.Min(min.y, p.y), Math.Min(min.z, p.z));
 				max = new Vector3(Math.Max(max.x, p.x), Math.Max(max.y, p.y), Math.Max(max.z, p.z));
 			}
@@ -126,15 +129,19 @@ namespace UnityEngine
 				if ((rb.constraints & RigidbodyConstraints.FreezePositionZ) != 0) rb.velocity.z = 0;
 				o.transform.position += rb.velocity * dt;
 			}
-			Collider[] all = Colliders().ToArray();
+			// Each collider's body and bounds once a step; pairs need a body on at least one side.
+			var all = Colliders().Select(c => { Vector3 min, max; c.Box(out min, out max); return (c: c, rb: c.attachedRigidbody, min: min, max: max); }).ToArray();
 			var now = new HashSet<(Collider, Collider)>();
 			var events = new List<Action>();
 			for (int i = 0; i < all.Length; i++)
-				for (int j = i + 1; j < all.Length; j++)
+			{
+				if (!all[i].rb) continue;
+				for (int j = 0; j < all.Length; j++)
 				{
-					Collider a = all[i], b = all[j];
-					Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
-					if (!ra && !rb || ra == rb) continue;
+					if (j == i || all[j].rb && j < i || all[j].rb == all[i].rb) continue;
+					if (all[i].min.x > all[j].max.x || all[i].max.x < all[j].min.x || all[i].min.z > all[j].max.z || all[i].max.z < all[j].min.z
+						|| all[i].min.y > all[j].max.y || all[i].max.y < all[j].min.y) continue;
+					Collider a = all[i].c, b = all[j].c;
 					if (ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer)) || ignored.Contains((a, b))) continue;
 					if (!Overlap(a, b)) continue;
 					now.Add((a, b));
@@ -147,6 +154,7 @@ namespace UnityEngine
 					else if (!stay)
 						events.Add(() => { Deliver(a, "OnCollisionEnter", Hit(b, a)); Deliver(b, "OnCollisionEnter", Hit(a, b)); });
 				}
+			}
 			touching = now;
 			foreach (Action e in events) e();
 		}
