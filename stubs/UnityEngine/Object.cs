@@ -29,19 +29,17 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object clone = Instantiate(original);
-			Transform t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return clone;
+			return Clone(original, position, rotation);
 		}
 
-		public static Object Instantiate(Object original)
+		public static Object Instantiate(Object original) { return Clone(original, null, null); }
+
+		static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original is GameObject || original is Component)
 			{
 				GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
-				GameObject copy = Cloner.Clone(source);
+				GameObject copy = Cloner.Clone(source, position ?? source.transform.position, rotation ?? source.transform.rotation);
 				if (original is GameObject) return copy;
 				return copy.components[source.components.IndexOf((Component)original)];
 			}
@@ -173,7 +171,8 @@ namespace UnityEngine
 	// [NonSerialized], or [SerializeField]), with references into the copied hierarchy pointed at the copies.
 	static class Cloner
 	{
-		public static GameObject Clone(GameObject source)
+		// The copy is placed before its scripts' Awake runs.
+		public static GameObject Clone(GameObject source, Vector3 position, Quaternion rotation)
 		{
 			var map = new Dictionary<Object, Object>();
 			bool was = Runtime.buildingPrefab;
@@ -184,8 +183,8 @@ namespace UnityEngine
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			Runtime.buildingPrefab = was;
 			root.name = source.name + "(Clone)";
-			root.transform.localPosition = source.transform.position;
-			root.transform.localRotation = source.transform.rotation;
+			root.transform.localPosition = position;
+			root.transform.localRotation = rotation;
 			root.transform.localScale = source.transform.localScale;
 			Runtime.deferAwake--;
 			Runtime.AwakeDeferred();
