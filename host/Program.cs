@@ -94,7 +94,8 @@ public class Game
 	{
 		foreach (GameObject o in Runtime.objects.ToArray())
 		{
-			if (!o || shown.Contains(o) || !o.GetComponent<textHolderControl>()) continue;
+			if (!o || shown.Contains(o)) continue;
+			if (!o.GetComponent<textHolderControl>() && !o.transform.Cast<Transform>().Any(t => t.GetComponent<textControl>())) continue;
 			MeshFilter merged = o.GetComponent<MeshFilter>();
 			Transform[] glyphs = o.transform.Cast<Transform>().Where(t => t.GetComponent<textControl>()).ToArray();
 			string text;
