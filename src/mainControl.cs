@@ -1144,7 +1144,7 @@ public class mainControl : UnityEngine.MonoBehaviour {
     }
     public virtual void unlockAward(int id){
         if ((awards[id] == 0)) {
-            awardReady[awardCurrent] = id;
+            awardReady[System.Array.IndexOf(awardReady, -1)] = id;
             awardCurrent++;
             awards[id] = 1;
             awardsUnlocked++;
