@@ -27,27 +27,27 @@ namespace UnityEngine
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
+		// As in Unity, the clone is at the given place before its Awake runs.
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
-			Object clone = Instantiate(original);
-			Transform t = clone is GameObject ? ((GameObject)clone).transform : ((Component)clone).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return clone;
+			if (original is GameObject || original is Component) return Clone(original, position, rotation);
+			return Instantiate(original);
 		}
 
 		public static Object Instantiate(Object original)
 		{
-			if (original is GameObject || original is Component)
-			{
-				GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
-				GameObject copy = Cloner.Clone(source);
-				if (original is GameObject) return copy;
-				return copy.components[source.components.IndexOf((Component)original)];
-			}
+			if (original is GameObject || original is Component) return Clone(original, null, null);
 			Object asset = (Object)original.MemberwiseClone();
 			asset.name = original.name + "(Clone)";
 			return asset;
+		}
+
+		static Object Clone(Object original, Vector3? position, Quaternion? rotation)
+		{
+			GameObject source = original is GameObject ? (GameObject)original : ((Component)original).gameObject;
+			GameObject copy = Cloner.Clone(source, position, rotation);
+			if (original is GameObject) return copy;
+			return copy.components[source.components.IndexOf((Component)original)];
 		}
 
 		public static void Destroy(Object obj)
@@ -173,7 +173,7 @@ namespace UnityEngine
 	// [NonSerialized], or [SerializeField]), with references into the copied hierarchy pointed at the copies.
 	static class Cloner
 	{
-		public static GameObject Clone(GameObject source)
+		public static GameObject Clone(GameObject source, Vector3? position, Quaternion? rotation)
 		{
 			var map = new Dictionary<Object, Object>();
 			bool was = Runtime.buildingPrefab;
@@ -184,8 +184,8 @@ namespace UnityEngine
 				if (pair.Key is Component) CopyFields((Component)pair.Key, (Component)pair.Value, map);
 			Runtime.buildingPrefab = was;
 			root.name = source.name + "(Clone)";
-			root.transform.localPosition = source.transform.position;
-			root.transform.localRotation = source.transform.rotation;
+			root.transform.localPosition = position ?? source.transform.position;
+			root.transform.localRotation = rotation ?? source.transform.rotation;
 			root.transform.localScale = source.transform.localScale;
 			Runtime.deferAwake--;
 			Runtime.AwakeDeferred();
