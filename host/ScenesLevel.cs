@@ -10,6 +10,8 @@ public static partial class Scenes
 
 	static void Level()
 	{
+		// MAIN's scene type in a stage (set by mainControl.fadeFinished when coming from a menu; by the scene when play starts here).
+		GameObject.FindWithTag("Main").GetComponent<mainControl>().sceneType = 0;
 		LevelCamera();
 		GameObject gc = Obj("GameController", "GameController", typeof(levelControl), typeof(levelSetup), typeof(levelData),
 			typeof(lavaLoc), typeof(virtualStickHandler), typeof(moveBlobHandler));

@@ -14,6 +14,17 @@ public class LevelTests
 		return game;
 	}
 
+	// Enters the stage again as level select does, through mainControl (which keeps the jellyfish snapshot RETRY rolls back to).
+	static Game Reentered(int level)
+	{
+		Game game = Stage(level);
+		game.Run(0.1f);
+		SaveFile.Main.gotoScene = 0;
+		SaveFile.Main.fade(false);
+		while (game.scenes.Count < 2) game.Run(0.1f);
+		return game;
+	}
+
 	[Fact]
 	public void StageOneIsPlayedToItsEndAndSaved()
 	{
@@ -33,6 +44,44 @@ public class LevelTests
 			Assert.Equal("2", save[346]);
 			Assert.InRange(int.Parse(save[282 + 1]), 3, 6);
 			Assert.Equal(1, SaveFile.Main.storedLevelPage);
+		}
+	}
+
+	[Fact]
+	public void PauseRetryRollsTheJellyfishBack()
+	{
+		using (new SaveFile())
+		{
+			Game game = Reentered(1);
+			float t = game.clock;
+			game.Click(t + 3, 1000, 330, 1);
+			game.Click(t + 4.5f, 899, 655);
+			game.Click(t + 5.5f, 537, 360);
+			game.Run(5.4f);
+			Assert.InRange(SaveFile.Main.getJellyScore(1).Sum(), 1, 5);
+			game.Run(8);
+			Assert.Equal(new[] { "level", "level", "level" }, game.scenes);
+			Assert.Equal(new[] { "CONTINUE", "RETRY", "SOUND: ON", "QUIT" }, game.texts.SkipWhile(x => x != "CONTINUE").Take(4).ToArray());
+			Assert.Equal(new int[6], SaveFile.Main.getJellyScore(1));
+		}
+	}
+
+	[Fact]
+	public void DeathAfterTheFrogRespawnsAtTheCheckPoint()
+	{
+		using (new SaveFile())
+		{
+			Game game = Stage(1);
+			game.Click(3, 1000, 330, 2.5f);
+			game.Click(5.5f, 1000, 100, 3);
+			game.Run(12);
+			string[] texts = game.texts.Where(t => t.Length > 1).ToArray();
+			Assert.Equal(new[] { "STAGE 01", "GO!", "CHECK POINT", "TRY AGAIN!" }, texts.Where(t => t != "NOM").ToArray());
+			Vector3 at = GameObject.FindWithTag("Player").transform.position;
+			Assert.Equal(10f, at.x, 2);
+			Assert.Equal(-7.36f + 3.6f, at.z, 2);
+			GameObject arrow = GameObject.FindGameObjectsWithTag("arrow").Single(a => a.GetComponent<arrowControl>().ID == 1);
+			Assert.True(arrow.transform.localScale.x > 0);
 		}
 	}
 }
