@@ -34,7 +34,7 @@ public class LevelTests
 			game.Click(3, 1000, 330, 6);
 			game.Click(12, 512, 384);
 			game.Run(14);
-			Assert.Equal(new[] { "STAGE 01", "GO!", "CHECK POINT", "STAGE 01", "COMPLETE!", "SCORE:", "100%", "CLICK TO CONTINUE" },
+			Assert.Equal(new[] { "STAGE 01", "GO!", "0:00", "CHECK POINT", "STAGE 01", "COMPLETE!", "SCORE:", "100%", "CLICK TO CONTINUE" },
 				game.texts.Where(t => t != "NOM").ToArray());
 			Assert.Equal(new[] { "level", "level select" }, game.scenes);
 			string[] save = SaveFile.Lines;
@@ -76,7 +76,7 @@ public class LevelTests
 			game.Click(5.5f, 1000, 100, 3);
 			game.Run(12);
 			string[] texts = game.texts.Where(t => t.Length > 1).ToArray();
-			Assert.Equal(new[] { "STAGE 01", "GO!", "CHECK POINT", "TRY AGAIN!" }, texts.Where(t => t != "NOM").ToArray());
+			Assert.Equal(new[] { "STAGE 01", "GO!", "0:00", "CHECK POINT", "TRY AGAIN!" }, texts.Where(t => t != "NOM").ToArray());
 			Vector3 at = GameObject.FindWithTag("Player").transform.position;
 			Assert.Equal(10f, at.x, 2);
 			Assert.Equal(-7.36f + 3.6f, at.z, 2);
