@@ -219,7 +219,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool engine = t.Assembly == typeof(Object).Assembly;
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
 					if (!engine && !f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map, engine));
 				}
