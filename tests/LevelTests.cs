@@ -84,4 +84,20 @@ public class LevelTests
 			Assert.True(arrow.transform.localScale.x > 0);
 		}
 	}
+
+	[Fact]
+	public void TutorialRaisesItsPromptsInOrderAndGivesAwardZero()
+	{
+		using (new SaveFile())
+		{
+			Game game = Stage(0);
+			for (int i = 0; i < 30; i++) game.Click(4 + i, 1000, 330, 0.8f);
+			game.Run(36);
+			string[] firsts = { "WELCOME TO THE", "WATCH OUT", "TASTY JELLYFISH!", "SHINEY COIN!", "FLY PAST THIS", "YOU DON'T HAVE", "THIS BIG" };
+			Assert.Equal(firsts, game.texts.Where(firsts.Contains).ToArray());
+			Assert.Equal("level select", game.scenes.Last());
+			Assert.Equal(1, SaveFile.Main.awards[0]);
+			Assert.Equal("1", SaveFile.Lines[366]);
+		}
+	}
 }
