@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -99,5 +101,48 @@ public class LevelTests
 			Assert.Equal(1, SaveFile.Main.awards[0]);
 			Assert.Equal("1", SaveFile.Lines[366]);
 		}
+	}
+
+	// Swims east through the stage and tells whether what was asked was ever seen.
+	static bool Seen(int level, Func<bool> acted)
+	{
+		first.Clear();
+		using (new SaveFile())
+		{
+			Game game = Stage(level);
+			game.Click(3, 1000, 330, 10);
+			for (int i = 0; i < 140; i++)
+			{
+				game.Run(0.1f);
+				if (acted()) return true;
+			}
+			return false;
+		}
+	}
+
+	static T[] All<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+
+	// Whether some T has moved (or turned) from where it was first seen.
+	static readonly Dictionary<Component, Vector3> first = new Dictionary<Component, Vector3>();
+	static bool Moved<T>(bool turn = false) where T : Component
+	{
+		return All<T>().Any(c =>
+		{
+			Vector3 now = turn ? c.transform.forward : c.transform.position;
+			if (!first.ContainsKey(c)) first[c] = now;
+			return (now - first[c]).magnitude > (turn ? 0.1f : 1f);
+		});
+	}
+
+	[Fact]
+	public void PlacedThingsActThroughTheirScripts()
+	{
+		Assert.True(Seen(4, () => Moved<tweetControl>() && GameObject.FindWithTag("hairball")), "a tweet hops and spits a hairball");
+		Assert.True(Seen(4, () => Moved<treeControl>(true)), "a tree turns to Sala");
+		Assert.True(Seen(3, () => Moved<flyerControl>()), "a bumble-cat patrols");
+		Assert.True(Seen(7, () => All<chainBallControl>().Any(c => c.audio.isPlaying)), "a chain ball swings (its clip's sound event)");
+		Assert.True(Seen(9, () => All<snapperAnimControl>().Any(a => a.snapping && a.transform.Find("BONE MAIN/BONE head/snapSpray").particleEmitter.emit)), "a snapper snaps (snapEvent)");
+		Assert.True(Seen(12, () => All<dragonAnimControl>().Any(d => d.alive) && Moved<dragonControl>()), "the dragon wakes at its trigger and charges");
+		Assert.True(Seen(22, () => Moved<fireballControl>()), "a fireball leaps from the lava");
 	}
 }
