@@ -1,4 +1,4 @@
-// The story's scenes: the opening ("intro", "intro2").
+// The story's scenes: the opening ("intro", "intro2"), the god's "cut scene" and the "credits".
 using System;
 using UnityEngine;
 using static Build;
@@ -9,6 +9,8 @@ public static partial class Scenes
 	{
 		Add("intro", Intro);
 		Add("intro2", Intro2);
+		Add("cut scene", CutScene);
+		Add("credits", Credits);
 	}
 
 	// The god's monologue: the camera circles the god and the cake, which shatters into four pieces.
@@ -59,5 +61,73 @@ public static partial class Scenes
 		intro.waterBlockObj = Prefab("waterBlock");
 		intro.bubblesFullObj = Prefab("bubblesFull");
 		intro.waterSheetObj = Prefab("waterSheet");
+	}
+
+	// The skip button (menuGameControl), as levelControl's pause button is made.
+	static GameObject SkipButton()
+	{
+		GameObject skip = Prefab("menuGame", "menuItem", typeof(menuGameControl));
+		skip.Child("menuImg");
+		return skip;
+	}
+
+	// A map scene's controller: levelSetup (with its prefabs and the layouts), a text handler, the mesh groups.
+	static GameObject MapController(int setupType, params Type[] scripts)
+	{
+		GameObject gc = Obj("GameController", "GameController", scripts);
+		levelSetup s = gc.Get<levelSetup>();
+		s.sceneType = setupType;
+		LevelSetupPrefabs(s);
+		gc.Get<levelData>();
+		gc.Get<textHandler>().textHolderObj = TextHolder();
+		MeshGroups();
+		return gc;
+	}
+
+	// The god confronts Sala on the final stage's map (level 36): before the stage, and after the god is rammed.
+	static void CutScene()
+	{
+		LevelCamera();
+		GameObject gc = MapController(2, typeof(cutSceneControl));
+		Handlers(gc);
+		cutSceneControl c = gc.GetComponent<cutSceneControl>();
+		c.menuGameObj = SkipButton();
+		c.screenCoverObj = Prefab("screenCover", "screenCover", typeof(screenCoverControl));
+		SceneObjects();
+		UnityEngine.Object.Instantiate(Player("player", typeof(playerControl), typeof(LookAtMouse), typeof(hatHandler)), new Vector3(104, 0, -10.5f), Quaternion.identity);
+	}
+
+	// The ending text, the credits and the logo, over Sala swimming across the credits backdrop (level 39) and diving.
+	static void Credits()
+	{
+		GameObject cam = Camera(position: new Vector3(0, 15, 0));
+		cam.camera.orthographic = true;
+		cam.camera.orthographicSize = 7.5f;
+		GameObject gc = MapController(1, typeof(creditsControl), typeof(clickControl));
+		clickControl click = gc.GetComponent<clickControl>();
+		click.sceneType = 10;
+		click.alive = true;
+		creditsControl credits = gc.GetComponent<creditsControl>();
+		credits.menuGameObj = SkipButton();
+		credits.waterObj = Prefab(() => { GameObject g = Obj("water", null, typeof(lavaControl)); g.Child("MESH_lavaWave"); return g; });
+		credits.bubblesFullObj = Prefab("bubblesFull");
+		credits.waterBlockObj = Prefab("waterBlock");
+		credits.waterSheetObj = Prefab("waterSheet");
+		Obj("lookDir").transform.localEulerAngles = new Vector3(0, 90, 0);
+		Obj("OBJ_bubble");
+		Obj("bubbleTrail");
+		Obj("bubbleTrail2", null, typeof(swimSound));
+		Obj("oddityLogo").renderer.enabled = false;
+		Obj("blackFadeOut");
+		GameObject sun = Obj("OBJ_sun", null, typeof(sunControl));
+		sun.Child("sunEdgeHolder");
+		sun.Child("sunMESH");
+		sun.GetComponent<sunControl>().sunBeamObj = Prefab("sunBeam");
+		GameObject axo = Obj("player", "Player", typeof(axoCreditsControl));
+		axo.Body();
+		axo.Collide<SphereCollider>().radius = 0.6f;
+		axo.Child("axolotl").Clip("swim", 1f);
+		Path(axo, "axolotl/BONE MAIN");
+		axo.GetComponent<axoCreditsControl>().splashObj = Prefab("splash");
 	}
 }
