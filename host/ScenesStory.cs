@@ -78,10 +78,34 @@ public static partial class Scenes
 		levelSetup s = gc.Get<levelSetup>();
 		s.sceneType = setupType;
 		LevelSetupPrefabs(s);
+		s.godObj = God();
 		gc.Get<levelData>();
 		gc.Get<textHandler>().textHolderObj = TextHolder();
 		MeshGroups();
 		return gc;
+	}
+
+	// The god (finalBossControl): the golden worm, rammed on stage 36 (a solid collider, the worm's sound for its
+	// great wind and its cry), with its cloud and the "softOne" it hides when defeated.
+	public static GameObject God()
+	{
+		GameObject god = Prefab("god", null, typeof(finalBossControl));
+		Sphere(god, 1.5f, false);
+		Clips(god.Child("VelvetWorm", null, typeof(soundControl)), "idle", "pose", "run");
+		Path(god, "VelvetWorm/BONE MAIN/BONE body 1/MESH eyelid left");
+		Path(god, "VelvetWorm/BONE MAIN/BONE body 1/MESH eyelid left01");
+		god.Child("godCloud");
+		god.Child("softOne", null, typeof(softOneControl));
+		finalBossControl fb = god.GetComponent<finalBossControl>();
+		fb.windObj = Prefab("wind", null, typeof(windTrailControl));
+		fb.windObj.Get<TrailRenderer>();
+		GameObject gust = Prefab("greatWind", "greatWind", typeof(greatWindControl));
+		gust.Clip("idle", 1f);
+		Box(gust, new Vector3(4f, 4f, 4f), true);
+		fb.greatWindObj = gust;
+		fb.magicSprayObj = Prefab("magicSpray");
+		fb.whiteOut = Prefab("whiteOut");
+		return god;
 	}
 
 	// The god confronts Sala on the final stage's map (level 36): before the stage, and after the god is rammed.
