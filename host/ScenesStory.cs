@@ -78,7 +78,6 @@ public static partial class Scenes
 		levelSetup s = gc.Get<levelSetup>();
 		s.sceneType = setupType;
 		LevelSetupPrefabs(s);
-		s.godObj = God();
 		gc.Get<levelData>();
 		gc.Get<textHandler>().textHolderObj = TextHolder();
 		MeshGroups();
@@ -113,6 +112,7 @@ public static partial class Scenes
 	{
 		LevelCamera();
 		GameObject gc = MapController(2, typeof(cutSceneControl));
+		gc.GetComponent<levelSetup>().godObj = God();
 		Handlers(gc);
 		cutSceneControl c = gc.GetComponent<cutSceneControl>();
 		c.menuGameObj = SkipButton();
