@@ -113,6 +113,14 @@ public static partial class Scenes
 		foreach (string n in names) g.Clip(n, 1f);
 	}
 
+	// An "idle" clip that plays by itself, as a model's default clip does.
+	static void Idle(GameObject g)
+	{
+		g.Clip("idle", 1f);
+		Animation a = g.GetComponent<Animation>();
+		a.clip = a.clips[a.clips.Count - 1];
+	}
+
 	// Sala as levelControl.respawn makes her.
 	public static GameObject Player(string name = "player", params Type[] more)
 	{
@@ -122,6 +130,7 @@ public static partial class Scenes
 		Rigidbody body = p.Body();
 		body.mass = 0.1f;
 		body.drag = 2f;
+		body.constraints = RigidbodyConstraints.FreezePositionY;
 		GameObject axo = p.Child("axolotl", null, typeof(soundControl));
 		Clips(axo, "swim", "squirm", "pose", "bite", "burp");
 		GameObject bone = axo.Child("BONE MAIN");
@@ -216,7 +225,7 @@ public static partial class Scenes
 		cc.type = type;
 		c.Body().isKinematic = true;
 		Sphere(c, 0.8f, false);
-		c.Clip("idle", 1f);
+		Idle(c);
 		c.Child("MESH_jellyBlob");
 		c.Child("MESH_candleFlame");
 		cc.flowerPink1Obj = Piece("flowerPink1", "meshFlower1");
@@ -261,7 +270,7 @@ public static partial class Scenes
 		s.spikeDisplayObj = Piece("spikeDisplay", "meshSpike");
 		s.towerObj = Piece("tower", "meshBuilding");
 		s.towerCOL = Piece("towerCOL", "meshCollider");
-		Box(s.towerCOL, new Vector3(1.5f, 3f, 1.5f), false);
+		Box(s.towerCOL, new Vector3(0.3f, 0.3f, 0.6f), false);
 		s.statueObj = Prefab("statue", null, typeof(statueControl));
 		s.coinRimObj = Prefab("coinRim");
 		s.gardenBG1Obj = Prefab("gardenBG1", null, typeof(gardenBGControl));
@@ -318,7 +327,7 @@ public static partial class Scenes
 		Sphere(sucker, 0.8f, false);
 		Clips(sucker.Child("blowBall"), "idle", "suck");
 		Path(sucker, "blowBall/MESH_blowBall");
-		sucker.Child("suction").Clip("idle", 1f);
+		Idle(sucker.Child("suction"));
 		Path(sucker, "suction/BONE suction 1");
 		s.suckerObj = sucker;
 
@@ -354,8 +363,8 @@ public static partial class Scenes
 		s.chainBallObj = chain;
 
 		GameObject pyramid = Prefab("jellyPyramid", null, typeof(jellyPyramidControl), typeof(soundControl));
-		Box(pyramid, new Vector3(2f, 2f, 2f), false);
-		pyramid.Child("jellyPyramid").Clip("idle", 1f);
+		Box(pyramid, new Vector3(0.8f, 0.8f, 0.8f), false);
+		Idle(pyramid.Child("jellyPyramid"));
 		Path(pyramid, "jellyPyramid/MESH_jellyPyramid");
 		pyramid.GetComponent<jellyPyramidControl>().explodeSpray = Prefab("explodeSpray");
 		pyramid.GetComponent<jellyPyramidControl>().crumbleObj = Prefab("crumble", null, typeof(particleControl));
@@ -363,7 +372,7 @@ public static partial class Scenes
 
 		GameObject lava = Prefab("lavaWave", "lavaTop", typeof(lavaControl));
 		Box(lava, new Vector3(2.5f, 2f, 2.5f), false);
-		lava.Clip("idle", 1f);
+		Idle(lava);
 		lava.Child("MESH_lavaWave");
 		GameObject bottom = lava.Child("lavaBottom", "lavaBottom", typeof(tileSetup));
 		bottom.GetComponent<tileSetup>().id = Group("meshLavaBottom");
@@ -406,13 +415,14 @@ public static partial class Scenes
 
 		GameObject spring = Prefab("springBlob", "springBlob", typeof(springBlobControl));
 		foreach (string c in new[] { "blobMeshHolder/blobMesh", "springSpray", "eyeHolder/eye" }) Path(spring, c);
+		Path(spring, "springSpray").particleEmitter.emit = false;
 		s.springBlobObj = spring;
 
 		GameObject flower = Prefab("windFlower", null, typeof(windFlowerControl));
 		Materials(Path(flower, "windFlower/MESH_windFlower"), 2);
 		GameObject tube = Prefab("windTube", null, typeof(windTubeControl));
 		GameObject tubeMesh = tube.Child("windTubeMesh", "windTube");
-		Box(tubeMesh, new Vector3(0.6f, 0.6f, 4f), true).center = new Vector3(0, 0, 2f);
+		Box(tubeMesh, new Vector3(0.6f, 0.6f, 0.4f), true).center = new Vector3(0, 0, 0.2f);
 		tube.Child("windTubeEdge");
 		flower.GetComponent<windFlowerControl>().windTubeObj = tube;
 		s.windFlowerObj = flower;

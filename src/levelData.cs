@@ -331,7 +331,7 @@ public partial class levelData : MonoBehaviour
                      0,  0,  0,  0,  0,  0,  0,  0,  0
                 };
                 break;
-            // 12 a dragon charging east below the exit
+            // 12 a dragon charging east below the exit, through a jelly blob
             case 12:
                 levelX = 10;
                 levelY = 6;
@@ -340,7 +340,7 @@ public partial class levelData : MonoBehaviour
                      6,  6,  7,  6, 14,  0,  0,  0,  0,  0,
                      7,  6,  6,  6,  6,  0,  7, 14,  0,  0,
                      0, 14, 14, 14,  0,  0,  0,  0,  0,  0,
-                    10,  0,  0,  0,  0,  0,  0,  0,  7,  1,
+                    10,  0,  0,  0,  0,  1,  0,  0,  7,  1,
                      1,  1,  1,  1,  1,  1,  1,  1,  7,  1
                 };
                 ev = new int[] {
@@ -348,7 +348,7 @@ public partial class levelData : MonoBehaviour
                      5,  5,  8,  5,  5,  0,  0,  0,  0,  0,
                      0,  4,  4,  4,  0,  0,  4,  6,  0,  0,
                      0,  4,  4,  2,  0,  0,  0,  0,  0,  0,
-                     0,  0,  0,  0,  0,  0,  0,  0,  5,  0,
+                     0,  0,  0,  0,  0,  1,  0,  0,  5,  0,
                      0,  0,  0,  0,  0,  0,  0,  0,  2,  0
                 };
                 qu = new int[] {

@@ -75,7 +75,7 @@ public class LevelTests
 		{
 			Game game = Stage(1);
 			game.Click(3, 1000, 330, 2.5f);
-			game.Click(5.5f, 1000, 100, 3);
+			game.Click(5.5f, 800, 60, 3);
 			game.Run(12);
 			string[] texts = game.texts.Where(t => t.Length > 1).ToArray();
 			Assert.Equal(new[] { "STAGE 01", "GO!", "0:00", "CHECK POINT", "TRY AGAIN!" }, texts.Where(t => t != "NOM").ToArray());
@@ -103,14 +103,14 @@ public class LevelTests
 		}
 	}
 
-	// Swims east through the stage and tells whether what was asked was ever seen.
-	static bool Seen(int level, Func<bool> acted)
+	// Swims east (or toward the given screen point) through the stage and tells whether what was asked was ever seen.
+	static bool Seen(int level, Func<bool> acted, float x = 1000, float y = 330)
 	{
 		first.Clear();
 		using (new SaveFile())
 		{
 			Game game = Stage(level);
-			game.Click(3, 1000, 330, 10);
+			game.Click(3, x, y, 10);
 			for (int i = 0; i < 140; i++)
 			{
 				game.Run(0.1f);
@@ -128,7 +128,7 @@ public class LevelTests
 	{
 		return All<T>().Any(c =>
 		{
-			Vector3 now = turn ? c.transform.forward : c.transform.position;
+			Vector3 now = turn ? c.transform.rotation * Vector3.one : c.transform.position;
 			if (!first.ContainsKey(c)) first[c] = now;
 			return (now - first[c]).magnitude > (turn ? 0.1f : 1f);
 		});
@@ -144,5 +144,21 @@ public class LevelTests
 		Assert.True(Seen(9, () => All<snapperAnimControl>().Any(a => a.snapping && a.transform.Find("BONE MAIN/BONE head/snapSpray").particleEmitter.emit)), "a snapper snaps (snapEvent)");
 		Assert.True(Seen(12, () => All<dragonAnimControl>().Any(d => d.alive) && Moved<dragonControl>()), "the dragon wakes at its trigger and charges");
 		Assert.True(Seen(22, () => Moved<fireballControl>()), "a fireball leaps from the lava");
+	}
+
+	static GameObject Sala { get { return GameObject.FindWithTag("Player"); } }
+
+	[Fact]
+	public void PlacedThingsPushBreakBurnAndStand()
+	{
+		Assert.True(Seen(8, () => All<suckerControl>().Any(s => s.transform.Find("blowBall").animation.IsPlaying("suck"))), "a sucker sucks");
+		Assert.True(Seen(8, () => All<springBlobControl>().Any(b => b.transform.Find("springSpray").particleEmitter.emit)), "a spring blob pushes Sala");
+		Assert.True(Seen(5, () => Sala && Sala.transform.position.z > -7), "a wind flower's tube blows Sala north");
+		Assert.True(Seen(5, () => Moved<windMillControl>(true)), "a windmill turns");
+		Assert.True(Seen(12, () => All<crumblerControl>().Any(c => c.dead)), "the charging dragon breaks a jelly blob");
+		Assert.True(Seen(11, () => All<jellyPyramidControl>().Any(p => p.transform.Find("jellyPyramid").animation["idle"].speed > 1)), "a jelly pyramid wobbles when bumped");
+		Assert.True(Seen(21, () => GameObject.Find("lavaSplash(Clone)"), 962, 254), "a lava wave burns Sala");
+		Assert.True(Seen(2, () => GameObject.Find("collisionSpark(Clone)"), 987, 225), "Sala bumps into a tower");
+		Assert.True(Seen(19, () => All<statueControl>().Any(s => Mathf.Abs(Quaternion.Dot(s.transform.rotation, Quaternion.Euler(270, 180, 0))) > 0.99f)), "the statue stands");
 	}
 }
