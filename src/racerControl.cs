@@ -27,7 +27,7 @@ public class racerControl : MonoBehaviour {
 		lControl = GameObject.FindWithTag("GameController");
 		rigidbody.useGravity = false;
 		topSpeed = 5.5f + Random.value;
-		if (racerID == "GOLDEN WORM") topSpeed = 8.5f;
+		if (racerID == "GOLDEN WORM") topSpeed = 6.6f;
 		offset = Random.value * 3 - 1.5f;
 	}
 
