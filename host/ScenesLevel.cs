@@ -17,6 +17,7 @@ public static partial class Scenes
 			typeof(lavaLoc), typeof(virtualStickHandler), typeof(moveBlobHandler));
 		LevelSetupPrefabs(gc.GetComponent<levelSetup>());
 		LevelControlPrefabs(gc.GetComponent<levelControl>());
+		FrenzyPrefabs(gc.GetComponent<levelControl>(), gc.GetComponent<levelSetup>());
 		Handlers(gc);
 		SceneObjects();
 		MeshGroups();

@@ -90,7 +90,7 @@ public class cakeControl : MonoBehaviour
 
                     (GetComponent(typeof(soundControl)) as soundControl).playDist();
 
-                    Vector3 tempPos = posTarget;
+                    Vector3 tempPos = transform.position;
                     tempPos.x += (Mathf.Ceil(UnityEngine.Random.value * 100) - 50) * .03f;
                     tempPos.z += (Mathf.Ceil(UnityEngine.Random.value * 100) - 50) * .03f;
 
