@@ -40,7 +40,7 @@ public static partial class Scenes
 		l.axoFallObj = fall;
 
 		GameObject rival = Prefab("rival", "rival", typeof(rivalControl));
-		Sphere(rival, 0.7f, true);
+		Sphere(rival, 1.5f, true);
 		rival.Child("sweatSpray");
 		rival.Child("OBJ_hatWizard").Clip("idle", 1f);
 		Path(rival, "OBJ_hatWizard/MESH_wizardHat");
@@ -57,6 +57,8 @@ public static partial class Scenes
 		r.cakeObj = s.cakeObj;
 		r.sparkleObj = Prefab("sparkle");
 		l.rivalObj = rival;
+		// Stage 35 builds no map, so nothing fills lavaLoc's list: Unity serializes it as an empty array.
+		l.GetComponent<lavaLoc>().lavaPos = new Vector3[0];
 	}
 
 	static GameObject WarpBG()
