@@ -59,6 +59,8 @@ public static partial class Scenes
 		l.rivalObj = rival;
 		// Stage 35 builds no map, so nothing fills lavaLoc's list: Unity serializes it as an empty array.
 		l.GetComponent<lavaLoc>().lavaPos = new Vector3[0];
+		// The fire frenzyControl keeps (it finds "axoFire", then holds "axoFireSubmerge") plays a loop over lava.
+		GameObject.Find("axoFireSubmerge").Get<soundControl>().loopVolMult = 1;
 	}
 
 	static GameObject WarpBG()

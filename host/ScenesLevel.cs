@@ -17,10 +17,10 @@ public static partial class Scenes
 			typeof(lavaLoc), typeof(virtualStickHandler), typeof(moveBlobHandler));
 		LevelSetupPrefabs(gc.GetComponent<levelSetup>());
 		LevelControlPrefabs(gc.GetComponent<levelControl>());
-		FrenzyPrefabs(gc.GetComponent<levelControl>(), gc.GetComponent<levelSetup>());
 		Handlers(gc);
 		SceneObjects();
 		MeshGroups();
+		FrenzyPrefabs(gc.GetComponent<levelControl>(), gc.GetComponent<levelSetup>());
 	}
 
 	// The follow camera: orthographic, looking down, screen up = north.
