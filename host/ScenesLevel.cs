@@ -20,6 +20,7 @@ public static partial class Scenes
 		Handlers(gc);
 		SceneObjects();
 		MeshGroups();
+		FrenzyPrefabs(gc.GetComponent<levelControl>(), gc.GetComponent<levelSetup>());
 	}
 
 	// The follow camera: orthographic, looking down, screen up = north.
