@@ -9,8 +9,6 @@ public static partial class Scenes
 	static void FrenzyPrefabs(levelControl l, levelSetup s)
 	{
 		GameObject popper = s.exitBubbleObj.GetComponent<exitBubbleControl>().partyPopperObj;
-		// Sala swims in the plane (the sucker pulls her along its tilted axis): her body keeps y, as the rival's does.
-		l.playerObj.rigidbody.constraints |= RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
 		frenzyControl f = l.playerObj.GetComponent<frenzyControl>();
 		f.deadBeeObj = DeadEnemy(0, "bumbleCat", "fly");
 		f.deadTweetObj = DeadEnemy(1, "tweet", "death");

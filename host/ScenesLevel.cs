@@ -434,22 +434,7 @@ public static partial class Scenes
 		foreach (string c in new[] { "cakeWave", "MESH_cake", "munchBubbles" }) cake.Child(c);
 		s.cakeObj = cake;
 
-		GameObject god = Prefab("god", null, typeof(finalBossControl));
-		Clips(god.Child("VelvetWorm"), "idle", "pose", "run");
-		Path(god, "VelvetWorm/BONE MAIN/BONE body 1/MESH eyelid left");
-		Path(god, "VelvetWorm/BONE MAIN/BONE body 1/MESH eyelid left01");
-		god.Child("godCloud");
-		god.Child("softOne", null, typeof(softOneControl));
-		finalBossControl fb = god.GetComponent<finalBossControl>();
-		fb.windObj = Prefab("wind", null, typeof(windTrailControl));
-		fb.windObj.Get<TrailRenderer>();
-		GameObject gust = Prefab("greatWind", "greatWind", typeof(greatWindControl));
-		gust.Clip("idle", 1f);
-		Box(gust, new Vector3(4f, 4f, 4f), true);
-		fb.greatWindObj = gust;
-		fb.magicSprayObj = Prefab("magicSpray");
-		fb.whiteOut = Prefab("whiteOut");
-		s.godObj = god;
+		s.godObj = God();
 
 		s.skyObj = Prefab("sky", "sky", typeof(skyControl));
 		s.arrowTex = new Texture[] { new Texture(), new Texture(), new Texture(), new Texture() };

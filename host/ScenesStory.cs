@@ -112,7 +112,6 @@ public static partial class Scenes
 	{
 		LevelCamera();
 		GameObject gc = MapController(2, typeof(cutSceneControl));
-		gc.GetComponent<levelSetup>().godObj = God();
 		Handlers(gc);
 		cutSceneControl c = gc.GetComponent<cutSceneControl>();
 		c.menuGameObj = SkipButton();

@@ -87,30 +87,6 @@ public class StoryTests
 		}
 	}
 
-	// What stage 36 needs that the level scene lacks so far: the god as Scenes.God() makes it, lavaLoc's lava list
-	// empty (as Unity serializes a public array) and the prefabs frenzyControl instantiates.
-	static void FinalStageParts()
-	{
-		Action level = Runtime.scenes["level"];
-		Runtime.scenes["level"] = () =>
-		{
-			level();
-			GameObject gc = GameObject.FindWithTag("GameController");
-			gc.GetComponent<levelSetup>().godObj = Scenes.God();
-			gc.GetComponent<lavaLoc>().lavaPos = new Vector3[0];
-			frenzyControl f = gc.GetComponent<levelControl>().playerObj.GetComponent<frenzyControl>();
-			f.warpBGObj = Runtime.Prefab(() =>
-			{
-				GameObject w = new GameObject("warpBG");
-				w.AddComponent<Animation>();
-				w.AddComponent<warpBGControl>();
-				new GameObject("MESH_warpBG").AddComponent<MeshRenderer>().transform.parent = w.transform;
-				return w;
-			});
-			f.biteObj = f.burpObj = Runtime.Prefab(() => new GameObject("bite"));
-		};
-	}
-
 	[Fact]
 	public void TheFinalStageFromTheFirstCutSceneToTheGodsDefeatAndTheCredits()
 	{
@@ -118,7 +94,6 @@ public class StoryTests
 		using (new SaveFile(Save(Enumerable.Range(211, 35).SelectMany(l => new[] { l, 1 }).Concat(new[] { 346, 36, 347, 4, 350, 3 }).ToArray())))
 		{
 			Game game = new Game();
-			FinalStageParts();
 			game.Click(2, 614, 565);
 			game.Click(4, 511, 334);
 			game.Start("level select");
