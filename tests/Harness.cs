@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,14 @@ public class SaveFile : IDisposable
 		else if (before != null) File.Delete(Game.SavePath);
 		Scenes.level = -1;
 		UnityEngine.Random.seed = 1;
+	}
+	// A save of 395 lines: a fresh game's values, with (index, value) pairs set.
+	public static string With(params int[] set)
+	{
+		string[] lines = Enumerable.Repeat("0", 395).ToArray();
+		lines[347] = "1"; lines[351] = "-1";
+		for (int i = 0; i + 1 < set.Length; i += 2) lines[set[i]] = set[i + 1].ToString();
+		return string.Join("\n", lines) + "\n";
 	}
 	public static string[] Lines { get { return File.ReadAllLines(Game.SavePath); } }
 	public static mainControl Main { get { return GameObject.FindWithTag("Main").GetComponent<mainControl>(); } }

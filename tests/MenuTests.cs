@@ -7,15 +7,6 @@ using Xunit;
 // 283,301, SHOP 375,198, QUIT 467,95; page arrows 217,650 and 807,650; YES/NO 364,142 and 660,142).
 public class MenuTests
 {
-	// A save file: the defaults, with (line, value) pairs set.
-	static string Save(params int[] set)
-	{
-		string[] lines = Enumerable.Repeat("0", 395).ToArray();
-		lines[347] = "1"; lines[351] = "-1";
-		for (int i = 0; i + 1 < set.Length; i += 2) lines[set[i]] = set[i + 1].ToString();
-		return string.Join("\n", lines) + "\n";
-	}
-
 	static Game Menu(params float[] clicks)
 	{
 		Game game = new Game();
@@ -29,7 +20,7 @@ public class MenuTests
 	public void PagesStageDetailsTimesAndStartingAStage()
 	{
 		// stage 11: jellyfish 1 and 2, its coin, 85%, 17 s (gold: target 18); 12 stages unlocked
-		using (new SaveFile(Save(60, 1, 61, 1, 221, 1, 257, 85, 293, 17, 346, 12)))
+		using (new SaveFile(SaveFile.With(60, 1, 61, 1, 221, 1, 257, 85, 293, 17, 346, 12)))
 		{
 			Game game = Menu(2, 614, 565, 3.5f, 807, 650, 5.5f, 256, 496, 7, 840, 614, 8.5f, 512, 142, 10, 364, 142);
 			game.Run(13);
@@ -43,7 +34,7 @@ public class MenuTests
 	[Fact]
 	public void NewGameLoadsTheIntroAndTutorialLoadsLevelZero()
 	{
-		using (new SaveFile(Save()))
+		using (new SaveFile(SaveFile.With()))
 		{
 			Menu(2, 614, 565).Run(5);
 			Assert.Equal("intro", Application.loadedLevelName);
@@ -57,7 +48,7 @@ public class MenuTests
 	[Fact]
 	public void OptionsToggleSoundAndWipeData()
 	{
-		using (new SaveFile(Save(346, 12)))
+		using (new SaveFile(SaveFile.With(346, 12)))
 		{
 			Game game = Menu(2, 192, 405, 3.5f, 468, 535, 5.5f, 468, 535, 7, 464, 411, 8.5f, 364, 354);
 			game.Run(5);
@@ -74,14 +65,14 @@ public class MenuTests
 	[Fact]
 	public void QuitEndsTheProgram()
 	{
-		using (new SaveFile(Save()))
+		using (new SaveFile(SaveFile.With()))
 			Assert.False(Menu(2, 467, 95).Run(10));
 	}
 
 	[Fact]
 	public void AwardPagesAndAnAwardPopUp()
 	{
-		using (new SaveFile(Save(365, 1, 366, 1)))
+		using (new SaveFile(SaveFile.With(365, 1, 366, 1)))
 		{
 			Game game = Menu(2, 283, 301, 5, 807, 650);
 			game.Run(8);
@@ -102,7 +93,7 @@ public class MenuTests
 	public void HatShopBuysRefusesAndChangesHats()
 	{
 		// 13 jellyfish to spend; the crown (not sold) already owned
-		using (new SaveFile(Save(353, 13, 364, 1)))
+		using (new SaveFile(SaveFile.With(353, 13, 364, 1)))
 		{
 			// SHOP; SANTA HAT (18: refused); WOOLLY HAT (12); YES; then the four info boxes clicked away
 			Game game = Menu(2, 375, 198, 4, 740, 444, 5.5f, 284, 444, 7.5f, 364, 142, 11, 512, 384, 13, 512, 384, 15, 512, 384, 17, 512, 384);
@@ -122,21 +113,21 @@ public class MenuTests
 	[Fact]
 	public void InfoBoxesAndTheCoinEvents()
 	{
-		using (new SaveFile(Save(346, 10)))
+		using (new SaveFile(SaveFile.With(346, 10)))
 		{
 			Game game = Menu(2, 512, 384, 4, 512, 384);
 			SaveFile.Main.unlockLevel(11);
 			game.Run(7);
 			foreach (string t in new[] { "CONGRATULATIONS!", "IT'S TIME TO", "GELATOPIA" }) Assert.Contains(t, game.texts);
 		}
-		using (new SaveFile(Save(Enumerable.Range(211, 30).SelectMany(l => new[] { l, 1 }).Concat(new[] { 346, 31 }).ToArray())))
+		using (new SaveFile(SaveFile.With(Enumerable.Range(211, 30).SelectMany(l => new[] { l, 1 }).Concat(new[] { 346, 31 }).ToArray())))
 		{
 			Game game = Menu();
 			game.Run(8);
 			Assert.Contains("TWILIGHT FOREST UNLOCKED!!", game.texts);
 			Assert.Equal("2", SaveFile.Lines[350]);
 		}
-		using (new SaveFile(Save(Enumerable.Range(211, 35).SelectMany(l => new[] { l, 1 }).Concat(new[] { 346, 36, 350, 2 }).ToArray())))
+		using (new SaveFile(SaveFile.With(Enumerable.Range(211, 35).SelectMany(l => new[] { l, 1 }).Concat(new[] { 346, 36, 350, 2 }).ToArray())))
 		{
 			Game game = Menu();
 			game.Run(10);

@@ -6,14 +6,8 @@ using Xunit;
 // 364,266; an info box closes on a click at 512,384) through the host's "race" scene and back.
 public class RaceTests
 {
-	// A save file: the defaults, with (line, value) pairs set (races at 318..321, raceScore0 at 322..327).
-	static string Save(params int[] set)
-	{
-		string[] lines = Enumerable.Repeat("0", 395).ToArray();
-		lines[347] = "1"; lines[351] = "-1"; lines[346] = "6";
-		for (int i = 0; i + 1 < set.Length; i += 2) lines[set[i]] = set[i + 1].ToString();
-		return string.Join("\n", lines) + "\n";
-	}
+	// A save with six stages unlocked and (line, value) pairs set (races at 318..321, raceScore0 at 322..327).
+	static string Save(params int[] set) { return SaveFile.With(new[] { 346, 6 }.Concat(set).ToArray()); }
 
 	static readonly System.Collections.Generic.List<float> countDown = new System.Collections.Generic.List<float>();
 	static float[] finishes;

@@ -45,14 +45,6 @@ public class StoryTests
 		}
 	}
 
-	// A save: the defaults, with (line, value) pairs set (350 progress, 364 the crown, 371 award 5, 390..394 scenes viewed).
-	static string Save(params int[] set)
-	{
-		string[] lines = Enumerable.Repeat("0", 395).ToArray();
-		lines[347] = "1"; lines[351] = "-1";
-		for (int i = 0; i + 1 < set.Length; i += 2) lines[set[i]] = set[i + 1].ToString();
-		return string.Join("\n", lines) + "\n";
-	}
 
 	// Goes to a scene through mainControl's fade, as the game's scripts do.
 	static void Goto(Game game, int scene)
@@ -66,7 +58,7 @@ public class StoryTests
 	public void EndingsShowTheirTextTheCreditsAndTheLogoThenLevelSelect()
 	{
 		// stage 30 finished at progress 1 (ending 0, first viewing); ending 1 seen before
-		using (new SaveFile(Save(346, 31, 350, 1, 391, 1)))
+		using (new SaveFile(SaveFile.With(346, 31, 350, 1, 391, 1)))
 		{
 			Game game = new Game();
 			Scenes.level = 30;
@@ -91,7 +83,7 @@ public class StoryTests
 	public void TheFinalStageFromTheFirstCutSceneToTheGodsDefeatAndTheCredits()
 	{
 		// progress 3, level select on its last page: START, then the FINAL blob; then swim east into the god
-		using (new SaveFile(Save(Enumerable.Range(211, 35).SelectMany(l => new[] { l, 1 }).Concat(new[] { 346, 36, 347, 4, 350, 3 }).ToArray())))
+		using (new SaveFile(SaveFile.With(Enumerable.Range(211, 35).SelectMany(l => new[] { l, 1 }).Concat(new[] { 346, 36, 347, 4, 350, 3 }).ToArray())))
 		{
 			Game game = new Game();
 			game.Click(2, 614, 565);
