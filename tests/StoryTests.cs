@@ -45,7 +45,6 @@ public class StoryTests
 		}
 	}
 
-
 	// Goes to a scene through mainControl's fade, as the game's scripts do.
 	static void Goto(Game game, int scene)
 	{
