@@ -95,9 +95,9 @@ public class Game
 		foreach (GameObject o in Runtime.objects.ToArray())
 		{
 			if (!o || shown.Contains(o)) continue;
-			if (!o.GetComponent<textHolderControl>() && !o.transform.Cast<Transform>().Any(t => t.GetComponent<textControl>())) continue;
-			MeshFilter merged = o.GetComponent<MeshFilter>();
 			Transform[] glyphs = o.transform.Cast<Transform>().Where(t => t.GetComponent<textControl>()).ToArray();
+			if (!o.GetComponent<textHolderControl>() && glyphs.Length == 0) continue;
+			MeshFilter merged = o.GetComponent<MeshFilter>();
 			string text;
 			Vector3 at;
 			if (merged && merged.mesh && merged.mesh.combined.Length > 0)
