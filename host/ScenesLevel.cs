@@ -1,6 +1,7 @@
 // The "level" scene: the GameController with its prefabs, the camera, Sala's prefab, the named scene objects and
 // the mesh groups; LevelSetupPrefabs, Player and MeshGroups serve the other scenes that build a map.
 using System;
+using System.Linq;
 using UnityEngine;
 using static Build;
 
@@ -159,13 +160,15 @@ public static partial class Scenes
 		}
 		LookAtMouse look = p.GetComponent<LookAtMouse>();
 		if (look) look.boostSprayObj = Prefab("boostSpray", null, typeof(boostSprayControl));
-		hatHandler hats = p.GetComponent<hatHandler>();
-		if (hats)
-		{
-			hats.hatWoollyObj = Hat(0); hats.hatCapObj = Hat(1); hats.hatSantaObj = Hat(2); hats.hatUshankaObj = Hat(3); hats.hatTopObj = Hat(4);
-			hats.hatBandanna = Hat(5); hats.hatPirate = Hat(6); hats.hatHorned = Hat(7); hats.hatWizard = Hat(8); hats.hatCrown = Hat(9);
-		}
+		if (p.GetComponent<hatHandler>()) Wear(p.GetComponent<hatHandler>(), Enumerable.Range(0, 10).Select(Hat).ToArray());
 		return p;
+	}
+
+	// The ten hats a hatHandler puts on (9 the crown).
+	static void Wear(hatHandler h, GameObject[] hats)
+	{
+		h.hatWoollyObj = hats[0]; h.hatCapObj = hats[1]; h.hatSantaObj = hats[2]; h.hatUshankaObj = hats[3]; h.hatTopObj = hats[4];
+		h.hatBandanna = hats[5]; h.hatPirate = hats[6]; h.hatHorned = hats[7]; h.hatWizard = hats[8]; h.hatCrown = hats[9];
 	}
 
 	// Hat n with the parts hatControl looks up.

@@ -71,19 +71,13 @@ public static partial class Scenes
 		m.storeHandlerObj.GetComponent<storeControl>().obj = new GameObject[] { null, null, null, null, null, flag };
 
 		// The hats: the shop shows the first nine, Sala wears any of the ten (9 the crown).
-		GameObject[] hats = new[] {
-			new[] { "hatWoollyInner" }, new[] { "hatCapInner" }, new[] { "MESH_hatSanta" }, new[] { "MESH_hatPorcupine" },
-			new[] { "MESH_topHat", "MESH_monacle" }, new[] { "BONE bMAIN" }, new[] { "hatPirateInner" }, new[] { "hatHornedInner" },
-			new[] { "MESH_wizardHat" }, new[] { "MESH_hatCrown", "MESH_royalCloak" } }
-			.Select((parts, i) => { GameObject h = Prefab("hat" + i, "hat", typeof(hatControl)); foreach (string p in parts) h.Child(p); return h; }).ToArray();
+		GameObject[] hats = Enumerable.Range(0, 10).Select(Hat).ToArray();
 		m.hatWoollyObj = hats[0]; m.hatCapObj = hats[1]; m.hatSantaObj = hats[2]; m.hatUshankaObj = hats[3]; m.hatTopObj = hats[4];
 		m.hatBandanna = hats[5]; m.hatPirate = hats[6]; m.hatHorned = hats[7]; m.hatWizard = hats[8];
 
 		m.axoMenuObj = Prefab("axoMenu", "Player", typeof(axoMenuControl), typeof(hatHandler));
 		m.axoMenuObj.Child("axolotl").Child("BONE MAIN");
-		hatHandler hh = m.axoMenuObj.GetComponent<hatHandler>();
-		hh.hatWoollyObj = hats[0]; hh.hatCapObj = hats[1]; hh.hatSantaObj = hats[2]; hh.hatUshankaObj = hats[3]; hh.hatTopObj = hats[4];
-		hh.hatBandanna = hats[5]; hh.hatPirate = hats[6]; hh.hatHorned = hats[7]; hh.hatWizard = hats[8]; hh.hatCrown = hats[9];
+		Wear(m.axoMenuObj.GetComponent<hatHandler>(), hats);
 	}
 
 	// A menu button: menuBlobControl, tag "menuBlob", its shockwave and the named children.
