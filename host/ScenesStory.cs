@@ -98,9 +98,10 @@ public static partial class Scenes
 		finalBossControl fb = god.GetComponent<finalBossControl>();
 		fb.windObj = Prefab("wind", null, typeof(windTrailControl));
 		fb.windObj.Get<TrailRenderer>();
+		// the great wind is spawned at y 5: its trigger reaches down to Sala's plane
 		GameObject gust = Prefab("greatWind", "greatWind", typeof(greatWindControl));
 		gust.Clip("idle", 1f);
-		Box(gust, new Vector3(4f, 4f, 4f), true);
+		Box(gust, new Vector3(4f, 12f, 4f), true);
 		fb.greatWindObj = gust;
 		fb.magicSprayObj = Prefab("magicSpray");
 		fb.whiteOut = Prefab("whiteOut");

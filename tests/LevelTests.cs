@@ -93,14 +93,67 @@ public class LevelTests
 		using (new SaveFile())
 		{
 			Game game = Stage(0);
-			for (int i = 0; i < 30; i++) game.Click(4 + i, 1000, 330, 0.8f);
-			game.Run(36);
-			string[] firsts = { "WELCOME TO THE", "WATCH OUT", "TASTY JELLYFISH!", "SHINEY COIN!", "FLY PAST THIS", "YOU DON'T HAVE", "THIS BIG" };
+			// short holds east, a little north of Sala; each fixed view of the camera must show what its box names
+			for (int i = 0; i < 60; i++) game.Click(3 + i * 1.1f, 880, 420, 0.3f);
+			Dictionary<int, string> views = new Dictionary<int, string> { { 10, "deadly" }, { 6, "jellyfish" }, { 7, "coin" } };
+			HashSet<int> shown = new HashSet<int>();
+			while (game.clock < 70 && Camera.main)
+			{
+				int view = Camera.main.GetComponent<camControl>().followTarget;
+				if (views.ContainsKey(view) && GameObject.FindGameObjectsWithTag(views[view]).Any(g => OnScreen(g.transform.position))) shown.Add(view);
+				game.Run(0.1f);
+			}
+			string[] firsts = { "WELCOME TO THE", "WATCH OUT", "TASTY JELLYFISH!", "SHINEY COIN!", "FLY PAST THIS", "YOU DON'T HAVE", "THIS BIG", "WARMING UP", "COMPLETE!" };
 			Assert.Equal(firsts, game.texts.Where(firsts.Contains).ToArray());
+			Assert.Equal(new[] { 10, 6, 7 }, shown);
 			Assert.Equal("level select", game.scenes.Last());
 			Assert.Equal(1, SaveFile.Main.awards[0]);
 			Assert.Equal("1", SaveFile.Lines[366]);
 		}
+	}
+
+	[Fact]
+	public void EatingTheCoinBeforeItsBoxOpensDoesNotEndTheTutorial()
+	{
+		using (new SaveFile())
+		{
+			Game game = Stage(0);
+			// along the top row past the first boxes, down onto the coin, back west into its box (a view with no coin), then on
+			game.Script(new[] { "3 512 384", "4 512 384", "5 600 700 1.2", "6.5 1000 620 16.5", "23 560 150 1.2", "25 100 350 3.2" });
+			for (int i = 0; i < 30; i++) game.Click(29 + i * 1.1f, 880, 420, 0.3f);
+			game.Run(70);
+			string[] firsts = { "WELCOME TO THE", "WATCH OUT", "SHINEY COIN!", "COMPLETE!" };
+			Assert.Equal(new[] { "WELCOME TO THE", "SHINEY COIN!", "COMPLETE!" }, game.texts.Where(firsts.Contains).ToArray());
+			Assert.Equal("level select", game.scenes.Last());
+		}
+	}
+
+	[Fact]
+	public void TheGodsGreatWindPushesSalaBackOnTheFinalStage()
+	{
+		using (new SaveFile())
+		{
+			Game game = Stage(36);
+			game.Click(16, 512, 200);
+			game.Click(17, 1000, 384, 30);
+			// her speed east while a gust passes her, and at her fastest
+			float slowest = float.MaxValue, fastest = 0;
+			while (game.clock < 40)
+			{
+				game.Run(0.05f);
+				Transform sala = GameObject.FindWithTag("Player").transform;
+				fastest = Mathf.Max(fastest, sala.rigidbody.velocity.x);
+				if (GameObject.FindGameObjectsWithTag("greatWind").Any(g => Mathf.Abs(g.transform.position.x - sala.position.x) < 2))
+					slowest = Mathf.Min(slowest, sala.rigidbody.velocity.x);
+			}
+			Assert.True(slowest < fastest / 2);
+		}
+	}
+
+	static bool OnScreen(Vector3 at)
+	{
+		Vector3 p = Camera.main.WorldToScreenPoint(at);
+		return p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
 	}
 
 	// Swims east (or toward the given screen point) through the stage and tells whether what was asked was ever seen.

@@ -82,7 +82,7 @@ namespace UnityEngine
 			MethodInfo m = Method(b.GetType(), message);
 			if (m == null) return;
 			try { m.Invoke(b, m.GetParameters().Length == 0 ? null : new[] { arg }); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			catch (TargetInvocationException e) { Debug.Log(e.InnerException); }
 		}
 
 		// Sends a message to every script on the object, as Unity's SendMessage does.
