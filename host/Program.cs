@@ -79,7 +79,7 @@ public class Game
 		while (!Runtime.quit && clock < end - 1e-4f)
 		{
 			Input.held.Clear();
-			foreach (var c in clicks)
+			foreach (var c in clicks.OrderBy(k => k.time))
 				if (clock >= c.time && clock <= c.time + c.hold + 1e-4f) { Input.mousePosition = c.at; Input.held.Add("Fire2"); }
 				else if (clock >= c.time) Input.mousePosition = c.at;
 			Runtime.Frame();

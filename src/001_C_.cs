@@ -876,7 +876,7 @@ public class windMillControl : UnityEngine.MonoBehaviour
 {
     System.Int32 rotDir ;
     
-    static float rotSpeed = 20;
+    float rotSpeed = 20;
     
     UnityEngine.Transform windMillMesh ;
     
@@ -903,7 +903,7 @@ public class windMillControl : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var rot = (this.transform.localEulerAngles.z + ((this.rotDir * windMillControl.rotSpeed) * UnityEngine.Time.deltaTime));
+        var rot = (this.transform.localEulerAngles.z + ((this.rotDir * this.rotSpeed) * UnityEngine.Time.deltaTime));
         UnityEngine.Vector3 angles = this.transform.localEulerAngles;
         angles.z = rot;
         this.transform.localEulerAngles = angles;
@@ -926,13 +926,13 @@ public class windMillControl : UnityEngine.MonoBehaviour
 
         if ((zone == 3))
         {
-            windMillControl.rotSpeed = 25;
+            this.rotSpeed = 25;
             this.windMillMesh.renderer.material.mainTexture = this.texCastle;
         }
 
         if ((zone == 4))
         {
-            windMillControl.rotSpeed = 31.5f;
+            this.rotSpeed = 31.5f;
             this.windMillMesh.renderer.material.mainTexture = this.texTwilight;
         }
 

@@ -58,6 +58,7 @@ public class arrowControl : MonoBehaviour {
 				newScale.x *= 0.8f;
 				newScale.y *= 0.8f;
 				transform.localScale = newScale;
+				scaleDefault *= 0.8f;
 			}else{
 				animSpeed = 35;
 			}
@@ -155,6 +156,7 @@ public class arrowControl : MonoBehaviour {
 		if (com) {
 			if (singular) {
 				state = 0;
+				scaleTarget = 1;
 			}else{
 				state = 1;
 

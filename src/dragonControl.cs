@@ -238,7 +238,8 @@ playMinorSpray = true;
 }
 if (playMinorSpray) {
 Vector3 averagePoint = new Vector3();
-foreach(ContactPoint contact in col.contacts) averagePoint = contact.point;
+foreach(ContactPoint contact in col.contacts) averagePoint += contact.point;
+averagePoint /= col.contacts.Length;
 averagePoint.y = 2.5f;
 GameObject minorImpactObj = UnityEngine.Object.Instantiate(this.minorImpactSpray, averagePoint, this.transform.rotation) as GameObject;
 float angleY = minorImpactObj.transform.localEulerAngles.y + 180;

@@ -167,6 +167,7 @@ public class frenzyControl : MonoBehaviour
             if ((stateCurrent == 5) && (lifeCounter >= 23)){
                 lControl.GetComponent<levelControl>().playSpeech(0);
             	string mode = "MMM! I CAN SMELL...";
+                lifeCounter = 0;
                 if (frenzyStage < 5){ //normal speech
                     if (frenzyStage<4){GetComponent<playerControl>().deathState = 10;}else{ //happy
                         GetComponent<playerControl>().deathState = 12; //happy
@@ -184,7 +185,6 @@ public class frenzyControl : MonoBehaviour
                     lifeCounter = -25;
                 }
                 stateCurrent = 6;
-                lifeCounter = 0;
                 spawnsBG = true; //so we know if we should spawn a new BG for the level - only the first time
             }
             

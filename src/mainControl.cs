@@ -136,8 +136,8 @@ public class mainControl : UnityEngine.MonoBehaviour {
         }
         initiateStats();
         loadData();
-        awardReady = new int[5];
-        awardReady = new int[]{-1, -1, -1, -1, -1};
+        awardReady = new int[awards.Length];
+        for (int i = 0; (i < awardReady.Length); i++) awardReady[i] = -1;
         UnityEngine.Object.DontDestroyOnLoad(this);
         if ((storedLevelPage == 0)) {
             storedLevelPage = 1;
@@ -706,7 +706,7 @@ public class mainControl : UnityEngine.MonoBehaviour {
         saveData();
     }
     public virtual void saveData(){
-        System.IO.StreamWriter theWriter = new System.IO.StreamWriter(assetStr);
+        using System.IO.StreamWriter theWriter = new System.IO.StreamWriter(assetStr);
         int[] jlyscr = null;
         int[] rnkscr = null;
         string sett = null;
@@ -891,7 +891,7 @@ public class mainControl : UnityEngine.MonoBehaviour {
     }
     public virtual void loadData(){
         try {
-            System.IO.StreamReader theReader = new System.IO.StreamReader(assetStr);
+            using System.IO.StreamReader theReader = new System.IO.StreamReader(assetStr);
             string sett = theReader.ReadLine();
             int i = 0;
             int j = 0;
@@ -1099,7 +1099,7 @@ public class mainControl : UnityEngine.MonoBehaviour {
             origDir = System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData);
             string dirStr = (origDir + "/Salawander");
             System.IO.Directory.CreateDirectory(dirStr);
-            saveData();
+            if (!System.IO.File.Exists(assetStr)) saveData();
         }
     }
     public virtual void updateInApp(){

@@ -213,6 +213,8 @@ public class menuControl : MonoBehaviour
             hatHorned,
             hatWizard
         };
+        main = GameObject.FindWithTag("Main");
+        isMobile = ((mainControl)main.GetComponent(typeof(mainControl))).isMobile;
         hatCosts = new int[9];
         if (isMobile == 0)
         {
@@ -244,8 +246,6 @@ public class menuControl : MonoBehaviour
                 56
             };
         }
-        main = GameObject.FindWithTag("Main");
-        isMobile = ((mainControl)main.GetComponent(typeof(mainControl))).isMobile;
         ((mainControl)main.GetComponent(typeof(mainControl))).sceneType = 1;
         ((mainControl)main.GetComponent(typeof(mainControl))).frenzyChargeUsed = false;
         aspectMult = ((mainControl)main.GetComponent(typeof(mainControl))).aspectMult;

@@ -20,7 +20,7 @@ public class moveBlobHandler : MonoBehaviour
                 GameObject obj = blobs[index];
                 if (com == 0)
                 {
-                    makeNewMove = ((moveBlobControl)obj.GetComponent(typeof(moveBlobControl))).updatePos(clickPoint, speedScale);
+                    makeNewMove |= ((moveBlobControl)obj.GetComponent(typeof(moveBlobControl))).updatePos(clickPoint, speedScale);
                 }
                 if (com == 1)
                 {

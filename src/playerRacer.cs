@@ -625,7 +625,7 @@ public class raceControl : MonoBehaviour
 
     private void findFurthest(int rank)
     {
-        float farrest = -1;
+        float farrest = -Mathf.Infinity;
         int id = -1;
         int i = 0;
         for (; i < 8; i++)

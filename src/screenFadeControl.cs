@@ -114,7 +114,7 @@ void  updateFace (bool initial) {
 			
 			faceScale += faceRate * counterMult;
 			
-			if (faceScale >= (faceTarget * 0.6f) && ! animating) {
+			if (faceScale >= (faceTarget * 0.6f) && ! animating && frame > 0) {
 				animating = true;
 			}
 		}

@@ -54,13 +54,13 @@ public class StartTests
 	}
 
 	[Fact]
-	public void AnUnreadableSaveIsReplacedByAFreshOne()
+	public void AnUnreadableSaveIsLeftAsItIs()
 	{
-		using (new SaveFile("not a number\n"))
+		string save = "not a number\n" + SaveFile.With(346, 12);
+		using (new SaveFile(save))
 		{
 			new Game().Start("title");
-			Assert.Equal(395, SaveFile.Lines.Length);
-			Assert.Equal(new[] { "0", "1", "-1" }, new[] { SaveFile.Lines[346], SaveFile.Lines[347], SaveFile.Lines[351] });
+			Assert.Equal(save, File.ReadAllText(Game.SavePath));
 		}
 	}
 
