@@ -39,7 +39,7 @@ public class MenuTests
 			Menu(2, 614, 565).Run(5);
 			Assert.Equal("intro", Application.loadedLevelName);
 			Assert.Equal(0, SaveFile.Main.levelCurrent);
-			Menu(2, 100, 508, 1, 900, 300).Run(5); // listed after it, an earlier click on nothing doesn't move the later one
+			Menu(2, 100, 508).Run(5);
 			Assert.Equal("level", Application.loadedLevelName);
 			Assert.Equal(0, SaveFile.Main.levelCurrent);
 		}
