@@ -68,7 +68,8 @@ public class Game
 		}
 	}
 
-	public void Click(float time, float x, float y, float hold = 0.1f) { clicks.Add((time, new Vector3(x, y, 0), hold)); }
+	// Kept in time order, so a later click's place wins over an earlier one's whatever order they were given in.
+	public void Click(float time, float x, float y, float hold = 0.1f) { clicks.Insert(clicks.FindLastIndex(c => c.time <= time) + 1, (time, new Vector3(x, y, 0), hold)); }
 
 	public void Start(string scene) { Runtime.Boot(scene); }
 
@@ -79,7 +80,7 @@ public class Game
 		while (!Runtime.quit && clock < end - 1e-4f)
 		{
 			Input.held.Clear();
-			foreach (var c in clicks.OrderBy(k => k.time))
+			foreach (var c in clicks)
 				if (clock >= c.time && clock <= c.time + c.hold + 1e-4f) { Input.mousePosition = c.at; Input.held.Add("Fire2"); }
 				else if (clock >= c.time) Input.mousePosition = c.at;
 			Runtime.Frame();
