@@ -1,7 +1,7 @@
 [System.Serializable]
 public class tweetControl : UnityEngine.MonoBehaviour
 {
-    System.Int32 dir ;
+    int dir ;
     
     int hopLimit ;
     
@@ -62,13 +62,10 @@ public class tweetControl : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        var hm = this;
         this.animHolder = this.transform.Find("tweet");
         this.meshHolder = this.transform.Find("tweet/MESH_tweet");
-        hm.setWaitLimit
-        ();
-        hm.setShotLimit
-        ();
+        this.setWaitLimit();
+        this.setShotLimit();
         this.scaleTarget = new UnityEngine.Vector3(1.95f, 1.95f, 1.95f);
         this.animHolder.animation["hop"].speed = 1;
         this.rotTarget = new UnityEngine.Quaternion(0, -0.7f, -0.7f, 0);
@@ -106,7 +103,6 @@ public class tweetControl : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var hm = this;
         if ((this.alive && !((this.scaleCounter >= 25))))
         {
             this.scaleCounter = (this.scaleCounter + ((UnityEngine.Time.deltaTime * 25)));
@@ -124,8 +120,7 @@ public class tweetControl : UnityEngine.MonoBehaviour
             if ((this.lifeCounter >= this.waitLimit))
             {
                 this.animHolder.animation.CrossFade("hop", 0.15f);
-                hm.setHopLimit
-                ();
+                this.setHopLimit();
                 this.moving = true;
                 this.lifeCounter = 0;
             }
@@ -135,8 +130,7 @@ public class tweetControl : UnityEngine.MonoBehaviour
                 if ((!(this.chirping)))
                 {
                     this.chirping = true;
-                    hm.changeFace
-                        (1);
+                    this.changeFace(1);
                 }
 
             }
@@ -146,8 +140,7 @@ public class tweetControl : UnityEngine.MonoBehaviour
                 if (this.chirping)
                 {
                     this.chirping = false;
-                    hm.changeFace
-                        (0);
+                    this.changeFace(0);
                 }
 
             }
@@ -161,8 +154,7 @@ public class tweetControl : UnityEngine.MonoBehaviour
                 if ((!(this.hopping)))
                 {
                     this.hopping = true;
-                    hm.changeFace
-                        (3);
+                    this.changeFace(3);
                     UnityEngine.Vector3 startPos = this.transform.position;
                     startPos.x = this.posTarget.x;
                     this.transform.position = startPos;
@@ -210,8 +202,7 @@ public class tweetControl : UnityEngine.MonoBehaviour
                     if ((this.shotCounter == this.shotLimit))
                     {
                         this.shotCounter = 0;
-                        hm.setShotLimit
-                        ();
+                        this.setShotLimit();
                         if ((this.alive))
                         {
                             this.GetComponent<soundControl>().playDist();
@@ -234,8 +225,7 @@ public class tweetControl : UnityEngine.MonoBehaviour
                 {
                     this.hopping = false;
                     this.hopLimit--;
-                    hm.changeFace
-                        (0);
+                    this.changeFace(0);
                     this.hopCurrent = (this.hopCurrent + this.dir);
                     if ((this.dir == 1))
                     {
@@ -261,8 +251,7 @@ public class tweetControl : UnityEngine.MonoBehaviour
                     {
                         this.moving = false;
                         this.animHolder.animation.CrossFade("tweetIdle", 0.2f);
-                        hm.setWaitLimit
-                        ();
+                        this.setWaitLimit();
                     }
 
                 }

@@ -50,7 +50,6 @@ public class virtualStickControl : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        var vs = this;
         this.nub = this.transform.Find("BONE Nub");
         this.flare = this.transform.Find("flare");
         this.meshHolder = this.transform.Find("MESH_virtualStick");
@@ -59,16 +58,13 @@ public class virtualStickControl : UnityEngine.MonoBehaviour
         this.scaleSpeed = (0.055f * main.GetComponent<mainControl>().counterMult);
         var zMult = main.GetComponent<mainControl>().zoomMult;
         var aMult = main.GetComponent<mainControl>().aspectMult;
-        UnityEngine.Transform tParent = this.transform;
-        tParent.parent = UnityEngine.GameObject.FindWithTag("MainCamera").transform;
+        this.transform.parent = UnityEngine.GameObject.FindWithTag("MainCamera").transform;
         this.transform.localPosition = new UnityEngine.Vector3(((4.65f * aMult) * -zMult), (3.675f * -zMult), 3.5f);
         this.texScale = new UnityEngine.Vector2(1, 1);
         this.texScale.x = 0.25f;
         this.texScale.y = 0.25f;
-        vs.drawframe
-        ();
-        vs.updateScale
-        ();
+        this.drawframe();
+        this.updateScale();
     }
 
     public virtual void Start()
@@ -78,7 +74,6 @@ public class virtualStickControl : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var vs = this;
         this.frameCounter = (this.frameCounter + ((UnityEngine.Time.deltaTime * this.animSpeed)));
         if ((this.frameCounter >= 1))
         {
@@ -89,18 +84,15 @@ public class virtualStickControl : UnityEngine.MonoBehaviour
                 this.frame = 0;
             }
 
-            vs.drawframe
-            ();
+            this.drawframe();
         }
 
         if ((this.scale != this.scaleTarget))
         {
-            vs.updateScale
-            ();
+            this.updateScale();
         }
 
-        vs.updateScroll
-        ();
+        this.updateScroll();
     }
 
     public virtual void FixedUpdate()
@@ -149,7 +141,6 @@ public class virtualStickControl : UnityEngine.MonoBehaviour
 
     public virtual void updatePosition( UnityEngine.Vector3 nOffset ,  float sC ,  bool f )
     {
-        var vs = this;
         if ((!((this.functional == f))))
         {
             this.functional = f;
@@ -159,8 +150,7 @@ public class virtualStickControl : UnityEngine.MonoBehaviour
         this.flareLookTarget = this.nubPosTarget;
         this.flareLookTarget.y=(this.flareLookTarget.y + 0.75f);
         this.flareScaleTarget = sC;
-        vs.newScrollSpeed
-            ((sC * 0.75f));
+        this.newScrollSpeed((sC * 0.75f));
         this.nubPosTarget.y=(this.nubPosTarget.y + 1.5f);
     }
 

@@ -22,7 +22,7 @@ public class virtualStickHandler : UnityEngine.MonoBehaviour
 
     public virtual void kill()
     {
-        if (((bool)this.vs))
+        if (this.vs)
         {
             this.vs.GetComponent<virtualStickControl>().kill();
         }
@@ -32,7 +32,7 @@ public class virtualStickHandler : UnityEngine.MonoBehaviour
     public virtual UnityEngine.Vector3 touch( UnityEngine.Vector3 fingerPoint )
     {
         UnityEngine.Vector3 newOffset = UnityEngine.Vector3.zero;
-        if (((bool)this.vs))
+        if (this.vs)
         {
             fingerPoint.y=this.vs.transform.position.y;
             var dist = UnityEngine.Vector3.Distance(fingerPoint, this.vs.transform.position);
@@ -50,7 +50,7 @@ public class virtualStickHandler : UnityEngine.MonoBehaviour
                     this.speedScale = 1;
                 }
 
-                var relAngle = (UnityEngine.Mathf.Atan2((fingerPoint.z - this.vs.transform.position.z), (fingerPoint.x - this.vs.transform.position.x))*57.29578f);
+                var relAngle = (UnityEngine.Mathf.Atan2((fingerPoint.z - this.vs.transform.position.z), (fingerPoint.x - this.vs.transform.position.x))*UnityEngine.Mathf.Rad2Deg);
                 var theta = (relAngle*0.01745329f);
                 newOffset.x = (dist * UnityEngine.Mathf.Cos(theta));
                 newOffset.z = (dist * UnityEngine.Mathf.Sin(theta));
@@ -70,7 +70,7 @@ public class virtualStickHandler : UnityEngine.MonoBehaviour
     public virtual void resetStick()
     {
         this.speedScale = 0;
-        if (((bool)this.vs))
+        if (this.vs)
         {
             this.vs.GetComponent<virtualStickControl>().updatePosition(UnityEngine.Vector3.zero, 0, false);
         }

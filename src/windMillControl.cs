@@ -1,7 +1,7 @@
 [System.Serializable]
 public class windMillControl : UnityEngine.MonoBehaviour
 {
-    System.Int32 rotDir ;
+    int rotDir ;
     
     float rotSpeed = 20;
     

@@ -3,7 +3,7 @@ public class windTrailControl : UnityEngine.MonoBehaviour
 {
     float lifeCounter ;
     
-    System.Int32 stateCurrent ;
+    int stateCurrent ;
     
     float trailWidth ;
     
@@ -20,9 +20,7 @@ public class windTrailControl : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        var m = this;
-        m.updateWidth
-        ();
+        this.updateWidth();
     }
 
     public virtual void setDir( UnityEngine.Vector3 playerPos )
@@ -35,9 +33,7 @@ public class windTrailControl : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        var tailA = this;
-        tailA.updateMove
-        ();
+        this.updateMove();
         if ((this.stateCurrent == 0))
         {
             this.lifeCounter = (this.lifeCounter + ((UnityEngine.Time.deltaTime * 25)));
@@ -60,8 +56,7 @@ public class windTrailControl : UnityEngine.MonoBehaviour
 
             else
             {
-                tailA.updateWidth
-                ();
+                this.updateWidth();
             }
 
         }
