@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the frenzy stages, played through the host's "level" scene and the game's own code.
+// The frenzy stages, played through the host's "level" scene and the game's own code.
 public class FrenzyTests
 {
 	static Game Stage(int level, params string[] after)

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 5: a stage played through the host's "level" scene and the game's own code.
+// A stage played through the host's "level" scene and the game's own code.
 public class LevelTests
 {
 	static Game Stage(int level)

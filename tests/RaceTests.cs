@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: races, from level select's RACE page (START 614,565; RACE 690,440; race 1 168,512; the golden worm's YES
+// Races, from level select's RACE page (START 614,565; RACE 690,440; race 1 168,512; the golden worm's YES
 // 364,266; an info box closes on a click at 512,384) through the host's "race" scene and back.
 public class RaceTests
 {
