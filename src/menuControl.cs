@@ -301,45 +301,45 @@ public class menuControl : MonoBehaviour
 
     private void initiateMenu()
     {
-        int num = ((mainControl)main.GetComponent(typeof(mainControl))).gotoSubScene;
-        int num2 = ((mainControl)main.GetComponent(typeof(mainControl))).storedLevelPage;
+        int subScene = ((mainControl)main.GetComponent(typeof(mainControl))).gotoSubScene;
+        int levelPage = ((mainControl)main.GetComponent(typeof(mainControl))).storedLevelPage;
         if (((mainControl)main.GetComponent(typeof(mainControl))).progress < 3)
         {
-            int num3 = 0;
+            int coinTotal = 0;
             for (int i = 1; i < 36; i++)
             {
-                num3 += ((mainControl)main.GetComponent(typeof(mainControl))).coins[i];
+                coinTotal += ((mainControl)main.GetComponent(typeof(mainControl))).coins[i];
             }
-            if (((mainControl)main.GetComponent(typeof(mainControl))).progress < 2 && num3 == 30)
+            if (((mainControl)main.GetComponent(typeof(mainControl))).progress < 2 && coinTotal == 30)
             {
-                num = 1;
-                num2 = 4;
+                subScene = 1;
+                levelPage = 4;
                 coinEvent = 1;
                 ((menuCubeControl)menuCube.GetComponent(typeof(menuCubeControl))).setSide(4, false);
             }
-            if (num3 == 35)
+            if (coinTotal == 35)
             {
                 coinEvent = 10;
                 ((menuCubeControl)menuCube.GetComponent(typeof(menuCubeControl))).setSide(4, false);
-                num = 1;
-                num2 = 4;
+                subScene = 1;
+                levelPage = 4;
             }
         }
-        if (num == 0)
+        if (subScene == 0)
         {
             setupMainMenu();
         }
-        if (num == 1)
+        if (subScene == 1)
         {
-            ((menuCubeControl)menuCube.GetComponent(typeof(menuCubeControl))).setSide(num2, false);
-            setupLevelSelect(num2);
+            ((menuCubeControl)menuCube.GetComponent(typeof(menuCubeControl))).setSide(levelPage, false);
+            setupLevelSelect(levelPage);
         }
-        if (num == 2)
+        if (subScene == 2)
         {
             ((menuCubeControl)menuCube.GetComponent(typeof(menuCubeControl))).setSide(5, false);
             setupRace();
         }
-        if (num == 3)
+        if (subScene == 3)
         {
             setupOnlineShop(mSubType);
         }
@@ -356,10 +356,10 @@ public class menuControl : MonoBehaviour
             waitCounter += Time.deltaTime * 25f;
             if (waitCounter >= 15f)
             {
-                int num = ((mainControl)main.GetComponent(typeof(mainControl))).infoReady;
-                if (num > 0)
+                int infoID = ((mainControl)main.GetComponent(typeof(mainControl))).infoReady;
+                if (infoID > 0)
                 {
-                    if (num != 9 && (num < 150 || num >= 170))
+                    if (infoID != 9 && (infoID < 150 || infoID >= 170))
                     {
                         ((musicControl)main.GetComponent(typeof(musicControl))).playMusic(0);
                     }
@@ -368,7 +368,7 @@ public class menuControl : MonoBehaviour
                     string title = string.Empty;
                     string str = string.Empty;
                     string str2 = string.Empty;
-                    if (num == 1)
+                    if (infoID == 1)
                     {
                         if (infoCurrent == 0)
                         {
@@ -386,7 +386,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 2)
+                    if (infoID == 2)
                     {
                         if (infoCurrent == 0)
                         {
@@ -404,7 +404,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 3)
+                    if (infoID == 3)
                     {
                         if (infoCurrent == 0)
                         {
@@ -428,7 +428,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 4)
+                    if (infoID == 4)
                     {
                         if (infoCurrent == 0)
                         {
@@ -452,7 +452,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num >= 10 && num <= 13)
+                    if (infoID >= 10 && infoID <= 13)
                     {
                         if (infoCurrent == 0)
                         {
@@ -462,7 +462,7 @@ public class menuControl : MonoBehaviour
                         }
                         else
                         {
-                            if (num == 10)
+                            if (infoID == 10)
                             {
                                 if (infoCurrent == 1)
                                 {
@@ -487,7 +487,7 @@ public class menuControl : MonoBehaviour
                                     infoCurrent = 0;
                                 }
                             }
-                            if (num == 11 && infoCurrent == 1)
+                            if (infoID == 11 && infoCurrent == 1)
                             {
                                 GameObject.Find("fx_unlock").audio.Play();
                                 title = "YOU'VE UNLOCKED THE";
@@ -495,7 +495,7 @@ public class menuControl : MonoBehaviour
                                 str2 = "RACING MINI GAME!";
                                 infoCurrent = 0;
                             }
-                            if (num == 12 && infoCurrent == 1)
+                            if (infoID == 12 && infoCurrent == 1)
                             {
                                 GameObject.Find("fx_unlock").audio.Play();
                                 title = "YOU'VE UNLOCKED THE";
@@ -503,7 +503,7 @@ public class menuControl : MonoBehaviour
                                 str2 = "RACING MINI GAME!";
                                 infoCurrent = 0;
                             }
-                            if (num == 13 && infoCurrent == 1)
+                            if (infoID == 13 && infoCurrent == 1)
                             {
                                 GameObject.Find("fx_unlock").audio.Play();
                                 title = "YOU'VE UNLOCKED THE";
@@ -513,16 +513,16 @@ public class menuControl : MonoBehaviour
                             }
                         }
                     }
-                    if (num == 9)
+                    if (infoID == 9)
                     {
                         title = "STAGE " + ((mainControl)main.GetComponent(typeof(mainControl))).levelsUnlocked;
                         str = "UNLOCKED!";
                     }
-                    if (num >= 100 && num < 150)
+                    if (infoID >= 100 && infoID < 150)
                     {
                         position.z -= 2.85f;
                     }
-                    if (num == 100)
+                    if (infoID == 100)
                     {
                         if (infoCurrent == 0)
                         {
@@ -537,7 +537,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 101)
+                    if (infoID == 101)
                     {
                         if (infoCurrent == 0)
                         {
@@ -552,7 +552,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 102)
+                    if (infoID == 102)
                     {
                         if (infoCurrent == 0)
                         {
@@ -567,7 +567,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 103)
+                    if (infoID == 103)
                     {
                         if (infoCurrent == 0)
                         {
@@ -583,7 +583,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 104)
+                    if (infoID == 104)
                     {
                         if (infoCurrent == 0)
                         {
@@ -599,7 +599,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 105)
+                    if (infoID == 105)
                     {
                         if (infoCurrent == 0)
                         {
@@ -613,7 +613,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 106)
+                    if (infoID == 106)
                     {
                         if (infoCurrent == 0)
                         {
@@ -627,7 +627,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 107)
+                    if (infoID == 107)
                     {
                         if (infoCurrent == 0)
                         {
@@ -642,7 +642,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 108)
+                    if (infoID == 108)
                     {
                         if (infoCurrent == 0)
                         {
@@ -658,7 +658,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 5)
+                    if (infoID == 5)
                     {
                         if (infoCurrent == 0)
                         {
@@ -689,7 +689,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 115)
+                    if (infoID == 115)
                     {
                         if (infoCurrent == 5)
                         {
@@ -712,7 +712,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 120 && infoCurrent == 0)
+                    if (infoID == 120 && infoCurrent == 0)
                     {
                         title = "WELCOME TO";
                         str = "THE WORLD OF";
@@ -720,7 +720,7 @@ public class menuControl : MonoBehaviour
                         infoCurrent = 0;
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(2);
                     }
-                    if (num == 150)
+                    if (infoID == 150)
                     {
                         title = "YOU FINISHED 1ST!!";
                         str = "GREAT JOB!";
@@ -728,21 +728,21 @@ public class menuControl : MonoBehaviour
                         position.z -= 2.85f;
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(2);
                     }
-                    if (num == 151)
+                    if (infoID == 151)
                     {
                         title = "YOU FINISHED 2ND!";
                         str = "SO CLOSE!";
                         infoCurrent = 0;
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(0);
                     }
-                    if (num == 152)
+                    if (infoID == 152)
                     {
                         title = "YOU FINISHED 3RD!";
                         str = "NICE TRY!";
                         infoCurrent = 0;
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(0);
                     }
-                    if (num == 153)
+                    if (infoID == 153)
                     {
                         title = "YOU FINISHED 4TH!";
                         str = "BETTER LUCK";
@@ -751,7 +751,7 @@ public class menuControl : MonoBehaviour
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(0);
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).axoEvent(3);
                     }
-                    if (num == 154)
+                    if (infoID == 154)
                     {
                         title = "YOU FINISHED 5TH!";
                         str = "YOU CAN DO BETTER!";
@@ -759,7 +759,7 @@ public class menuControl : MonoBehaviour
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(0);
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).axoEvent(3);
                     }
-                    if (num == 155)
+                    if (infoID == 155)
                     {
                         title = "YOU FINISHED 6TH!";
                         str = "DON'T GIVE UP!";
@@ -767,7 +767,7 @@ public class menuControl : MonoBehaviour
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(0);
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).axoEvent(3);
                     }
-                    if (num == 156)
+                    if (infoID == 156)
                     {
                         title = "YOU FINISHED 7TH!";
                         str = "UNLUCKY!";
@@ -775,7 +775,7 @@ public class menuControl : MonoBehaviour
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(0);
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).axoEvent(3);
                     }
-                    if (num == 157)
+                    if (infoID == 157)
                     {
                         title = "YOU FINISHED LAST!";
                         str = "BOOOOO!";
@@ -783,7 +783,7 @@ public class menuControl : MonoBehaviour
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(0);
                         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).axoEvent(3);
                     }
-                    if (num == 160)
+                    if (infoID == 160)
                     {
                         position.z -= 2.85f;
                         if (infoCurrent == 0)
@@ -802,7 +802,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 161)
+                    if (infoID == 161)
                     {
                         position.z -= 2.85f;
                         if (infoCurrent == 0)
@@ -850,7 +850,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num >= 170 && num <= 175)
+                    if (infoID >= 170 && infoID <= 175)
                     {
                         position.z -= 2.85f;
                         if (infoCurrent == 0)
@@ -858,7 +858,7 @@ public class menuControl : MonoBehaviour
                             ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).activate(2);
                         }
                     }
-                    if (num == 170)
+                    if (infoID == 170)
                     {
                         if (infoCurrent == 0)
                         {
@@ -868,7 +868,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 171)
+                    if (infoID == 171)
                     {
                         if (infoCurrent == 0)
                         {
@@ -884,7 +884,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 172)
+                    if (infoID == 172)
                     {
                         if (infoCurrent == 0)
                         {
@@ -901,7 +901,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 173)
+                    if (infoID == 173)
                     {
                         if (infoCurrent == 0)
                         {
@@ -917,7 +917,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 174)
+                    if (infoID == 174)
                     {
                         if (infoCurrent == 0)
                         {
@@ -934,7 +934,7 @@ public class menuControl : MonoBehaviour
                             infoCurrent = 0;
                         }
                     }
-                    if (num == 175)
+                    if (infoID == 175)
                     {
                         if (infoCurrent == 0)
                         {
@@ -968,7 +968,7 @@ public class menuControl : MonoBehaviour
                     ((infoBoxControl)gameObject.GetComponent(typeof(infoBoxControl))).setType(title, str, str2, 1);
                     if (infoCurrent == 0)
                     {
-                        if (num >= 100 && num <= 110 && ((mainControl)main.GetComponent(typeof(mainControl))).firstHat == 0)
+                        if (infoID >= 100 && infoID <= 110 && ((mainControl)main.GetComponent(typeof(mainControl))).firstHat == 0)
                         {
                             ((mainControl)main.GetComponent(typeof(mainControl))).infoReady = 115;
                             infoCurrent = 5;
@@ -979,11 +979,11 @@ public class menuControl : MonoBehaviour
                         {
                             ((mainControl)main.GetComponent(typeof(mainControl))).infoReady = 0;
                         }
-                        if (num >= 100 && num <= 110)
+                        if (infoID >= 100 && infoID <= 110)
                         {
                             ((mainControl)main.GetComponent(typeof(mainControl))).gotoSubScene = 0;
                         }
-                        if (num >= 170 && num <= 175)
+                        if (infoID >= 170 && infoID <= 175)
                         {
                             ((mainControl)main.GetComponent(typeof(mainControl))).gotoSubScene = 3;
                         }
@@ -1016,9 +1016,9 @@ public class menuControl : MonoBehaviour
                     size = 1.6f;
                     string text2 = txtStorage2[mItem];
                     string colour = "blue";
-                    int num = mItem + (mSubType - 1) * 3;
-                    int num2 = ((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned[num];
-                    if (num2 == 1)
+                    int hatID = mItem + (mSubType - 1) * 3;
+                    int owned = ((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned[hatID];
+                    if (owned == 1)
                     {
                         colour = "green";
                     }
@@ -1034,11 +1034,11 @@ public class menuControl : MonoBehaviour
                         generateType = 6;
                         createText(" ", mItemPos.x, mItemPos.y, 0, size, 20, "middle", 0, "blue", 0);
                     }
-                    if (num2 == 0)
+                    if (owned == 0)
                     {
                         string text3 = "red";
-                        string str = hatCosts[num] + "";
-                        if (jellyfishTotal >= hatCosts[num])
+                        string str = hatCosts[hatID] + "";
+                        if (jellyfishTotal >= hatCosts[hatID])
                         {
                             text3 = "yellow";
                         }
@@ -1046,7 +1046,7 @@ public class menuControl : MonoBehaviour
                         createText(str, mItemPos.x + 0.17f, mItemPos.y - 1.325f, 0, 2.45f, 20, "left", 0, text3, 0);
                         generateType = 6;
                     }
-                    if (num2 == 1)
+                    if (owned == 1)
                     {
                         generateType = 0;
                         createText("SOLD OUT", mItemPos.x, mItemPos.y - 1.325f, 0, 1.35f, 20, "middle", 0, "red", 10);
@@ -1056,7 +1056,7 @@ public class menuControl : MonoBehaviour
                 if (mType == 12)
                 {
                     size = 1.6f;
-                    int num3 = mItem + (mSubType - 1) * 3;
+                    int itemID = mItem + (mSubType - 1) * 3;
                     string colour2 = "blue";
                     string text4 = txtStorage2[mItem];
                     if (text4 == string.Empty)
@@ -1071,7 +1071,7 @@ public class menuControl : MonoBehaviour
                         generateType = 15;
                         createText(" ", mItemPos.x, mItemPos.y, 0, size, 20, "middle", 0, "blue", 0);
                     }
-                    if (((mainControl)main.GetComponent(typeof(mainControl))).inAppArray[num3] >= inAppLimit[num3])
+                    if (((mainControl)main.GetComponent(typeof(mainControl))).inAppArray[itemID] >= inAppLimit[itemID])
                     {
                         generateType = 0;
                         createText("SOLD OUT", mItemPos.x, mItemPos.y - 1.325f, 0, 1.35f, 20, "middle", 0, "red", 10);
@@ -1274,23 +1274,23 @@ public class menuControl : MonoBehaviour
                             ((mainControl)main.GetComponent(typeof(mainControl))).jellyfishSpent += hatCosts[typeIDReady];
                             jellyfishTotal -= hatCosts[typeIDReady];
                             GameObject.Find("fx_chaChing").audio.Play();
-                            int num4 = 0;
+                            int hatsCount = 0;
                             for (int l = 0; l < ((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned.Length - 1; l++)
                             {
                                 if (((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned[l] == 1)
                                 {
-                                    num4++;
+                                    hatsCount++;
                                 }
                             }
-                            if (num4 == 1)
+                            if (hatsCount == 1)
                             {
                                 ((mainControl)main.GetComponent(typeof(mainControl))).unlockAward(6);
                             }
-                            if (num4 == 5)
+                            if (hatsCount == 5)
                             {
                                 ((mainControl)main.GetComponent(typeof(mainControl))).unlockAward(7);
                             }
-                            if (num4 == 9)
+                            if (hatsCount == 9)
                             {
                                 ((mainControl)main.GetComponent(typeof(mainControl))).unlockAward(8);
                             }
@@ -1734,9 +1734,8 @@ public class menuControl : MonoBehaviour
         ((finalBossControl)gameObject.GetComponent(typeof(finalBossControl))).setMenu(0);
         createText("CHALLENGE THE GOLDEN WORM?", 0f, 4.5f, 0, 2.3f, 20, "middle", 0, "yellow", 0);
         Vector2 vector = new Vector2(-2.5f, 1.85f);
-        float num = 0.8f;
         createText("DO YOU DARE", vector.x, vector.y, 0, 1.85f, 50, "middle", 0, "yellow", 0);
-        vector.y -= num;
+        vector.y -= 0.8f;
         createText("TO FACE ME?!", vector.x, vector.y, 0, 1.85f, 50, "middle", 0, "yellow", 0);
         Vector3 position = new Vector3(0f, -3.5f, 4.375f);
         GameObject gameObject2 = (GameObject)Instantiate(acBarObj, position, new Quaternion(0f, 0f, 0f, 0f));
@@ -1832,25 +1831,25 @@ public class menuControl : MonoBehaviour
     private void showBestTime()
     {
         Vector3 position = new Vector3(-2.15f, -3f, 4f * zoomMult);
-        int num = ((mainControl)main.GetComponent(typeof(mainControl))).times[typeIDReady];
+        int bestTime = ((mainControl)main.GetComponent(typeof(mainControl))).times[typeIDReady];
         timers[0] = (GameObject)Instantiate(timerObj, position, new Quaternion(0f, 0f, 0f, 0f));
         ((timerControl)timers[0].GetComponent(typeof(timerControl))).startUp(1);
-        ((timerControl)timers[0].GetComponent(typeof(timerControl))).setupMenu(0, num);
-        int num2 = 0;
-        if (num <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget2[typeIDReady])
+        ((timerControl)timers[0].GetComponent(typeof(timerControl))).setupMenu(0, bestTime);
+        int medal = 0;
+        if (bestTime <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget2[typeIDReady])
         {
-            num2 = 1;
-            if (num <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget1[typeIDReady])
+            medal = 1;
+            if (bestTime <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget1[typeIDReady])
             {
-                num2 = 2;
-                if (num <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget0[typeIDReady])
+                medal = 2;
+                if (bestTime <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget0[typeIDReady])
                 {
-                    num2 = 3;
+                    medal = 3;
                     ((timerControl)timers[0].GetComponent(typeof(timerControl))).createSplat();
                 }
             }
         }
-        ((timerControl)timers[0].GetComponent(typeof(timerControl))).generateMedal(1, num2);
+        ((timerControl)timers[0].GetComponent(typeof(timerControl))).generateMedal(1, medal);
     }
 
     private string getLevelStr()
@@ -1868,8 +1867,8 @@ public class menuControl : MonoBehaviour
         mType = 1;
         GameObject.Find("fx_menuOpen").audio.Play();
         bool flag = false;
-        int num = ((mainControl)main.GetComponent(typeof(mainControl))).times[typeIDReady];
-        if (num > 0)
+        int bestTime = ((mainControl)main.GetComponent(typeof(mainControl))).times[typeIDReady];
+        if (bestTime > 0)
         {
             flag = true;
             showBestTime();
@@ -1894,14 +1893,14 @@ public class menuControl : MonoBehaviour
         }
         createText(str, xx, 3.9f * zoomMult, 0, 5f, 50, "middle", 0, "blue", 0);
         generateType = 0;
-        int num2 = ((mainControl)main.GetComponent(typeof(mainControl))).scores[typeIDReady];
+        int score = ((mainControl)main.GetComponent(typeof(mainControl))).scores[typeIDReady];
         string colour = "yellow";
-        if (num2 == 100)
+        if (score == 100)
         {
             colour = "special";
         }
         string str2 = string.Empty;
-        str2 += num2;
+        str2 += score;
         str2 += "%";
         createText("SCORE:", 1.2f, -1f * zoomMult, 0, 2.5f, 30, "right", 0, "blue", 0);
         createText(str2, 5.2f, -1f * zoomMult, 0, 3.2f, 30, "right", 0, colour, 0);
@@ -2535,12 +2534,12 @@ public class menuControl : MonoBehaviour
         string str = "PAGE " + com;
         createText("AWARDS", 0f, (num + 0.5f + 0.5f) * zoomMult, 0, size, 20, "middle", 0, "yellow", 0);
         createText(str, 0f, (num - 0.45f + 0.5f) * zoomMult, 0, 1.9f, 20, "middle", 0, "green", 0);
-        float num2 = ((mainControl)main.GetComponent(typeof(mainControl))).awardsUnlocked;
-        float num3 = ((mainControl)main.GetComponent(typeof(mainControl))).awards.Length;
-        int num4 = (int)Mathf.Round(num2 / num3 * 100f);
-        string str2 = num4 + "";
+        float unlocked = ((mainControl)main.GetComponent(typeof(mainControl))).awardsUnlocked;
+        float total = ((mainControl)main.GetComponent(typeof(mainControl))).awards.Length;
+        int percent = (int)Mathf.Round(unlocked / total * 100f);
+        string str2 = percent + "";
         string colour = "yellow";
-        if (num2 == num3)
+        if (unlocked == total)
         {
             colour = "special";
         }
@@ -2662,19 +2661,19 @@ public class menuControl : MonoBehaviour
             Transform holderTransform = gameObject.transform;
             holderTransform.parent = cam.transform;
         }
-        int num = 0;
-        int num2 = 0;
+        int levelIndex = 0;
+        int locked = 0;
         if (generateType == 1)
         {
-            num = mItem + (mSubType - 1) * 10;
-            num2 = 0;
-            if (num < ((mainControl)main.GetComponent(typeof(mainControl))).levelsUnlocked)
+            levelIndex = mItem + (mSubType - 1) * 10;
+            locked = 0;
+            if (levelIndex < ((mainControl)main.GetComponent(typeof(mainControl))).levelsUnlocked)
             {
-                num2 = 0;
+                locked = 0;
             }
             else
             {
-                num2 = 1;
+                locked = 1;
                 txt = "?";
                 colour = "yellow";
             }
@@ -2692,38 +2691,38 @@ public class menuControl : MonoBehaviour
             if (generateType == 1)
             {
                 GameObject gameObject2 = (GameObject)Instantiate(menuBlobObj, position2, transform.rotation);
-                ((menuBlobControl)gameObject2.GetComponent(typeof(menuBlobControl))).setType(1, num2);
-                ((menuBlobControl)gameObject2.GetComponent(typeof(menuBlobControl))).ID = num + 1;
-                if (num == ((mainControl)main.GetComponent(typeof(mainControl))).levelsUnlocked - 1)
+                ((menuBlobControl)gameObject2.GetComponent(typeof(menuBlobControl))).setType(1, locked);
+                ((menuBlobControl)gameObject2.GetComponent(typeof(menuBlobControl))).ID = levelIndex + 1;
+                if (levelIndex == ((mainControl)main.GetComponent(typeof(mainControl))).levelsUnlocked - 1)
                 {
                     Vector3 position3 = position2;
                     targ = (GameObject)Instantiate(targetObj, position3, new Quaternion(0f, 0f, 0f, 0f));
                     ((targetControl)targ.GetComponent(typeof(targetControl))).setType(2f, 0);
                 }
-                if (((mainControl)main.GetComponent(typeof(mainControl))).coins[num + 1] == 1)
+                if (((mainControl)main.GetComponent(typeof(mainControl))).coins[levelIndex + 1] == 1)
                 {
                     Vector3 position4 = gameObject2.transform.position;
                     position4.y = -6f;
                     GameObject gameObject3 = (GameObject)Instantiate(coinObj, position4, transform.rotation);
                     ((coinControl)gameObject3.GetComponent(typeof(coinControl))).setType(3, 0);
                 }
-                int num3 = 0;
-                if (((mainControl)main.GetComponent(typeof(mainControl))).scores[num + 1] == 100)
+                int crowns = 0;
+                if (((mainControl)main.GetComponent(typeof(mainControl))).scores[levelIndex + 1] == 100)
                 {
-                    num3++;
+                    crowns++;
                 }
-                int num5 = ((mainControl)main.GetComponent(typeof(mainControl))).times[num + 1];
-                if (num5 > 0 && num5 <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget0[num + 1])
+                int bestTime = ((mainControl)main.GetComponent(typeof(mainControl))).times[levelIndex + 1];
+                if (bestTime > 0 && bestTime <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget0[levelIndex + 1])
                 {
-                    num3++;
+                    crowns++;
                 }
-                if (num3 >= 0)
+                if (crowns >= 0)
                 {
-                    if (num3 == 1)
+                    if (crowns == 1)
                     {
                         ((menuBlobControl)gameObject2.GetComponent(typeof(menuBlobControl))).showCrown(crownTex0);
                     }
-                    if (num3 == 2)
+                    if (crowns == 2)
                     {
                         ((menuBlobControl)gameObject2.GetComponent(typeof(menuBlobControl))).showCrown(crownTex1);
                     }
@@ -2739,23 +2738,23 @@ public class menuControl : MonoBehaviour
                 if (generateType == 2)
                 {
                     ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).setType(1, 2);
-                    int num6 = 0;
+                    int crowns = 0;
                     if (((mainControl)main.GetComponent(typeof(mainControl))).scores[typeIDReady] == 100)
                     {
-                        num6++;
+                        crowns++;
                     }
-                    int num7 = ((mainControl)main.GetComponent(typeof(mainControl))).times[typeIDReady];
-                    if (num7 > 0 && num7 <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget0[typeIDReady])
+                    int bestTime = ((mainControl)main.GetComponent(typeof(mainControl))).times[typeIDReady];
+                    if (bestTime > 0 && bestTime <= ((mainControl)main.GetComponent(typeof(mainControl))).timeTarget0[typeIDReady])
                     {
-                        num6++;
+                        crowns++;
                     }
-                    if (num6 >= 0)
+                    if (crowns >= 0)
                     {
-                        if (num6 == 1)
+                        if (crowns == 1)
                         {
                             ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).showCrown(crownTex0);
                         }
-                        if (num6 == 2)
+                        if (crowns == 2)
                         {
                             ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).showCrown(crownTex1);
                         }
@@ -2784,39 +2783,39 @@ public class menuControl : MonoBehaviour
                 }
                 if (generateType == 6)
                 {
-                    int num8 = mItem + (mSubType - 1) * 3;
-                    int num9 = 4;
-                    int num10 = ((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned[num8];
-                    if (jellyfishTotal >= hatCosts[num8])
+                    int hatID = mItem + (mSubType - 1) * 3;
+                    int eType = 4;
+                    int owned = ((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned[hatID];
+                    if (jellyfishTotal >= hatCosts[hatID])
                     {
-                        num9 = 5;
+                        eType = 5;
                     }
-                    if (num10 == 1)
-                    {
-                        num9 = 4;
-                    }
-                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).setType(1, num9);
-                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).ID = num8;
-                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).cost = hatCosts[num8];
-                    Vector3 pos = position2;
-                    pos.y += 10f;
-                    generateHat(0, num8, pos, gameObject4.transform);
-                }
-                if (generateType == 15)
-                {
-                    int num11 = mItem + (mSubType - 1) * 3;
-                    Vector3 position6 = position2;
-                    position6.y += 5f;
-                    position6.z += 0.8f;
-                    int eType = 5;
-                    if (((mainControl)main.GetComponent(typeof(mainControl))).inAppArray[num11] >= inAppLimit[num11])
+                    if (owned == 1)
                     {
                         eType = 4;
                     }
                     ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).setType(1, eType);
-                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).ID = num11;
+                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).ID = hatID;
+                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).cost = hatCosts[hatID];
+                    Vector3 pos = position2;
+                    pos.y += 10f;
+                    generateHat(0, hatID, pos, gameObject4.transform);
+                }
+                if (generateType == 15)
+                {
+                    int itemID = mItem + (mSubType - 1) * 3;
+                    Vector3 position6 = position2;
+                    position6.y += 5f;
+                    position6.z += 0.8f;
+                    int eType = 5;
+                    if (((mainControl)main.GetComponent(typeof(mainControl))).inAppArray[itemID] >= inAppLimit[itemID])
+                    {
+                        eType = 4;
+                    }
+                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).setType(1, eType);
+                    ((menuBlobControl)gameObject4.GetComponent(typeof(menuBlobControl))).ID = itemID;
                     GameObject gameObject5 = (GameObject)Instantiate(storeHandlerObj, position6, new Quaternion(0f, 0f, 0f, 0f));
-                    ((storeControl)gameObject5.GetComponent(typeof(storeControl))).setType(0, num11);
+                    ((storeControl)gameObject5.GetComponent(typeof(storeControl))).setType(0, itemID);
                     storeItem[mItem] = gameObject5;
                 }
             }
@@ -3043,28 +3042,28 @@ public class menuControl : MonoBehaviour
         if (((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).canChangeHat)
         {
             ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).axoEvent(4);
-            int num = ((mainControl)main.GetComponent(typeof(mainControl))).hatCurrent;
+            int hatID = ((mainControl)main.GetComponent(typeof(mainControl))).hatCurrent;
             bool flag = false;
             while (!flag)
             {
-                if (num < 9)
+                if (hatID < 9)
                 {
-                    num++;
-                    if (((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned[num] == 1)
+                    hatID++;
+                    if (((mainControl)main.GetComponent(typeof(mainControl))).hatsOwned[hatID] == 1)
                     {
                         flag = true;
                     }
                 }
                 else
                 {
-                    num = -1;
+                    hatID = -1;
                     flag = true;
                 }
             }
-            if (num != ((mainControl)main.GetComponent(typeof(mainControl))).hatCurrent)
+            if (hatID != ((mainControl)main.GetComponent(typeof(mainControl))).hatCurrent)
             {
-                ((mainControl)main.GetComponent(typeof(mainControl))).hatCurrent = num;
-                ((hatHandler)axoMenu.GetComponent(typeof(hatHandler))).changeHat(num);
+                ((mainControl)main.GetComponent(typeof(mainControl))).hatCurrent = hatID;
+                ((hatHandler)axoMenu.GetComponent(typeof(hatHandler))).changeHat(hatID);
                 Vector3 position = axoMenu.transform.position + axoMenu.transform.up * 1.5f;
                 GameObject gameObject = (GameObject)Instantiate(hatSprayObj, position, axoMenu.transform.rotation);
                 ((mainControl)main.GetComponent(typeof(mainControl))).saveData();
