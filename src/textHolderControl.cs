@@ -104,32 +104,29 @@ public class textHolderControl : MonoBehaviour
 		{
 			if (this.snapToCam < 5)
 			{
-				float num = (512f - 1024f * xx) * 0.016f;
+				float localX = (512f - 1024f * xx) * 0.016f;
 				Vector3 localPosition = this.transform.localPosition;
-				float num2; localPosition.x = (num2 = num);
+				localPosition.x = localX;
 				this.transform.localPosition = localPosition;
-				float num3 = (384f - 768f * yy) * 0.016f;
+				float localY = (384f - 768f * yy) * 0.016f;
 				Vector3 localPosition2 = this.transform.localPosition;
-				float num4; localPosition2.y = (num4 = num3);
+				localPosition2.y = localY;
 				this.transform.localPosition = localPosition2;
-				float num5 = this.transform.position.y - 2f;
+				float worldY = this.transform.position.y - 2f;
 				Vector3 position = this.transform.position;
-				float num6; position.y = (num6 = num5);
+				position.y = worldY;
 				this.transform.position = position;
-				int num7 = 270;
 				Vector3 localEulerAngles = this.transform.localEulerAngles;
-				float num8; localEulerAngles.x = (num8 = (float)num7);
+				localEulerAngles.x = 270;
 				this.transform.localEulerAngles = localEulerAngles;
 			}
 			else
 			{
-				int num9 = 270;
 				Vector3 localEulerAngles2 = this.transform.localEulerAngles;
-				float num10; localEulerAngles2.x = (num10 = (float)num9);
+				localEulerAngles2.x = 270;
 				this.transform.localEulerAngles = localEulerAngles2;
-				float num11 = yy;
 				Vector3 localPosition3 = this.transform.localPosition;
-				float num12; localPosition3.y = (num12 = num11);
+				localPosition3.y = yy;
 				this.transform.localPosition = localPosition3;
 			}
 			this.frozen = false;
@@ -146,9 +143,8 @@ public class textHolderControl : MonoBehaviour
 			}
 			if (!this.circular)
 			{
-				int num13 = 180;
 				Vector3 localEulerAngles3 = this.transform.localEulerAngles;
-				float num14; localEulerAngles3.x = (num14 = (float)num13);
+				localEulerAngles3.x = 180;
 				this.transform.localEulerAngles = localEulerAngles3;
 			}
 		}
@@ -179,12 +175,11 @@ public class textHolderControl : MonoBehaviour
 			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.optionBubbleObj, this.transform.position, this.transform.rotation);
 			Transform transform = gameObject.transform;
 			transform.parent = this.transform;
-			float num15 = this.textSize * 0.5f;
-			gameObject.transform.localPosition = new Vector3(num15, -3.2f, 0.5f);
+			float bubbleX = this.textSize * 0.5f;
+			gameObject.transform.localPosition = new Vector3(bubbleX, -3.2f, 0.5f);
 			gameObject.transform.localScale = new Vector3(2.2f, 2.2f, 2.2f);
-			int num16 = 90;
 			Vector3 localEulerAngles4 = gameObject.transform.localEulerAngles;
-			float num17; localEulerAngles4.x = (num17 = (float)num16);
+			localEulerAngles4.x = 90;
 			gameObject.transform.localEulerAngles = localEulerAngles4;
 		}
 		if (this.extra >= 1)
@@ -193,12 +188,12 @@ public class textHolderControl : MonoBehaviour
 			{
 				this.speed = GameObject.FindWithTag("Player").transform.forward * 8f;
 				Vector3 vector = this.speed;
-				float num18; vector.z = (num18 = vector.z + 6f);
+				vector.z = vector.z + 6f;
 				this.speed = vector;
 				this.speed.y = 0f;
-				float num19 = this.transform.position.y - ((playerControl)GameObject.FindWithTag("Player").GetComponent(typeof(playerControl))).screamCurrent * 0.05f;
+				float worldY = this.transform.position.y - ((playerControl)GameObject.FindWithTag("Player").GetComponent(typeof(playerControl))).screamCurrent * 0.05f;
 				Vector3 position2 = this.transform.position;
-				float num20; position2.y = (num20 = num19);
+				position2.y = worldY;
 				this.transform.position = position2;
 			}
 			if (this.extra == 2)
@@ -224,16 +219,14 @@ public class textHolderControl : MonoBehaviour
 			}
 			if (this.extra == 8)
 			{
-				int num21 = 0;
 				Vector3 localEulerAngles5 = this.transform.localEulerAngles;
-				float num22; localEulerAngles5.x = (num22 = (float)num21);
+				localEulerAngles5.x = 0;
 				this.transform.localEulerAngles = localEulerAngles5;
 			}
 			if (this.extra == 9)
 			{
-				float num23 = -1.46f;
 				Vector3 localPosition4 = this.transform.localPosition;
-				float num24; localPosition4.z = (num24 = num23);
+				localPosition4.z = -1.46f;
 				this.transform.localPosition = localPosition4;
 			}
 		}
@@ -255,15 +248,15 @@ public class textHolderControl : MonoBehaviour
 	private void merge()
 	{
 		CombineInstance[] array = new CombineInstance[this.chaObjArray.Length];
-		int num = 0;
+		int index = 0;
 		GameObject[] array2 = this.chaObjArray;
 		for (int i = 0; i < array2.Length; i++)
 		{
 			GameObject gameObject = array2[i];
 			MeshFilter meshFilter = (MeshFilter)gameObject.GetComponent(typeof(MeshFilter));
-			array[num].mesh = meshFilter.mesh;
-			array[num].transform = gameObject.transform.localToWorldMatrix;
-			num++;
+			array[index].mesh = meshFilter.mesh;
+			array[index].transform = gameObject.transform.localToWorldMatrix;
+			index++;
 			UnityEngine.Object.Destroy(gameObject);
 		}
 		((MeshFilter)this.GetComponent(typeof(MeshFilter))).mesh = new Mesh();
@@ -283,7 +276,7 @@ public class textHolderControl : MonoBehaviour
 		}
 		if (this.lifeLimit > 0)
 		{
-			this.lifeCounter += Time.deltaTime * (float)25;
+			this.lifeCounter += Time.deltaTime * 25;
 			if (!this.fading)
 			{
 				if (this.lifeCounter >= (float)this.lifeLimit)
@@ -312,9 +305,9 @@ public class textHolderControl : MonoBehaviour
 					{
 						this.speed.z -= 14f * Time.deltaTime;
 					}
-					float num = this.transform.localRotation.z - this.speed.x * Time.deltaTime * 0.25f;
+					float rotZ = this.transform.localRotation.z - this.speed.x * Time.deltaTime * 0.25f;
 					Quaternion localRotation = this.transform.localRotation;
-					float num2; localRotation.z = (num2 = num);
+					localRotation.z = rotZ;
 					this.transform.localRotation = localRotation;
 				}
 			}
@@ -322,21 +315,20 @@ public class textHolderControl : MonoBehaviour
 		if (this.extra == 7)
 		{
 			this.transform.position = GameObject.FindWithTag("Player").transform.position;
-			int num3 = 6;
 			Vector3 position = this.transform.position;
-			float num4; position.y = (num4 = (float)num3);
+			position.y = 6;
 			this.transform.position = position;
-			float num5 = this.transform.position.z + 1.5f;
+			float posZ = this.transform.position.z + 1.5f;
 			Vector3 position2 = this.transform.position;
-			float num6; position2.z = (num6 = num5);
+			position2.z = posZ;
 			this.transform.position = position2;
 		}
 	}
 
 	private void updateScale()
 	{
-		float num = this.scaleDefault * this.scale;
-		this.transform.localScale = new Vector3(num, 1f, num);
+		float size = this.scaleDefault * this.scale;
+		this.transform.localScale = new Vector3(size, 1f, size);
 	}
 
 	public void kill()
@@ -351,8 +343,8 @@ public class textHolderControl : MonoBehaviour
 
 	private void generateText(string colour, float sc)
 	{
-		string[] array = null;
-		array = new string[]
+		string[] chars = null;
+		chars = new string[]
 		{
 			"0",
 			"1",
@@ -405,8 +397,8 @@ public class textHolderControl : MonoBehaviour
 			"'",
 			"%"
 		};
-		int[] array2 = null;
-		array2 = new int[]
+		int[] widths = null;
+		widths = new int[]
 		{
 			6,
 			4,
@@ -463,46 +455,45 @@ public class textHolderControl : MonoBehaviour
 		{
 			for (int i = 0; i < this.chaArray.Length; i++)
 			{
-				int num = 0;
-				string a2 = this.chaArray[i];
-				for (int j = 0; j < array.Length; j++)
+				int chaIndex = 0;
+				string cha = this.chaArray[i];
+				for (int j = 0; j < chars.Length; j++)
 				{
-					if (array[j] == a2)
+					if (chars[j] == cha)
 					{
-						num = j;
+						chaIndex = j;
 					}
 				}
-				this.chaAngle -= (float)array2[num] * 0.85f;
+				this.chaAngle -= (float)widths[chaIndex] * 0.85f;
 			}
 		}
 		for (int k = 0; k < this.chaArray.Length; k++)
 		{
-			int num2 = 0;
+			int chaIndex = 0;
 			GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.chaObj, this.transform.position, this.transform.rotation);
 			if (!this.frozen)
 			{
 				Transform transform = gameObject.transform;
 				transform.parent = this.transform;
 			}
-			int num3 = -3;
 			Vector3 vector = gameObject.transform.localPosition;
-			float num4; vector.y = (num4 = (float)num3);
+			vector.y = -3;
 			gameObject.transform.localPosition = vector;
-			string b = this.chaArray[k];
-			for (int l = 0; l < array.Length; l++)
+			string cha = this.chaArray[k];
+			for (int l = 0; l < chars.Length; l++)
 			{
-				if (array[l] == b)
+				if (chars[l] == cha)
 				{
-					num2 = l;
+					chaIndex = l;
 				}
 			}
 			if (!this.circular)
 			{
-				float num5 = (float)array2[num2] * 0.04f;
-				float num6 = num5 * 0.5f;
-				this.drawPos.x = this.drawPos.x + num6;
+				float width = (float)widths[chaIndex] * 0.04f;
+				float halfWidth = width * 0.5f;
+				this.drawPos.x = this.drawPos.x + halfWidth;
 				((textControl)gameObject.GetComponent(typeof(textControl))).setPos(this.drawPos.x, this.drawPos.y, 0, this.wobbles);
-				this.drawPos.x = this.drawPos.x + num6;
+				this.drawPos.x = this.drawPos.x + halfWidth;
 				if (this.drawPos.x > this.textSize)
 				{
 					this.textSize = this.drawPos.x;
@@ -510,26 +501,24 @@ public class textHolderControl : MonoBehaviour
 			}
 			else
 			{
-				float num7 = (float)array2[num2] * 0.85f;
-				this.drawPos = this.nextAngle(num7);
+				float angleShift = (float)widths[chaIndex] * 0.85f;
+				this.drawPos = this.nextAngle(angleShift);
 				((textControl)gameObject.GetComponent(typeof(textControl))).setPos(this.drawPos.x, this.drawPos.y, 2, this.wobbles);
-				float num8 = this.chaAngle;
 				Vector3 vector2 = gameObject.transform.localEulerAngles;
-				float num9; vector2.y = (num9 = num8);
+				vector2.y = this.chaAngle;
 				gameObject.transform.localEulerAngles = vector2;
-				this.drawPos = this.nextAngle(num7);
+				this.drawPos = this.nextAngle(angleShift);
 			}
-			int num10 = (int)(Mathf.Ceil((float)this.chaCurrent * this.delayRate) + 1f);
-			Mesh mesh = ((textMeshHandler)this.main.GetComponent(typeof(textMeshHandler))).textMeshArray[num2];
-			((textControl)gameObject.GetComponent(typeof(textControl))).setCha(mesh, num10, sc, this.frozen, this.counterMult);
+			int delay = (int)(Mathf.Ceil((float)this.chaCurrent * this.delayRate) + 1f);
+			Mesh mesh = ((textMeshHandler)this.main.GetComponent(typeof(textMeshHandler))).textMeshArray[chaIndex];
+			((textControl)gameObject.GetComponent(typeof(textControl))).setCha(mesh, delay, sc, this.frozen, this.counterMult);
 			if (!this.frozen)
 			{
 				gameObject.renderer.material.mainTexture = this.tex;
 				if (this.extra == 15)
 				{
-					int num11 = 270;
 					Vector3 vector3 = gameObject.transform.localEulerAngles;
-					float num12; vector3.x = (num12 = (float)num11);
+					vector3.x = 270;
 					gameObject.transform.localEulerAngles = vector3;
 				}
 			}
@@ -540,37 +529,37 @@ public class textHolderControl : MonoBehaviour
 
 	private void getTexture(string colour)
 	{
-		int num = 0;
+		int texIndex = 0;
 		if (colour == "green")
 		{
-			num = 1;
+			texIndex = 1;
 		}
 		if (colour == "yellow")
 		{
-			num = 2;
+			texIndex = 2;
 		}
 		if (colour == "red")
 		{
-			num = 3;
+			texIndex = 3;
 		}
 		if (colour == "pink")
 		{
-			num = 4;
+			texIndex = 4;
 		}
 		if (colour == "special")
 		{
-			num = 5;
+			texIndex = 5;
 		}
-		this.tex = ((textMeshHandler)this.main.GetComponent(typeof(textMeshHandler))).textTextureArray[num];
+		this.tex = ((textMeshHandler)this.main.GetComponent(typeof(textMeshHandler))).textTextureArray[texIndex];
 	}
 
 	private Vector2 nextAngle(float angleShift)
 	{
 		this.chaAngle += angleShift;
-		float num = this.chaAngle - 90f;
-		float num2 = num * 0.017453292f;
-		float x = 1.5f * Mathf.Cos(num2);
-		float y = 1.5f * Mathf.Sin(num2);
+		float degrees = this.chaAngle - 90f;
+		float radians = degrees * 0.017453292f;
+		float x = 1.5f * Mathf.Cos(radians);
+		float y = 1.5f * Mathf.Sin(radians);
 		return new Vector2(x, y);
 	}
 
