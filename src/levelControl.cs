@@ -34,7 +34,7 @@ public class levelControl : MonoBehaviour
     private GameObject player;
     private GameObject cam;
     private GameObject main;
-    private float spawnCounter = 0f - 12f;
+    private float spawnCounter = -12f;
     private int spawnState = 1;
     private bool initialSpawn = true;
     public bool camFollow = false;
@@ -679,11 +679,11 @@ public class levelControl : MonoBehaviour
             finalStageCounter -= Time.deltaTime * 25;
             if (finalStageCounter > 9)
             {
-                ((playerControl) player.GetComponent(typeof(playerControl))).blow(new Vector3(0f - 105, 0, 0f - 30));
+                ((playerControl) player.GetComponent(typeof(playerControl))).blow(new Vector3(-105, 0, -30));
             }
             else
             {
-                ((playerControl) player.GetComponent(typeof(playerControl))).blow(new Vector3(0f - 105, 0, 40));
+                ((playerControl) player.GetComponent(typeof(playerControl))).blow(new Vector3(-105, 0, 40));
             }
             if (finalStageCounter <= 0)
             {
@@ -1360,9 +1360,9 @@ public class levelControl : MonoBehaviour
         holder = (GameObject) Instantiate(textHolderObj, cam.transform.position, transform.rotation);
         if (snapToCam > 0)
         {
-            Transform scanCount;
-            scanCount = holder.transform;
-            scanCount.parent = cam.transform;
+            Transform tr;
+            tr = holder.transform;
+            tr.parent = cam.transform;
         }
         ((textHolderControl) holder.GetComponent(typeof(textHolderControl))).setText(txt, xx, zz, snapToCam, size, speed, align, lLimit, colour, extra);
         if (txt == "GO!")
