@@ -1614,38 +1614,38 @@ public class menuControl : MonoBehaviour
     {
         mType = 3;
         createText("OPTIONS", 0f, 5f, 0, 3.6f, 5, "middle", 0, "blue", 0);
-        float num = 2.1f;
+        float spacing = 2.1f;
         Vector3 vector = new Vector3(0f, 12.5f, 2.3f);
-        int num2 = 2;
+        int optionCount = 2;
         if (isMobile > 0)
         {
-            num2 = 3;
+            optionCount = 3;
         }
-        for (int i = 0; i < num2; i++)
+        for (int i = 0; i < optionCount; i++)
         {
-            int num3 = 0;
+            int optionType = 0;
             if (i == 0)
             {
-                num3 = 10;
+                optionType = 10;
             }
             if (i == 1)
             {
                 if (isMobile > 0)
                 {
-                    num3 = 12;
+                    optionType = 12;
                 }
                 else
                 {
-                    num3 = 11;
+                    optionType = 11;
                 }
             }
             if (i == 2)
             {
-                num3 = 11;
+                optionType = 11;
             }
             GameObject gameObject = (GameObject)Instantiate(menuSelectObj, vector, transform.rotation);
-            ((menuSelectControl)gameObject.GetComponent(typeof(menuSelectControl))).setType(num3, 0);
-            vector.z -= num;
+            ((menuSelectControl)gameObject.GetComponent(typeof(menuSelectControl))).setType(optionType, 0);
+            vector.z -= spacing;
         }
         Vector3 position = new Vector3(0f, 1f, -4.5f);
         GameObject gameObject2 = (GameObject)Instantiate(confirmObj, position, transform.rotation);
@@ -1658,25 +1658,25 @@ public class menuControl : MonoBehaviour
         textCycle(1);
         menuBlobCycle(1);
         mType = 4;
-        float num = 3.5f;
-        float num2 = 1f;
-        float num3 = -0.5f;
+        float textZ = 3.5f;
+        float lineGap = 1f;
+        float confirmZ = -0.5f;
         if (isMobile > 0)
         {
-            num = 4.5f;
-            num3 = -2f;
+            textZ = 4.5f;
+            confirmZ = -2f;
         }
-        createText("DO YOU REALLY WANT TO", 0f, num, 0, 2.2f, 35, "middle", 0, "blue", 0);
-        num -= num2;
-        createText("ERASE YOUR PROGRESS?", 0f, num, 0, 2.2f, 35, "middle", 0, "blue", 0);
+        createText("DO YOU REALLY WANT TO", 0f, textZ, 0, 2.2f, 35, "middle", 0, "blue", 0);
+        textZ -= lineGap;
+        createText("ERASE YOUR PROGRESS?", 0f, textZ, 0, 2.2f, 35, "middle", 0, "blue", 0);
         if (isMobile > 0)
         {
-            num -= num2 * 1.7f;
-            createText("YOU WON'T LOSE YOUR", 0f, num, 0, 1.95f, 35, "middle", 0, "yellow", 0);
-            num -= num2 * 0.9f;
-            createText("IN-APP PURCHASES!", 0f, num, 0, 1.95f, 35, "middle", 0, "yellow", 0);
+            textZ -= lineGap * 1.7f;
+            createText("YOU WON'T LOSE YOUR", 0f, textZ, 0, 1.95f, 35, "middle", 0, "yellow", 0);
+            textZ -= lineGap * 0.9f;
+            createText("IN-APP PURCHASES!", 0f, textZ, 0, 1.95f, 35, "middle", 0, "yellow", 0);
         }
-        generateConfirm(num3, 0);
+        generateConfirm(confirmZ, 0);
         ((axoMenuControl)axoMenu.GetComponent(typeof(axoMenuControl))).axoEvent(3);
         finishGenerating();
     }
@@ -1904,8 +1904,8 @@ public class menuControl : MonoBehaviour
         str2 += "%";
         createText("SCORE:", 1.2f, -1f * zoomMult, 0, 2.5f, 30, "right", 0, "blue", 0);
         createText(str2, 5.2f, -1f * zoomMult, 0, 3.2f, 30, "right", 0, colour, 0);
-        float num3 = 1.1f;
-        Vector3 position = new Vector3(-num3, 0f, 0.6f * zoomMult);
+        float spacing = 1.1f;
+        Vector3 position = new Vector3(-spacing, 0f, 0.6f * zoomMult);
         int[] jellyScore = ((mainControl)main.GetComponent(typeof(mainControl))).getJellyScore(typeIDReady);
         for (int i = 0; i < 6; i++)
         {
@@ -1916,7 +1916,7 @@ public class menuControl : MonoBehaviour
             }
             GameObject gameObject = (GameObject)Instantiate(jellyfishObj, position, transform.rotation);
             ((jellyfishHUD)gameObject.GetComponent(typeof(jellyfishHUD))).setType(flag2, i, 1);
-            position.x += num3;
+            position.x += spacing;
         }
         Vector3 position2 = new Vector3(-4.5f, -1f, -0.19f * zoomMult);
         if (((mainControl)main.GetComponent(typeof(mainControl))).coins[typeIDReady] == 1)
@@ -1995,8 +1995,8 @@ public class menuControl : MonoBehaviour
         generateType = 0;
         GameObject.Find("fx_menuOpen").audio.Play();
         generateConfirm(-4.1f, 0);
-        int num = 6;
-        string[] array = new string[num];
+        int itemCount = 6;
+        string[] array = new string[itemCount];
         array = new string[6]
         {
             "EXTRA JELLYFISH",
@@ -2006,8 +2006,8 @@ public class menuControl : MonoBehaviour
             "FRENZIES",
             "RACE MODE"
         };
-        string[] array2 = new string[num];
-        string[] array3 = new string[num];
+        string[] array2 = new string[itemCount];
+        string[] array3 = new string[itemCount];
         array2 = new string[6]
         {
             "GRANTS YOU " + jellyfishGainStr + " ADDITIONAL JELLYFISH.",
@@ -2088,33 +2088,33 @@ public class menuControl : MonoBehaviour
 
     private void generateConfirm(float zz, int fIcon)
     {
-        float num = 5f;
-        int num2 = 2;
-        float num3 = num * -0.5f;
+        float spacing = 5f;
+        int buttonCount = 2;
+        float startX = spacing * -0.5f;
         if (fIcon == 1 && frenzyTotal > 0)
         {
-            num2 = 3;
-            num = 4f;
-            num3 = -num;
+            buttonCount = 3;
+            spacing = 4f;
+            startX = -spacing;
         }
-        Vector3 position = new Vector3(num3, 1f, zz);
-        for (int i = 0; i < num2; i++)
+        Vector3 position = new Vector3(startX, 1f, zz);
+        for (int i = 0; i < buttonCount; i++)
         {
-            int num4 = i;
+            int buttonType = i;
             GameObject gameObject = (GameObject)Instantiate(confirmObj, position, transform.rotation);
-            if (num2 == 3)
+            if (buttonCount == 3)
             {
                 if (i == 0)
                 {
-                    num4 = -1;
+                    buttonType = -1;
                 }
                 else
                 {
-                    num4 = i - 1;
+                    buttonType = i - 1;
                 }
             }
-            ((menuBlobControl)gameObject.GetComponent(typeof(menuBlobControl))).setType(num4 + 5, num4);
-            position.x += num;
+            ((menuBlobControl)gameObject.GetComponent(typeof(menuBlobControl))).setType(buttonType + 5, buttonType);
+            position.x += spacing;
         }
     }
 
@@ -2144,12 +2144,12 @@ public class menuControl : MonoBehaviour
         }
         txtStorage = new string[10];
         mItemLimit = 10;
-        float num = 4.5f;
+        float titleZ = 4.5f;
         float size = 2.5f;
         if (com == 1)
         {
-            createText("MELLOW", 0f, num + 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
-            createText("GARDEN", 0f, num - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("MELLOW", 0f, titleZ + 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("GARDEN", 0f, titleZ - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
             txtStorage = new string[10]
             {
                 "01",
@@ -2166,7 +2166,7 @@ public class menuControl : MonoBehaviour
         }
         if (com == 2)
         {
-            createText("GELATOPIA", 0f, num, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("GELATOPIA", 0f, titleZ, 0, size, 20, "middle", 0, "yellow", 0);
             txtStorage = new string[10]
             {
                 "11",
@@ -2183,8 +2183,8 @@ public class menuControl : MonoBehaviour
         }
         if (com == 3)
         {
-            createText("FIERY", 0f, num + 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
-            createText("FORT", 0f, num - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("FIERY", 0f, titleZ + 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("FORT", 0f, titleZ - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
             txtStorage = new string[10]
             {
                 "21",
@@ -2207,8 +2207,8 @@ public class menuControl : MonoBehaviour
             }
             else
             {
-                createText("TWILIGHT", 0f, num + 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
-                createText("FOREST", 0f, num - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+                createText("TWILIGHT", 0f, titleZ + 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+                createText("FOREST", 0f, titleZ - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
                 if (((mainControl)main.GetComponent(typeof(mainControl))).progress < 3)
                 {
                     generateType = 5;
@@ -2274,7 +2274,7 @@ public class menuControl : MonoBehaviour
             }
             if (flag)
             {
-                float zz = num;
+                float zz = titleZ;
                 Vector3 position = new Vector3(0f, 1f, zz);
                 if (i == 0)
                 {
@@ -2334,12 +2334,12 @@ public class menuControl : MonoBehaviour
         txtStorage = new string[3];
         txtStorage2 = new string[3];
         mItemLimit = 3;
-        float num = 4.5f;
+        float titleZ = 4.5f;
         float size = 2.2f;
         if (com == 1)
         {
-            createText("ONLINE SHOP", 0f, num + 1f - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
-            createText("PAGE 1", 0f, num + 0.05f - 0.5f, 0, 1.9f, 20, "middle", 0, "green", 0);
+            createText("ONLINE SHOP", 0f, titleZ + 1f - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("PAGE 1", 0f, titleZ + 0.05f - 0.5f, 0, 1.9f, 20, "middle", 0, "green", 0);
             txtStorage = new string[3]
             {
                 "EXTRA",
@@ -2355,8 +2355,8 @@ public class menuControl : MonoBehaviour
         }
         if (com == 2)
         {
-            createText("ONLINE SHOP", 0f, num + 1f - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
-            createText("PAGE 2", 0f, num + 0.05f - 0.5f, 0, 1.9f, 20, "middle", 0, "green", 0);
+            createText("ONLINE SHOP", 0f, titleZ + 1f - 0.5f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("PAGE 2", 0f, titleZ + 0.05f - 0.5f, 0, 1.9f, 20, "middle", 0, "green", 0);
             txtStorage = new string[3]
             {
                 "GOLDEN",
@@ -2387,7 +2387,7 @@ public class menuControl : MonoBehaviour
             }
             if (flag)
             {
-                float zz = num;
+                float zz = titleZ;
                 Vector3 position2 = new Vector3(0f, 1f, zz);
                 if (i == 0)
                 {
@@ -2419,12 +2419,12 @@ public class menuControl : MonoBehaviour
         txtStorage = new string[3];
         txtStorage2 = new string[3];
         mItemLimit = 3;
-        float num = 4.5f;
+        float titleZ = 4.5f;
         float size = 2.2f;
         if (com == 1)
         {
-            createText("HAT SHOP", 0f, num + 1f, 0, size, 20, "middle", 0, "yellow", 0);
-            createText("PAGE 1", 0f, num + 0.05f, 0, 1.9f, 20, "middle", 0, "green", 0);
+            createText("HAT SHOP", 0f, titleZ + 1f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("PAGE 1", 0f, titleZ + 0.05f, 0, 1.9f, 20, "middle", 0, "green", 0);
             txtStorage = new string[3]
             {
                 "WOOLLY",
@@ -2440,8 +2440,8 @@ public class menuControl : MonoBehaviour
         }
         if (com == 2)
         {
-            createText("HAT SHOP", 0f, num + 1f, 0, size, 20, "middle", 0, "yellow", 0);
-            createText("PAGE 2", 0f, num + 0.05f, 0, 1.9f, 20, "middle", 0, "green", 0);
+            createText("HAT SHOP", 0f, titleZ + 1f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("PAGE 2", 0f, titleZ + 0.05f, 0, 1.9f, 20, "middle", 0, "green", 0);
             txtStorage = new string[3]
             {
                 "PORCUPINE",
@@ -2457,8 +2457,8 @@ public class menuControl : MonoBehaviour
         }
         if (com == 3)
         {
-            createText("HAT SHOP", 0f, num + 1f, 0, size, 20, "middle", 0, "yellow", 0);
-            createText("PAGE 3", 0f, num + 0.05f, 0, 1.9f, 20, "middle", 0, "green", 0);
+            createText("HAT SHOP", 0f, titleZ + 1f, 0, size, 20, "middle", 0, "yellow", 0);
+            createText("PAGE 3", 0f, titleZ + 0.05f, 0, 1.9f, 20, "middle", 0, "green", 0);
             txtStorage = new string[3]
             {
                 "PIRATE",
@@ -2492,7 +2492,7 @@ public class menuControl : MonoBehaviour
             }
             if (flag)
             {
-                float zz = num;
+                float zz = titleZ;
                 Vector3 position3 = new Vector3(0f, 1f, zz);
                 if (i == 0)
                 {
@@ -2529,11 +2529,11 @@ public class menuControl : MonoBehaviour
             com = 1;
         }
         mItemLimit = 3;
-        float num = 4.5f;
+        float titleZ = 4.5f;
         float size = 2.2f;
         string str = "PAGE " + com;
-        createText("AWARDS", 0f, (num + 0.5f + 0.5f) * zoomMult, 0, size, 20, "middle", 0, "yellow", 0);
-        createText(str, 0f, (num - 0.45f + 0.5f) * zoomMult, 0, 1.9f, 20, "middle", 0, "green", 0);
+        createText("AWARDS", 0f, (titleZ + 0.5f + 0.5f) * zoomMult, 0, size, 20, "middle", 0, "yellow", 0);
+        createText(str, 0f, (titleZ - 0.45f + 0.5f) * zoomMult, 0, 1.9f, 20, "middle", 0, "green", 0);
         float unlocked = ((mainControl)main.GetComponent(typeof(mainControl))).awardsUnlocked;
         float total = ((mainControl)main.GetComponent(typeof(mainControl))).awards.Length;
         int percent = (int)Mathf.Round(unlocked / total * 100f);
@@ -2548,7 +2548,7 @@ public class menuControl : MonoBehaviour
         mSubType = com;
         for (int i = 0; i < 2; i++)
         {
-            float zz = num;
+            float zz = titleZ;
             Vector3 position = new Vector3(0f, 1f, zz);
             if (i == 0)
             {
@@ -2956,16 +2956,14 @@ public class menuControl : MonoBehaviour
         ((hatControl)gameObject.GetComponent(typeof(hatControl))).setType(hatID, com + 1);
         if (com == 0)
         {
-            float num = gameObject.transform.position.z - array[hatID] * 4.25f;
             Vector3 position = gameObject.transform.position;
-            position.z = num;
+            position.z = gameObject.transform.position.z - array[hatID] * 4.25f;
             gameObject.transform.position = position;
         }
         else
         {
-            float num2 = gameObject.transform.position.z - array[hatID] * 5.6f;
             Vector3 position2 = gameObject.transform.position;
-            position2.z = num2;
+            position2.z = gameObject.transform.position.z - array[hatID] * 5.6f;
             gameObject.transform.position = position2;
         }
         gameObject.tag = "hatMenu";
