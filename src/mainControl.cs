@@ -108,9 +108,9 @@ public class mainControl : UnityEngine.MonoBehaviour {
         aspectMult = (w / h);
         zoomMult = (1.3333f / aspectMult);
         zoomGrow = ((1 - zoomMult) + 1);
-        timeTarget0 = new int[36];
-        timeTarget1 = new int[36];
-        timeTarget2 = new int[36];
+        timeTarget0 = new int[levelTotal];
+        timeTarget1 = new int[levelTotal];
+        timeTarget2 = new int[levelTotal];
         timeTarget0 = new int[]{0, 16, 20, 25, 42, 36, 37, 20, 46, 45, 46, 18, 39, 34, 31, 48, 43, 55, 60, 37, 56, 20, 33, 30, 50, 36, 44, 67, 28, 51, 77, 31, 63, 47, 95, 28};
         for (int i = 0; (i < timeTarget0.Length); i++) {
             timeTarget1[i] = (int)(UnityEngine.Mathf.Round((timeTarget0[i] * 1.5f)));
@@ -157,9 +157,9 @@ public class mainControl : UnityEngine.MonoBehaviour {
     }
     private void initiateStats(){
         inAppArray = new int[6];
-        scores = new int[36];
-        coins = new int[36];
-        times = new int[36];
+        scores = new int[levelTotal];
+        coins = new int[levelTotal];
+        times = new int[levelTotal];
         races = new int[4];
         raceScore0 = new int[6];
         raceScore1 = new int[6];
@@ -573,8 +573,7 @@ public class mainControl : UnityEngine.MonoBehaviour {
         UnityEngine.Vector3 v = o.transform.position;
         v.y = 14;
         fader = (UnityEngine.GameObject)(UnityEngine.Object.Instantiate(faderObj, v, this.transform.rotation));
-        UnityEngine.Transform t = fader.transform;
-        t.parent = o.transform;
+        fader.transform.parent = o.transform;
     }
     public virtual void fadeFinished(){
         if (((screenFadeControl)(fader.GetComponent(typeof(screenFadeControl)))).fadeIn) {
@@ -1134,9 +1133,9 @@ public class mainControl : UnityEngine.MonoBehaviour {
         }
     }
     public virtual void logoCycle(int com){
-        UnityEngine.GameObject[] awardBoxes = null;
-        awardBoxes = UnityEngine.GameObject.FindGameObjectsWithTag("logo");
-        foreach (UnityEngine.GameObject ua in awardBoxes) {
+        UnityEngine.GameObject[] logos = null;
+        logos = UnityEngine.GameObject.FindGameObjectsWithTag("logo");
+        foreach (UnityEngine.GameObject ua in logos) {
             if ((com == 0)) {
                 ((oddityControl)(ua.GetComponent(typeof(oddityControl)))).kill();
             }

@@ -84,7 +84,6 @@ public class playerControl : MonoBehaviour
 
     public virtual void Start()
     {
-        playerControl playerControl1 = this;
         this.speedBoost = Vector3.zero;
         this.windForce = Vector3.zero;
         this.screamArray = new string[15];
@@ -104,7 +103,7 @@ public class playerControl : MonoBehaviour
         this.bubbleTrail2.transform.rotation = transform.rotation;
         this.setTrail(true);
         this.animHolder.animation.Play("squirm");
-        playerControl1.blink();
+        this.blink();
         Destroy((hatHandler) GetComponent(typeof(hatHandler)));
     }
 
@@ -159,7 +158,6 @@ public class playerControl : MonoBehaviour
 
     public virtual void activateFrenzy(int com)
     {
-        playerControl playerControl1 = this;
         if (com == 0)
             if (((mainControl) GameObject.FindWithTag("Main").GetComponent(typeof(mainControl))).levelCurrent <= 30)
                 this.changeFace(1);
@@ -167,7 +165,7 @@ public class playerControl : MonoBehaviour
                 this.changeFace(2);
         if (com == 1)
         {
-            playerControl1.popBubble();
+            this.popBubble();
             frenzy = 2;
 
 
@@ -192,19 +190,18 @@ public class playerControl : MonoBehaviour
     {
         if (deathState == 0)
         {
-            float num = newInput.sqrMagnitude * 25;
-            if (!(num >= 0.65f)) num = 0.65f;
-            if (!(num <= 2f)) num = 2f;
-            animSpeedSwim += (num - animSpeedSwim) * (Time.deltaTime * 2f);
+            float swimSpeed = newInput.sqrMagnitude * 25;
+            if (!(swimSpeed >= 0.65f)) swimSpeed = 0.65f;
+            if (!(swimSpeed <= 2f)) swimSpeed = 2f;
+            animSpeedSwim += (swimSpeed - animSpeedSwim) * (Time.deltaTime * 2f);
             animHolder.animation["swim"].speed = animSpeedSwim;
         }
     }
 
     public virtual void Update()
     {
-        playerControl playerControl1 = this;
-        playerControl1.updateScale();
-        if (god) playerControl1.updateGod();
+        this.updateScale();
+        if (god) this.updateGod();
 
         bubbleTrail.transform.position = transform.position + transform.forward*-0.3f;
         bubbleTrail.transform.rotation = Quaternion.Slerp(bubbleTrail.transform.rotation, transform.rotation,
@@ -213,23 +210,23 @@ public class playerControl : MonoBehaviour
         bubbleTrail2.transform.rotation = bubbleTrail.transform.rotation;
         if (trailOn)
         {
-            float num = (animSpeedSwim*3 + 3)*bubbleMult;
-            ((ParticleEmitter) bubbleTrail.GetComponent(typeof(ParticleEmitter))).minEmission = num*0.5f;
-            ((ParticleEmitter) bubbleTrail.GetComponent(typeof(ParticleEmitter))).maxEmission = num*0.5f;
-            ((ParticleEmitter) bubbleTrail2.GetComponent(typeof(ParticleEmitter))).minEmission = num;
-            ((ParticleEmitter) bubbleTrail2.GetComponent(typeof(ParticleEmitter))).maxEmission = num;
+            float emission = (animSpeedSwim*3 + 3)*bubbleMult;
+            ((ParticleEmitter) bubbleTrail.GetComponent(typeof(ParticleEmitter))).minEmission = emission*0.5f;
+            ((ParticleEmitter) bubbleTrail.GetComponent(typeof(ParticleEmitter))).maxEmission = emission*0.5f;
+            ((ParticleEmitter) bubbleTrail2.GetComponent(typeof(ParticleEmitter))).minEmission = emission;
+            ((ParticleEmitter) bubbleTrail2.GetComponent(typeof(ParticleEmitter))).maxEmission = emission;
         }
         if (windLife > 0)
         {
             windCounter += (Time.deltaTime*25f);
             if (!(windCounter < 7))
             {
-                var a = transform.position - windForce*0.022f;
-                Quaternion b = new Quaternion(0f, 0f, 0f, 0f);
-                GameObject gameObject = (GameObject) Instantiate(windTrailObj, a, b);
-                ((windTrailControl) gameObject.GetComponent(typeof(windTrailControl))).setDir(transform.position);
+                var trailPos = transform.position - windForce*0.022f;
+                Quaternion rot = new Quaternion(0f, 0f, 0f, 0f);
+                GameObject trail = (GameObject) Instantiate(windTrailObj, trailPos, rot);
+                ((windTrailControl) trail.GetComponent(typeof(windTrailControl))).setDir(transform.position);
                 if (((mainControl) GameObject.FindWithTag("Main").GetComponent(typeof(mainControl))).sceneType > 0)
-                    ((windTrailControl) gameObject.GetComponent(typeof(windTrailControl))).cutScene = true;
+                    ((windTrailControl) trail.GetComponent(typeof(windTrailControl))).cutScene = true;
                 windCounter = 0f;
             }
             windLife -= (Time.deltaTime*25f);
@@ -256,11 +253,11 @@ public class playerControl : MonoBehaviour
                 {
                     if (deathFlashCounter == 0)
                     {
-                        playerControl1.screenFlash();
+                        this.screenFlash();
                         Time.timeScale = 0f;
                     }
                     if (deathFlashCounter == 12)
-                        playerControl1.screenFlash();
+                        this.screenFlash();
                     if (deathFlashCounter == 27)
                         Time.timeScale = 1f;
                     deathFlashCounter++;
@@ -282,12 +279,12 @@ public class playerControl : MonoBehaviour
                     screamCounter += Time.deltaTime*15f;
                     if (!(screamCounter < 1.5f))
                     {
-                        int num = 1;
-                        if (deathState == 7) num = 2;
+                        int extra = 1;
+                        if (deathState == 7) extra = 2;
                         screamCounter = 0;
                         ((levelControl) lControl.GetComponent(typeof(levelControl))).createText(
                             screamArray[screamCurrent], transform.position.x, transform.position.z, 0, 5f, 10,
-                            "middle", 36, "pink", num);
+                            "middle", 36, "pink", extra);
                         screamCurrent++;
                         if (deathState == 1 && screamCurrent == 1) audio.Play();
                     }
@@ -303,18 +300,18 @@ public class playerControl : MonoBehaviour
                 {
                     munchCounter = 0f;
                     munchState = 1;
-                    playerControl1.changeFace(5);
+                    this.changeFace(5);
                 }
             }
             else if (!(munchCounter < 4))
             {
                 munchCounter = 0f;
                 munchState = 0;
-                playerControl1.changeFace(4);
+                this.changeFace(4);
             }
             if (!(munching > 0))
             {
-                playerControl1.changeFace(0);
+                this.changeFace(0);
                 munching = 0f;
                 munchCounter = 0f;
                 munchState = 0;
@@ -333,11 +330,11 @@ public class playerControl : MonoBehaviour
             if (!(faceCounter > 0))
             {
                 faceCounter = 0f;
-                playerControl1.changeFace(0);
+                this.changeFace(0);
             }
         }
         blinkCounter += Time.deltaTime*22f;
-        if (!(blinkCounter < blinkLimit)) playerControl1.blink();
+        if (!(blinkCounter < blinkLimit)) this.blink();
         if (!(ohCounter <= 0))
         {
             ohCounter -= Time.deltaTime*25f;
@@ -418,17 +415,16 @@ public class playerControl : MonoBehaviour
 
     public virtual void kill()
     {
-        playerControl playerControl1 = this;
         if (frenzy == 0 && !god)
         {
             deathState = 1;
             deathCounter = 0f;
-            playerControl1.popBubble();
+            this.popBubble();
             ((LookAtMouse) GetComponent(typeof(LookAtMouse))).controlActive = false;
             if (rigidbody) rigidbody.useGravity = true;
             faceCounter = 0f;
             animHolder.animation["swim"].speed = 4f;
-            playerControl1.changeFace(2);
+            this.changeFace(2);
             munching = 0f;
             this.animHolder.animation["squirm"].speed = 2.15f;
             this.animHolder.animation.CrossFade("squirm", 0.2f);
@@ -450,7 +446,7 @@ public class playerControl : MonoBehaviour
         if (bubble)
         {
             Quaternion quaternion = new Quaternion(0f, 0f, 0f, 0f);
-            GameObject gameObject = (GameObject) Instantiate(bubbleExplodeObj, transform.position, quaternion);
+            GameObject explosion = (GameObject) Instantiate(bubbleExplodeObj, transform.position, quaternion);
             this.setTrail(false);
             Destroy(bubble);
         }
@@ -458,13 +454,12 @@ public class playerControl : MonoBehaviour
 
     public virtual void OnTriggerEnter(Collider col)
     {
-        playerControl playerControl1 = this;
         if (deathState == 0)
         {
             if (col.gameObject.tag == "deadly")
-                playerControl1.kill();
+                this.kill();
             if (col.gameObject.tag == "dragonJaw" && ((dragonJawControl) col.gameObject.GetComponent(typeof(dragonJawControl))).deadly)
-                playerControl1.kill();
+                this.kill();
             if (col.gameObject.tag == "trigger" && ((triggerControl) col.gameObject.GetComponent(typeof(triggerControl))).type == 0)
                 ((levelControl) lControl.GetComponent(typeof(levelControl))).triggerCycle(0, ((triggerControl) col.gameObject.GetComponent(typeof(triggerControl))).id);
             if (col.gameObject.tag == "coin" && ((coinControl) col.gameObject.GetComponent(typeof(coinControl))).canCollect)
@@ -476,9 +471,9 @@ public class playerControl : MonoBehaviour
             if (((LookAtMouse) GetComponent(typeof(LookAtMouse))).controlActive && col.gameObject.tag == "jellyfish" && ((jellyfishControl) col.gameObject.GetComponent(typeof(jellyfishControl))).canCollect
                 && !((jellyfishControl) col.gameObject.GetComponent(typeof(jellyfishControl))).consumed)
             {
-                bool flag = ((jellyfishControl) col.gameObject.GetComponent(typeof(jellyfishControl))).isSpeed;
+                bool isSpeed = ((jellyfishControl) col.gameObject.GetComponent(typeof(jellyfishControl))).isSpeed;
                 ((jellyfishControl) col.gameObject.GetComponent(typeof(jellyfishControl))).consume();
-                ((levelControl) lControl.GetComponent(typeof(levelControl))).consumeJellyfish(((jellyfishControl) col.gameObject.GetComponent(typeof(jellyfishControl))).ID, flag);
+                ((levelControl) lControl.GetComponent(typeof(levelControl))).consumeJellyfish(((jellyfishControl) col.gameObject.GetComponent(typeof(jellyfishControl))).ID, isSpeed);
             }
         }
         if (deathState <= 1)
@@ -487,11 +482,11 @@ public class playerControl : MonoBehaviour
             {
                 if (deathState == 1) ((mainControl) GameObject.FindWithTag("Main").GetComponent(typeof(mainControl))).unlockAward(19);
                 ((frogControl) col.gameObject.GetComponent(typeof(frogControl))).activate();
-                playerControl1.passCheckPoint();
+                this.passCheckPoint();
             }
             if (col.gameObject.tag == "exitBubble")
             {
-                playerControl1.setTrail(false);
+                this.setTrail(false);
                 if (deathState == 0) Destroy(bubble);
                 else
                 {
@@ -506,7 +501,7 @@ public class playerControl : MonoBehaviour
                 deathState = 5;
                 deathCounter = 0f;
                 faceCounter = 6f;
-                playerControl1.changeFace(1);
+                this.changeFace(1);
                 float sqrMagnitude = rigidbody.velocity.sqrMagnitude;
                 ((exitBubbleControl) col.gameObject.GetComponent(typeof(exitBubbleControl))).enterBubble(sqrMagnitude);
                 ((LookAtMouse) GetComponent(typeof(LookAtMouse))).controlActive = false;
@@ -518,12 +513,11 @@ public class playerControl : MonoBehaviour
                 ((levelControl) lControl.GetComponent(typeof(levelControl))).enterExit(0);
                 meshHolder.audio.Play();
                 ((camControl) cam.GetComponent(typeof(camControl))).followTarget = 2;
-                Vector3 a = transform.forward*1 + transform.position;
-                GameObject gameObject = (GameObject) Instantiate(bubbleSprayObj, a, transform.rotation);
-                float z = sqrMagnitude*-0.05f;
-                Vector3 localVelocity = ((ParticleEmitter) gameObject.GetComponent(typeof(ParticleEmitter))).localVelocity;
-                localVelocity.z = z;
-                ((ParticleEmitter) gameObject.GetComponent(typeof(ParticleEmitter))).localVelocity = localVelocity;
+                Vector3 sprayPos = transform.forward*1 + transform.position;
+                GameObject spray = (GameObject) Instantiate(bubbleSprayObj, sprayPos, transform.rotation);
+                Vector3 localVelocity = ((ParticleEmitter) spray.GetComponent(typeof(ParticleEmitter))).localVelocity;
+                localVelocity.z = sqrMagnitude*-0.05f;
+                ((ParticleEmitter) spray.GetComponent(typeof(ParticleEmitter))).localVelocity = localVelocity;
                 Destroy(rigidbody);
             }
         }
@@ -534,8 +528,8 @@ public class playerControl : MonoBehaviour
     {
         ((ParticleEmitter) twinkle.GetComponent(typeof(ParticleEmitter))).emit = true;
         twinkleCounter = 35;
-        GameObject gameObject = (GameObject) Instantiate(shockwaveObj, transform.position, transform.rotation);
-        ((particleControl) gameObject.GetComponent(typeof(particleControl))).setSize(3f, false);
+        GameObject shockwave = (GameObject) Instantiate(shockwaveObj, transform.position, transform.rotation);
+        ((particleControl) shockwave.GetComponent(typeof(particleControl))).setSize(3f, false);
     }
 
     public virtual void OnTriggerStay(Collider col)
@@ -571,17 +565,16 @@ public class playerControl : MonoBehaviour
 
     public virtual void OnCollisionEnter(Collision col)
     {
-        playerControl playerControl1 = this;
         if (deathState == 0)
         {
             if (faceCurrent == 0 || faceCurrent == 3)
             {
                 faceCounter = 6;
-                playerControl1.changeFace(1);
+                this.changeFace(1);
             }
             Vector3 point = default(Vector3);
             foreach (var contactPoint in col.contacts) point = contactPoint.point;
-            GameObject gameObject = (GameObject) Instantiate(collisionSparkObj, point, transform.rotation);
+            GameObject spark = (GameObject) Instantiate(collisionSparkObj, point, transform.rotation);
             if (bubble)
                 ((bubbleControl) bubble.GetComponent(typeof(bubbleControl))).setSpeed(rigidbody.velocity.sqrMagnitude);
             if (!god)
@@ -590,7 +583,7 @@ public class playerControl : MonoBehaviour
                     col.gameObject.tag == "tweet" || col.gameObject.tag == "snapper" || col.gameObject.tag == "lavaTop" ||
                     col.gameObject.tag == "fireball" || col.gameObject.tag == "dragon")
                 {
-                    playerControl1.kill();
+                    this.kill();
                     if (col.gameObject.tag == "sucker")
                         ((suckerControl) col.gameObject.GetComponent(typeof(suckerControl))).killedPlayer();
                 }
@@ -598,7 +591,7 @@ public class playerControl : MonoBehaviour
             if (frenzy < 2)
                 if (!(rigidbody.velocity.sqrMagnitude <= 35) && ohCounter == 0)
                 {
-                    ((transform.Find("fx_oh") as Transform)).audio.Play();
+                    transform.Find("fx_oh").audio.Play();
                     ohCounter = 7f;
                 }
         }
@@ -613,10 +606,10 @@ public class playerControl : MonoBehaviour
                 }
                 if (col.gameObject.tag == "lavaTop")
                 {
-                    var a = transform.position;
-                    a.z = a.z - 1f;
+                    var splashPos = transform.position;
+                    splashPos.z = splashPos.z - 1f;
                     var rot = new Quaternion(0f, 0f, 0f, 0f);
-                    GameObject gameObject = (GameObject) Instantiate(lavaSplashObj, a, rot);
+                    GameObject splash = (GameObject) Instantiate(lavaSplashObj, splashPos, rot);
                 }
             }
         if (rigidbody)
@@ -644,12 +637,12 @@ public class playerControl : MonoBehaviour
     public virtual void appear(bool com)
     {
         this.meshHolder.renderer.enabled = com;
-        ((transform.Find("axolotl/BONE MAIN/MESH_axoLegFL") as Transform)).renderer.enabled = com;
-        ((transform.Find("axolotl/BONE MAIN/MESH_axoLegFR") as Transform)).renderer.enabled = com;
-        ((transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBL") as Transform)).renderer.enabled = com;
-        ((transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBR") as Transform)).renderer.enabled = com;
+        transform.Find("axolotl/BONE MAIN/MESH_axoLegFL").renderer.enabled = com;
+        transform.Find("axolotl/BONE MAIN/MESH_axoLegFR").renderer.enabled = com;
+        transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBL").renderer.enabled = com;
+        transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBR").renderer.enabled = com;
         if (GameObject.FindWithTag("hat"))
-            ((hatControl) ((GameObject) GameObject.FindWithTag("hat")).GetComponent(typeof(hatControl))).appear(com);
+            ((hatControl) GameObject.FindWithTag("hat").GetComponent(typeof(hatControl))).appear(com);
     }
 
     void burn()
@@ -657,10 +650,10 @@ public class playerControl : MonoBehaviour
         meshHolder.renderer.materials[0].mainTexture = this.faceBurnt;
         meshHolder.renderer.materials[1].mainTexture = this.bodyBurnt;
         meshHolder.renderer.materials[2].mainTexture = this.gillBurnt;
-        ((transform.Find("axolotl/BONE MAIN/MESH_axoLegFL") as Transform)).renderer.material.mainTexture = this.bodyBurnt;
-        ((transform.Find("axolotl/BONE MAIN/MESH_axoLegFR") as Transform)).renderer.material.mainTexture = this.bodyBurnt;
-        ((transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBL") as Transform)).renderer.material.mainTexture = this.bodyBurnt;
-        ((transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBR") as Transform)).renderer.material.mainTexture = this.bodyBurnt;
+        transform.Find("axolotl/BONE MAIN/MESH_axoLegFL").renderer.material.mainTexture = this.bodyBurnt;
+        transform.Find("axolotl/BONE MAIN/MESH_axoLegFR").renderer.material.mainTexture = this.bodyBurnt;
+        transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBL").renderer.material.mainTexture = this.bodyBurnt;
+        transform.Find("axolotl/BONE MAIN/BONE middle/MESH_axoLegBR").renderer.material.mainTexture = this.bodyBurnt;
         if (((mainControl) GameObject.FindWithTag("Main").GetComponent(typeof(mainControl))).hatCurrent == 3)
             GameObject.Find("MESH_hatPorcupine").renderer.material.mainTexture = this.bodyBurnt;
         this.isBurnt = true;

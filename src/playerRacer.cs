@@ -28,13 +28,13 @@ public class playerRacer : MonoBehaviour
     public virtual void Update()
     {
         if (racing) triggerCycle();
-        if (winner) transform.rotation = Quaternion.Slerp(transform.rotation, ((raceControl)(object)lControl.GetComponent(typeof(raceControl))).winDir.transform.rotation, Time.deltaTime * 8.5f);
+        if (winner) transform.rotation = Quaternion.Slerp(transform.rotation, ((raceControl)lControl.GetComponent(typeof(raceControl))).winDir.transform.rotation, Time.deltaTime * 8.5f);
     }
 
     public virtual void go()
     {
-        ((LookAtMouse)(object)GetComponent(typeof(LookAtMouse))).controlActive = true;
-        ((playerControl)(object)GetComponent(typeof(playerControl))).gainControl();
+        ((LookAtMouse)GetComponent(typeof(LookAtMouse))).controlActive = true;
+        ((playerControl)GetComponent(typeof(playerControl))).gainControl();
         racing = true;
     }
 
@@ -43,31 +43,31 @@ public class playerRacer : MonoBehaviour
         GameObject g = col.gameObject;
         if (g.tag == "trigger")
         {
-            if (((triggerControl)(object)g.GetComponent(typeof(triggerControl))).type == 2 && ((triggerControl)(object)g.GetComponent(typeof(triggerControl))).id == tCurrent)
+            if (((triggerControl)g.GetComponent(typeof(triggerControl))).type == 2 && ((triggerControl)g.GetComponent(typeof(triggerControl))).id == tCurrent)
             {
                 tCurrent++;
                 tPos++;
-                ((raceControl)(object)lControl.GetComponent(typeof(raceControl))).playerProgress = tPos;
-                if (tCurrent == ((raceControl)(object)lControl.GetComponent(typeof(raceControl))).racePointTotal)
+                ((raceControl)lControl.GetComponent(typeof(raceControl))).playerProgress = tPos;
+                if (tCurrent == ((raceControl)lControl.GetComponent(typeof(raceControl))).racePointTotal)
                 {
                     tCurrent = 0;
                     canPassFinish = true;
                 }
             }
-            if (((triggerControl)(object)g.GetComponent(typeof(triggerControl))).type == 3 && canPassFinish)
+            if (((triggerControl)g.GetComponent(typeof(triggerControl))).type == 3 && canPassFinish)
             {
                 lap++;
                 tPos++;
-                ((raceControl)(object)lControl.GetComponent(typeof(raceControl))).playerProgress = tPos;
+                ((raceControl)lControl.GetComponent(typeof(raceControl))).playerProgress = tPos;
                 canPassFinish = false;
-                ((raceControl)(object)lControl.GetComponent(typeof(raceControl))).newLap(lap);
+                ((raceControl)lControl.GetComponent(typeof(raceControl))).newLap(lap);
                 GameObject.Find("fx_newLap").audio.Play();
-                ((playerControl)(object)GetComponent(typeof(playerControl))).passCheckPoint();
-                if (lap == ((raceControl)(object)lControl.GetComponent(typeof(raceControl))).lapTotal + 1)
+                ((playerControl)GetComponent(typeof(playerControl))).passCheckPoint();
+                if (lap == ((raceControl)lControl.GetComponent(typeof(raceControl))).lapTotal + 1)
                 {
                     racing = false;
-                    ((LookAtMouse)(object)GetComponent(typeof(LookAtMouse))).controlActive = false;
-                    racePos = ((raceControl)(object)lControl.GetComponent(typeof(raceControl))).racerFinish(0);
+                    ((LookAtMouse)GetComponent(typeof(LookAtMouse))).controlActive = false;
+                    racePos = ((raceControl)lControl.GetComponent(typeof(raceControl))).racerFinish(0);
                 }
             }
         }
@@ -79,7 +79,7 @@ public class playerRacer : MonoBehaviour
         ts = GameObject.FindGameObjectsWithTag("trigger");
         foreach(GameObject ua in ts)
         {
-            if (((triggerControl)(object)ua.GetComponent(typeof(triggerControl))).id == tCurrent)
+            if (((triggerControl)ua.GetComponent(typeof(triggerControl))).id == tCurrent)
             {
                 float d = Vector3.Distance(transform.position, ua.transform.position);
                 racePos = 50 - d + tPos * 100;
@@ -91,18 +91,18 @@ public class playerRacer : MonoBehaviour
     {
         if (com == 2)
         {
-            ((LookAtMouse)(object)GetComponent(typeof(LookAtMouse))).axoFalling = true;
-            ((playerControl)(object)GetComponent(typeof(playerControl))).changeFace(5);
-            ((playerControl)(object)GetComponent(typeof(playerControl))).canChangeFace = false;
+            ((LookAtMouse)GetComponent(typeof(LookAtMouse))).axoFalling = true;
+            ((playerControl)GetComponent(typeof(playerControl))).changeFace(5);
+            ((playerControl)GetComponent(typeof(playerControl))).canChangeFace = false;
             transform.Find("axolotl").animation.CrossFade("squirm", 0.25f);
             winner = true;
         }
         if (com == 0)
         {
-            ((playerControl)(object)GetComponent(typeof(playerControl))).changeFace(2);
-            ((playerControl)(object)GetComponent(typeof(playerControl))).canChangeFace = false;
+            ((playerControl)GetComponent(typeof(playerControl))).changeFace(2);
+            ((playerControl)GetComponent(typeof(playerControl))).canChangeFace = false;
         }
-        ((LookAtMouse)(object)GetComponent(typeof(LookAtMouse))).controlActive = false;
+        ((LookAtMouse)GetComponent(typeof(LookAtMouse))).controlActive = false;
     }
 }
 
@@ -151,13 +151,11 @@ public class raceBarControl : MonoBehaviour
         texScaleDigit.x = 0.25f;
         texScaleDigit.y = 0.33333334f;
         scaleDefault = new Vector2(1, 1);
-        float c = ((mainControl)(object)GameObject.FindWithTag("Main").GetComponent(typeof(mainControl))).counterMult;
-        scaleSpeed *= c;
+        scaleSpeed *= ((mainControl)GameObject.FindWithTag("Main").GetComponent(typeof(mainControl))).counterMult;
     }
 
     public virtual void startUp(int i, string n)
     {
-        raceBarControl _ = this;
         id = i;
         int t = 0;
         if (n == "BUMBLE CAT") t = 1;
@@ -167,20 +165,18 @@ public class raceBarControl : MonoBehaviour
         if (n == "PIN BALL") t = 5;
         icon.renderer.material.mainTexture = racerIconTex[t];
         GameObject main = GameObject.FindWithTag("Main");
-        float zoomM = ((mainControl)(object)main.GetComponent(typeof(mainControl))).zoomMult;
-        float aspM = ((mainControl)(object)main.GetComponent(typeof(mainControl))).aspectMult;
-        Transform nt = transform;
-        nt.parent = GameObject.FindWithTag("MainCamera").transform;
+        float zoomM = ((mainControl)main.GetComponent(typeof(mainControl))).zoomMult;
+        float aspM = ((mainControl)main.GetComponent(typeof(mainControl))).aspectMult;
+        transform.parent = GameObject.FindWithTag("MainCamera").transform;
         transform.localPosition = new Vector3(6.6f * aspM * -zoomM, 5.35f * zoomM, 7);
         posDefault = transform.localPosition.y;
-        _.updateScale();
+        updateScale();
         setPos(id);
     }
 
     public virtual void Update()
     {
-        raceBarControl _ = this;
-        if (scale != scaleTarget) _.updateScale();
+        if (scale != scaleTarget) updateScale();
         if (moveCD > 0)
         {
             transform.localPosition += (posTarget - transform.localPosition) * (Time.deltaTime * 9.5f);
@@ -210,21 +206,20 @@ public class raceBarControl : MonoBehaviour
 
     public virtual void setPos(int p)
     {
-        raceBarControl _ = this;
         slot = p;
         float off = 0;
         if (p == 0)
         {
             scaleTarget = 1.15f;
-            _.drawBarFrame(0);
+            drawBarFrame(0);
             off = 0.2f;
         }
         else
         {
             scaleTarget = 1;
-            _.drawBarFrame(1);
+            drawBarFrame(1);
         }
-        _.updateDigit(p + 1);
+        updateDigit(p + 1);
         posTarget = new Vector3(transform.localPosition.x, posDefault - spacing * p + off, 3.5f + p * 0.1f);
         moveCD = 1;
     }
@@ -239,8 +234,7 @@ public class raceBarControl : MonoBehaviour
 
     public virtual void finish()
     {
-        raceBarControl _ = this;
-        _.drawBarFrame(2);
+        drawBarFrame(2);
         finished = true;
     }
 
@@ -343,49 +337,48 @@ public class raceControl : MonoBehaviour
     public virtual void Awake()
     {
         main = GameObject.FindWithTag("Main");
-        ((musicControl)(object)main.GetComponent(typeof(musicControl))).fadeOutMusic();
-        raceCurrent = ((mainControl)(object)main.GetComponent(typeof(mainControl))).raceCurrent;
+        ((musicControl)main.GetComponent(typeof(musicControl))).fadeOutMusic();
+        raceCurrent = ((mainControl)main.GetComponent(typeof(mainControl))).raceCurrent;
         raceBar = new GameObject[8];
         racerPos = new float[8];
         racerRank = new int[8];
         racerExclusion = new int[8];
         racerRank = new int[]{ 0, 1, 2, 3, 4, 5, 6, 7 };
         player = GameObject.FindWithTag("Player");
-        ((playerControl)(object)player.GetComponent(typeof(playerControl))).setType(100, 1);
+        ((playerControl)player.GetComponent(typeof(playerControl))).setType(100, 1);
         cam = GameObject.FindWithTag("MainCamera");
         racerSlot = new int[7];
         if (raceCurrent == 0) racerSlot = new int[]{ 0, 0, 0, 0, 0, 3, 0 };
         if (raceCurrent == 1) racerSlot = new int[]{ 1, 1, 0, 0, 1, 3, 1 };
         if (raceCurrent == 2) racerSlot = new int[]{ 1, 3, 0, 0, 2, 2, 2 };
         if (raceCurrent == 3) racerSlot = new int[]{ 0, 3, 2, 2, 0, 1, 0 };
-        if (!((mainControl)(object)main.GetComponent(typeof(mainControl))).initialScene) racerSlot[0] = 4;
+        if (!((mainControl)main.GetComponent(typeof(mainControl))).initialScene) racerSlot[0] = 4;
         lapTotal = 3;
         winDir = GameObject.Find("winDir");
-        ((mainControl)(object)main.GetComponent(typeof(mainControl))).fade(true);
+        ((mainControl)main.GetComponent(typeof(mainControl))).fade(true);
     }
 
     public virtual void Start()
     {
         int zone = raceCurrent + 1;
-        ((levelControl)(object)GetComponent(typeof(levelControl))).zone = zone;
-        ((levelSetup)(object)GetComponent(typeof(levelSetup))).generateLevel(raceCurrent + 50, zone, 0);
-        UnityEngine.Object.Destroy((levelSetup)(object)GetComponent(typeof(levelSetup)));
+        ((levelControl)GetComponent(typeof(levelControl))).zone = zone;
+        ((levelSetup)GetComponent(typeof(levelSetup))).generateLevel(raceCurrent + 50, zone, 0);
+        UnityEngine.Object.Destroy((levelSetup)GetComponent(typeof(levelSetup)));
         player.transform.position = startingPos;
         Vector3 finishLinePos = startingPos;
         finishLinePos += new Vector3(2, -3.5f, 0);
         finishLineInst = (GameObject)Instantiate(finishLineObj, finishLinePos, new Quaternion(0, 0, 0, 0));
-        ((triggerControl)(object)finishLineInst.GetComponent(typeof(triggerControl))).setType(3, 0);
-        ((finishLineControl)(object)finishLineInst.GetComponent(typeof(finishLineControl))).setType(zone);
-        ((camControl)(object)cam.GetComponent(typeof(camControl))).playerRespawn();
-        ((camControl)(object)cam.GetComponent(typeof(camControl))).setPos(startingPos, 0);
-        if (raceCurrent == 1) ((levelControl)(object)GetComponent(typeof(levelControl))).springBlobCycle(0);
-        if (raceCurrent == 0 || raceCurrent == 3) ((levelControl)(object)GetComponent(typeof(levelControl))).treeCycle(0);
+        ((triggerControl)finishLineInst.GetComponent(typeof(triggerControl))).setType(3, 0);
+        ((finishLineControl)finishLineInst.GetComponent(typeof(finishLineControl))).setType(zone);
+        ((camControl)cam.GetComponent(typeof(camControl))).playerRespawn();
+        ((camControl)cam.GetComponent(typeof(camControl))).setPos(startingPos, 0);
+        if (raceCurrent == 1) ((levelControl)GetComponent(typeof(levelControl))).springBlobCycle(0);
+        if (raceCurrent == 0 || raceCurrent == 3) ((levelControl)GetComponent(typeof(levelControl))).treeCycle(0);
     }
 
     public virtual void Update()
     {
-        raceControl _ = this;
-        if (state > 0) _.updateState();
+        if (state > 0) updateState();
         else if (racing)
         {
             updatePos();
@@ -402,7 +395,7 @@ public class raceControl : MonoBehaviour
             if (boostReady)
             {
                 boostReady = false;
-                ((playerControl)(object)player.GetComponent(typeof(playerControl))).boost();
+                ((playerControl)player.GetComponent(typeof(playerControl))).boost();
             }
         }
         if (winner >= 0)
@@ -412,7 +405,7 @@ public class raceControl : MonoBehaviour
             winDirNew.z = winDirReading;
             winDir.transform.localEulerAngles = winDirNew;
         }
-        if (ppTotal > 0) _.updatePartyPopper();
+        if (ppTotal > 0) updatePartyPopper();
     }
 
     public virtual void readyBoost()
@@ -423,34 +416,33 @@ public class raceControl : MonoBehaviour
 
     private void updateState()
     {
-        raceControl _ = this;
         stateCounter += Time.deltaTime * 25;
         if (state == 1 && stateCounter >= 25)
         {
             state++;
             stateCounter = 0;
-            _.generateRacePosBar(0, "SALA");
+            generateRacePosBar(0, "SALA");
             racerCycle(1, 0);
-            int ct = ((mainControl)(object)main.GetComponent(typeof(mainControl))).controlType;
-            if (ct == 1) ((virtualStickHandler)(object)GetComponent(typeof(virtualStickHandler))).startUp();
+            int ct = ((mainControl)main.GetComponent(typeof(mainControl))).controlType;
+            if (ct == 1) ((virtualStickHandler)GetComponent(typeof(virtualStickHandler))).startUp();
         }
         if (state == 2 && stateCounter >= 10)
         {
             state++;
             stateCounter = 0;
-            _.generateCountDown(3);
+            generateCountDown(3);
         }
         if (state == 3 && stateCounter >= 25)
         {
             state++;
             stateCounter = 0;
-            _.generateCountDown(2);
+            generateCountDown(2);
         }
         if (state == 4 && stateCounter >= 25)
         {
             state++;
             stateCounter = 0;
-            _.generateCountDown(1);
+            generateCountDown(1);
         }
         if (state == 5)
         {
@@ -463,32 +455,32 @@ public class raceControl : MonoBehaviour
             {
                 state = 0;
                 stateCounter = 0;
-                _.startRace();
+                startRace();
             }
         }
         if (state == 10 && stateCounter >= 5)
         {
-            ((camControl)(object)cam.GetComponent(typeof(camControl))).raceWinner(winnerTrans);
-            ((mainControl)(object)main.GetComponent(typeof(mainControl))).infoReady = racerRank[0] + 150;
+            ((camControl)cam.GetComponent(typeof(camControl))).raceWinner(winnerTrans);
+            ((mainControl)main.GetComponent(typeof(mainControl))).infoReady = racerRank[0] + 150;
             if (racerRank[0] == 0)
             {
                 player.rigidbody.drag = 1f;
                 player.rigidbody.angularDrag = 1f;
                 player.rigidbody.mass = 0.5f;
-                ((SphereCollider)(object)player.GetComponent(typeof(SphereCollider))).radius *= 2f;
-                _.generatePartyPopper(player.transform);
-                ((raceTimerControl)(object)timerHUD.GetComponent(typeof(raceTimerControl))).setData(raceCurrent);
-                ((mainControl)(object)main.GetComponent(typeof(mainControl))).unlockAward(15);
+                ((SphereCollider)player.GetComponent(typeof(SphereCollider))).radius *= 2f;
+                generatePartyPopper(player.transform);
+                ((raceTimerControl)timerHUD.GetComponent(typeof(raceTimerControl))).setData(raceCurrent);
+                ((mainControl)main.GetComponent(typeof(mainControl))).unlockAward(15);
                 int bronze = 0;
                 int gold = 0;
                 for (int i = 0; i < 4; i++)
                 {
-                    if (((mainControl)(object)main.GetComponent(typeof(mainControl))).races[i] >= 2) bronze += 1;
-                    if (((mainControl)(object)main.GetComponent(typeof(mainControl))).races[i] == 3) gold += 1;
+                    if (((mainControl)main.GetComponent(typeof(mainControl))).races[i] >= 2) bronze += 1;
+                    if (((mainControl)main.GetComponent(typeof(mainControl))).races[i] == 3) gold += 1;
                 }
-                if (bronze == 4) ((mainControl)(object)main.GetComponent(typeof(mainControl))).unlockAward(16);
-                if (gold == 4) ((mainControl)(object)main.GetComponent(typeof(mainControl))).unlockAward(17);
-                if (!((playerControl)(object)player.GetComponent(typeof(playerControl))).collided) ((mainControl)(object)main.GetComponent(typeof(mainControl))).unlockAward(18);
+                if (bronze == 4) ((mainControl)main.GetComponent(typeof(mainControl))).unlockAward(16);
+                if (gold == 4) ((mainControl)main.GetComponent(typeof(mainControl))).unlockAward(17);
+                if (!((playerControl)player.GetComponent(typeof(playerControl))).collided) ((mainControl)main.GetComponent(typeof(mainControl))).unlockAward(18);
             }
             else racerCycle(5, 0);
             state++;
@@ -498,13 +490,13 @@ public class raceControl : MonoBehaviour
         {
             string textColor = "blue";
             if (racerRank[0] == 0) textColor = "pink";
-            ((levelControl)(object)GetComponent(typeof(levelControl))).createText(winnerName, 0.5f, 0.7f, 1, 3.5f, 40, "middle", 0, textColor, 0);
+            ((levelControl)GetComponent(typeof(levelControl))).createText(winnerName, 0.5f, 0.7f, 1, 3.5f, 40, "middle", 0, textColor, 0);
             state++;
             stateCounter = 0;
         }
         if (state == 12 && stateCounter >= 5)
         {
-            ((levelControl)(object)GetComponent(typeof(levelControl))).createText("WINS!!", 0.5f, 0.81f, 1, 3.5f, 30, "middle", 0, "green", 0);
+            ((levelControl)GetComponent(typeof(levelControl))).createText("WINS!!", 0.5f, 0.81f, 1, 3.5f, 30, "middle", 0, "green", 0);
             state++;
             stateCounter = 0;
         }
@@ -515,14 +507,14 @@ public class raceControl : MonoBehaviour
             ts = GameObject.FindGameObjectsWithTag("achievement");
             foreach(GameObject ua in ts)
             {
-                if (((acBoxControl)(object)ua.GetComponent(typeof(acBoxControl))).type == 0) g++;
+                if (((acBoxControl)ua.GetComponent(typeof(acBoxControl))).type == 0) g++;
             }
             if (g == 0 && stateCounter >= 120)
             {
                 quitLevel();
-                ((mainControl)(object)main.GetComponent(typeof(mainControl))).gotoScene = 1;
-                ((mainControl)(object)main.GetComponent(typeof(mainControl))).gotoSubScene = 2;
-                ((mainControl)(object)main.GetComponent(typeof(mainControl))).fade(false);
+                ((mainControl)main.GetComponent(typeof(mainControl))).gotoScene = 1;
+                ((mainControl)main.GetComponent(typeof(mainControl))).gotoSubScene = 2;
+                ((mainControl)main.GetComponent(typeof(mainControl))).fade(false);
                 state = 0;
                 stateCounter = 0;
             }
@@ -536,7 +528,7 @@ public class raceControl : MonoBehaviour
         {
             ppCounter = 0;
             GameObject g = (GameObject)Instantiate(partyPopperObj, ppTrans.transform.position, new Quaternion(0, 0, 0, 0));
-            ((partyPopperControl)(object)g.GetComponent(typeof(partyPopperControl))).setType(ppTotal);
+            ((partyPopperControl)g.GetComponent(typeof(partyPopperControl))).setType(ppTotal);
             ppTotal--;
         }
     }
@@ -544,56 +536,55 @@ public class raceControl : MonoBehaviour
     private void generateCountDown(int com)
     {
         GameObject ng = (GameObject)Instantiate(countDownObj, Vector3.zero, new Quaternion(0, 0, 0, 0));
-        ((countDownControl)(object)ng.GetComponent(typeof(countDownControl))).startUp(com);
+        ((countDownControl)ng.GetComponent(typeof(countDownControl))).startUp(com);
     }
 
     private void startRace()
     {
         menuGame = GameObject.FindWithTag("menuItem");
-        ((menuGameControl)(object)menuGame.GetComponent(typeof(menuGameControl))).playerRespawn(0);
+        ((menuGameControl)menuGame.GetComponent(typeof(menuGameControl))).playerRespawn(0);
         int[] tracks = null;
         tracks = new int[4];
         tracks = new int[]{ 2, 3, 5, 7 };
-        ((musicControl)(object)main.GetComponent(typeof(musicControl))).playMusic(tracks[raceCurrent]);
-        ((playerRacer)(object)player.GetComponent(typeof(playerRacer))).go();
+        ((musicControl)main.GetComponent(typeof(musicControl))).playMusic(tracks[raceCurrent]);
+        ((playerRacer)player.GetComponent(typeof(playerRacer))).go();
         racerCycle(0, 0);
-        ((levelControl)(object)GetComponent(typeof(levelControl))).createGo(false);
+        ((levelControl)GetComponent(typeof(levelControl))).createGo(false);
         timerHUD = (GameObject)Instantiate(timerObj, transform.position, new Quaternion(0, 0, 0, 0));
-        ((raceTimerControl)(object)timerHUD.GetComponent(typeof(raceTimerControl))).startUp(0);
-        ((raceTimerControl)(object)timerHUD.GetComponent(typeof(raceTimerControl))).counting = true;
+        ((raceTimerControl)timerHUD.GetComponent(typeof(raceTimerControl))).startUp(0);
+        ((raceTimerControl)timerHUD.GetComponent(typeof(raceTimerControl))).counting = true;
     }
 
     public virtual void racerCycle(int com, int id)
     {
-        raceControl _ = this;
         GameObject[] ts = null;
         ts = GameObject.FindGameObjectsWithTag("racer");
         foreach(GameObject ua in ts)
         {
-            if (com == 0) ((racerControl)(object)ua.GetComponent(typeof(racerControl))).go();
-            if (com == 1) _.generateRacePosBar(((racerControl)(object)ua.GetComponent(typeof(racerControl))).id, ((racerControl)(object)ua.GetComponent(typeof(racerControl))).racerID);
-            if (com == 2) racerPos[((racerControl)(object)ua.GetComponent(typeof(racerControl))).id] = ((racerControl)(object)ua.GetComponent(typeof(racerControl))).racePos;
-            if (com == 3) ((racerControl)(object)ua.GetComponent(typeof(racerControl))).rank = racerRank[((racerControl)(object)ua.GetComponent(typeof(racerControl))).id];
-            if (com == 4 && ((racerControl)(object)ua.GetComponent(typeof(racerControl))).id == id)
+            if (com == 0) ((racerControl)ua.GetComponent(typeof(racerControl))).go();
+            if (com == 1) generateRacePosBar(((racerControl)ua.GetComponent(typeof(racerControl))).id, ((racerControl)ua.GetComponent(typeof(racerControl))).racerID);
+            if (com == 2) racerPos[((racerControl)ua.GetComponent(typeof(racerControl))).id] = ((racerControl)ua.GetComponent(typeof(racerControl))).racePos;
+            if (com == 3) ((racerControl)ua.GetComponent(typeof(racerControl))).rank = racerRank[((racerControl)ua.GetComponent(typeof(racerControl))).id];
+            if (com == 4 && ((racerControl)ua.GetComponent(typeof(racerControl))).id == id)
             {
-                GameObject fx = (GameObject)Instantiate(((levelControl)(object)GetComponent(typeof(levelControl))).shockwaveObj, ua.transform.position, new Quaternion(0, 0, 0, 0));
-                ((particleControl)(object)fx.GetComponent(typeof(particleControl))).setSize(3f, false);
-                if (finishRank > 0) ((racerControl)(object)ua.GetComponent(typeof(racerControl))).endRace(0);
+                GameObject fx = (GameObject)Instantiate(((levelControl)GetComponent(typeof(levelControl))).shockwaveObj, ua.transform.position, new Quaternion(0, 0, 0, 0));
+                ((particleControl)fx.GetComponent(typeof(particleControl))).setSize(3f, false);
+                if (finishRank > 0) ((racerControl)ua.GetComponent(typeof(racerControl))).endRace(0);
                 else
                 {
-                    ((racerControl)(object)ua.GetComponent(typeof(racerControl))).endRace(2);
-                    winner = ((racerControl)(object)ua.GetComponent(typeof(racerControl))).id;
-                    winnerName = ((racerControl)(object)ua.GetComponent(typeof(racerControl))).racerID;
+                    ((racerControl)ua.GetComponent(typeof(racerControl))).endRace(2);
+                    winner = ((racerControl)ua.GetComponent(typeof(racerControl))).id;
+                    winnerName = ((racerControl)ua.GetComponent(typeof(racerControl))).racerID;
                     winnerTrans = ua.transform;
                 }
             }
-            if (com == 5 && racerRank[((racerControl)(object)ua.GetComponent(typeof(racerControl))).id] == 0)
+            if (com == 5 && racerRank[((racerControl)ua.GetComponent(typeof(racerControl))).id] == 0)
             {
                 ua.rigidbody.drag = 1f;
                 ua.rigidbody.angularDrag = 1f;
                 ua.rigidbody.mass = 0.5f;
-                ((SphereCollider)(object)ua.GetComponent(typeof(SphereCollider))).radius *= 2f;
-                _.generatePartyPopper(ua.transform);
+                ((SphereCollider)ua.GetComponent(typeof(SphereCollider))).radius *= 2f;
+                generatePartyPopper(ua.transform);
             }
         }
     }
@@ -607,19 +598,18 @@ public class raceControl : MonoBehaviour
     private void generateRacePosBar(int id, string n)
     {
         GameObject rp = (GameObject)Instantiate(racePosBarObj, Vector3.zero, new Quaternion(0, 0, 0, 0));
-        ((raceBarControl)(object)rp.GetComponent(typeof(raceBarControl))).startUp(id, n);
+        ((raceBarControl)rp.GetComponent(typeof(raceBarControl))).startUp(id, n);
         raceBar[id] = rp;
     }
 
     public virtual void updatePos()
     {
-        raceControl _ = this;
-        racerPos[0] = ((playerRacer)(object)player.GetComponent(typeof(playerRacer))).racePos;
+        racerPos[0] = ((playerRacer)player.GetComponent(typeof(playerRacer))).racePos;
         racerCycle(2, 0);
         int i = 0;
-        for (; i < 8; i++) _.findFurthest(i);
+        for (; i < 8; i++) findFurthest(i);
         racerExclusion = new int[8];
-        for (int j = 0; j < (raceBar != null ? raceBar.Length : 0); j++) ((raceBarControl)(object)raceBar[j].GetComponent(typeof(raceBarControl))).setPos(racerRank[j]);
+        for (int j = 0; j < (raceBar != null ? raceBar.Length : 0); j++) ((raceBarControl)raceBar[j].GetComponent(typeof(raceBarControl))).setPos(racerRank[j]);
         racerCycle(3, 0);
     }
 
@@ -643,19 +633,18 @@ public class raceControl : MonoBehaviour
 
     public virtual float racerFinish(int id)
     {
-        raceControl _ = this;
         float hiya = 0;
         if (finishRank < 8)
         {
             hiya = 100000 - finishRank * 100;
-            ((raceBarControl)(object)raceBar[id].GetComponent(typeof(raceBarControl))).finish();
+            ((raceBarControl)raceBar[id].GetComponent(typeof(raceBarControl))).finish();
             if (id == 0)
             {
-                ((virtualStickHandler)(object)GetComponent(typeof(virtualStickHandler))).kill();
-                if (finishRank > 0) ((playerRacer)(object)player.GetComponent(typeof(playerRacer))).endRace(0);
+                ((virtualStickHandler)GetComponent(typeof(virtualStickHandler))).kill();
+                if (finishRank > 0) ((playerRacer)player.GetComponent(typeof(playerRacer))).endRace(0);
                 else
                 {
-                    ((playerRacer)(object)player.GetComponent(typeof(playerRacer))).endRace(2);
+                    ((playerRacer)player.GetComponent(typeof(playerRacer))).endRace(2);
                     winnerTrans = player.transform;
                     winner = 0;
                     winnerName = "SALA";
@@ -666,10 +655,10 @@ public class raceControl : MonoBehaviour
             if (finishRank == 7 && racerRank[0] == 7 || finishRank == 8)
             {
                 finishRank = 8;
-                if (racerRank[0] == 7) ((playerRacer)(object)player.GetComponent(typeof(playerRacer))).endRace(0);
-                _.finishRace();
+                if (racerRank[0] == 7) ((playerRacer)player.GetComponent(typeof(playerRacer))).endRace(0);
+                finishRace();
             }
-            ((finishLineControl)(object)finishLineInst.GetComponent(typeof(finishLineControl))).racerFinished(finishRank);
+            ((finishLineControl)finishLineInst.GetComponent(typeof(finishLineControl))).racerFinished(finishRank);
         }
         return hiya;
     }
@@ -677,21 +666,21 @@ public class raceControl : MonoBehaviour
     public virtual void quitLevel()
     {
         racing = false;
-        for (int g = 0; g < (raceBar != null ? raceBar.Length : 0); g++) ((raceBarControl)(object)raceBar[g].GetComponent(typeof(raceBarControl))).kill();
-        if ((bool)timerHUD) ((raceTimerControl)(object)timerHUD.GetComponent(typeof(raceTimerControl))).kill();
-        ((virtualStickHandler)(object)GetComponent(typeof(virtualStickHandler))).kill();
+        for (int g = 0; g < (raceBar != null ? raceBar.Length : 0); g++) ((raceBarControl)raceBar[g].GetComponent(typeof(raceBarControl))).kill();
+        if ((bool)timerHUD) ((raceTimerControl)timerHUD.GetComponent(typeof(raceTimerControl))).kill();
+        ((virtualStickHandler)GetComponent(typeof(virtualStickHandler))).kill();
     }
 
     private void finishRace()
     {
-        ((musicControl)(object)main.GetComponent(typeof(musicControl))).setFadeRate(20);
-        ((musicControl)(object)main.GetComponent(typeof(musicControl))).playMusic(11);
-        ((levelControl)(object)GetComponent(typeof(levelControl))).arrowCycle(1, 0);
-        ((virtualStickHandler)(object)GetComponent(typeof(virtualStickHandler))).kill();
-        ((raceTimerControl)(object)timerHUD.GetComponent(typeof(raceTimerControl))).counting = false;
-        ((menuGameControl)(object)menuGame.GetComponent(typeof(menuGameControl))).kill();
-        ((playerControl)(object)player.GetComponent(typeof(playerControl))).setTrail(false);
-        ((swimSound)(object)GameObject.Find("bubbleTrail2").GetComponent(typeof(swimSound))).isOn = false;
+        ((musicControl)main.GetComponent(typeof(musicControl))).setFadeRate(20);
+        ((musicControl)main.GetComponent(typeof(musicControl))).playMusic(11);
+        ((levelControl)GetComponent(typeof(levelControl))).arrowCycle(1, 0);
+        ((virtualStickHandler)GetComponent(typeof(virtualStickHandler))).kill();
+        ((raceTimerControl)timerHUD.GetComponent(typeof(raceTimerControl))).counting = false;
+        ((menuGameControl)menuGame.GetComponent(typeof(menuGameControl))).kill();
+        ((playerControl)player.GetComponent(typeof(playerControl))).setTrail(false);
+        ((swimSound)GameObject.Find("bubbleTrail2").GetComponent(typeof(swimSound))).isOn = false;
         state = 10;
         stateCounter = 0;
     }
@@ -707,15 +696,15 @@ public class raceControl : MonoBehaviour
         if (l == lapTotal)
         {
             lapText = "FINAL LAP";
-            ((musicControl)(object)main.GetComponent(typeof(musicControl))).playFinalLap();
+            ((musicControl)main.GetComponent(typeof(musicControl))).playFinalLap();
         }
         if (l > lapTotal)
         {
             lapText = "FINISH!";
             textSize = 4.2f;
             textHeight = 0.75f;
-            ((raceTimerControl)(object)timerHUD.GetComponent(typeof(raceTimerControl))).counting = false;
+            ((raceTimerControl)timerHUD.GetComponent(typeof(raceTimerControl))).counting = false;
         }
-        ((levelControl)(object)GetComponent(typeof(levelControl))).createText(lapText, 0.5f, textHeight, 1, textSize, 60, "middle", 40, textColor, 0);
+        ((levelControl)GetComponent(typeof(levelControl))).createText(lapText, 0.5f, textHeight, 1, textSize, 60, "middle", 40, textColor, 0);
     }
 }
