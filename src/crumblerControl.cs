@@ -14,7 +14,7 @@ public class crumblerControl : MonoBehaviour {
 	public Texture twilightFlowerTex;
 	public Texture twilightGrassTex;
 	
-	private Transform obj1;
+	private Transform meshHolder;
 	
 	private bool flameGrow = true;
 	private float flameCounter = 1;
@@ -56,8 +56,7 @@ public class crumblerControl : MonoBehaviour {
 			if(type2 == 1) flower = (GameObject) Instantiate(flowerPink1Obj, posLocal, transform.rotation);
 			else flower = (GameObject) Instantiate(flowerPink2Obj, posLocal, transform.rotation);
 			
-			Transform flowerParent = flower.transform;
-			flowerParent.parent = transform;
+			flower.transform.parent = transform;
 			
 			flower.GetComponent<tileSetup>().canMerge = false;
 			
@@ -71,8 +70,7 @@ public class crumblerControl : MonoBehaviour {
 			Vector3 grassScaleNew = grass.transform.localScale;
 			grassScaleNew.x = grassScale;
 			grass.transform.localScale = grassScaleNew;
-			Transform grassParent = grass.transform;
-			grassParent.parent = flower.transform;
+			grass.transform.parent = flower.transform;
 			
 			grass.GetComponent<tileSetup>().canMerge = false;
 			
@@ -89,28 +87,25 @@ public class crumblerControl : MonoBehaviour {
 		}
 		
 		if(type == 1){
-			obj1 = transform.Find("MESH_jellyBlob");
+			meshHolder = transform.Find("MESH_jellyBlob");
 			
-			int a = 90;
 			Vector3 olt = transform.localEulerAngles;
-			olt.x = a;
+			olt.x = 90;
 			transform.localEulerAngles = olt;
 		}
 		
 		
-		if(type == 2) obj1 = transform.Find("MESH_candleFlame");
+		if(type == 2) meshHolder = transform.Find("MESH_candleFlame");
 		
 		if(type == 0 || type == 2){
 			if(flipRand == 2){
-				int a = 180;
 				Vector3 olt = transform.localEulerAngles;
-				olt.z = a;
+				olt.z = 180;
 				transform.localEulerAngles = olt;
 			}
 			
-			int b = 347;
 			Vector3 olt2 = transform.localEulerAngles;
-			olt2.x = b;
+			olt2.x = 347;
 			transform.localEulerAngles = olt2;
 			
 		}
@@ -160,47 +155,47 @@ public class crumblerControl : MonoBehaviour {
 		}
 		
 		
-		Vector3 oet;
+		Vector3 lookPos;
 		
-		float oxold;
-		float ozold;
+		float rollFromX;
+		float rollFromZ;
 		
 		if(type == 0 || type == 2){
-			oxold = transform.localEulerAngles.z - rigidbody.velocity.x*0.25f;
+			rollFromX = transform.localEulerAngles.z - rigidbody.velocity.x*0.25f;
 			Vector3 olt = transform.localEulerAngles;
-			olt.z = oxold;
+			olt.z = rollFromX;
 			transform.localEulerAngles = olt;
 			
-			ozold = transform.localEulerAngles.z + rigidbody.velocity.z*0.25f;
+			rollFromZ = transform.localEulerAngles.z + rigidbody.velocity.z*0.25f;
 			Vector3 olt2 = transform.localEulerAngles;
-			olt2.z = ozold;
+			olt2.z = rollFromZ;
 			transform.localEulerAngles = olt2;
 		}
 		
 		if(type == 0){
 		
-			oet = flower.transform.position;
-			oet.y = 25;
-			oet += transform.forward * 5;
+			lookPos = flower.transform.position;
+			lookPos.y = 25;
+			lookPos += transform.forward * 5;
 			
-			flower.transform.LookAt(oet);
+			flower.transform.LookAt(lookPos);
 			
-			float yold = flower.transform.localEulerAngles.z+180;
+			float flowerZ = flower.transform.localEulerAngles.z+180;
 			Vector3 flt = flower.transform.localEulerAngles;
-			flt.z = yold;
+			flt.z = flowerZ;
 			flower.transform.localEulerAngles = flt;
 		
 		}
 		
-		float xold;
+		float animSpeedTarget;
 		
 		if(type == 1 || type == 5){
 			
-			xold = (rigidbody.velocity.sqrMagnitude * 0.08f) + 0.31f;
-			if(xold > 1) xold = 1;
-			if(rigidbody.velocity.x < 0) xold *= -1;
+			animSpeedTarget = (rigidbody.velocity.sqrMagnitude * 0.08f) + 0.31f;
+			if(animSpeedTarget > 1) animSpeedTarget = 1;
+			if(rigidbody.velocity.x < 0) animSpeedTarget *= -1;
 			
-			animSpeed += (xold - animSpeed) * (2 * Time.deltaTime);
+			animSpeed += (animSpeedTarget - animSpeed) * (2 * Time.deltaTime);
 			
 			animation["idle"].speed = animSpeed;
 			
@@ -215,10 +210,9 @@ public class crumblerControl : MonoBehaviour {
 				if(flameCounter <= 0.85f) flameGrow = true;
 			}
 			
-			float zold = flameCounter;
-			Vector3 olt = obj1.transform.localScale;
-			olt.z = zold;
-			obj1.transform.localScale = olt;
+			Vector3 olt = meshHolder.transform.localScale;
+			olt.z = flameCounter;
+			meshHolder.transform.localScale = olt;
 		}
 	}
 	
@@ -239,7 +233,7 @@ public class crumblerControl : MonoBehaviour {
 				grass.renderer.enabled = false;
 			}
 			
-			if(type == 1 || type == 2 || type == 5) obj1.renderer.enabled = false;
+			if(type == 1 || type == 2 || type == 5) meshHolder.renderer.enabled = false;
 		}
 	}
 	
@@ -252,7 +246,7 @@ public class crumblerControl : MonoBehaviour {
 				grass.renderer.enabled = true;
 			}
 			
-			if(type == 1 || type == 2 || type == 5) obj1.renderer.enabled = true;
+			if(type == 1 || type == 2 || type == 5) meshHolder.renderer.enabled = true;
 
 			collider.isTrigger = false;
 			

@@ -127,43 +127,43 @@ public class deadEnemyControl : MonoBehaviour
 		
 	
 		// Spin when dead.
-		float yt = rigidbody.velocity.x;
-		float temp = rigidbody.velocity.sqrMagnitude;
+		float velocityX = rigidbody.velocity.x;
+		float spinSpeed = rigidbody.velocity.sqrMagnitude;
 		
-		if(!(temp <= 40))
+		if(!(spinSpeed <= 40))
 		{
-			temp = 40;
+			spinSpeed = 40;
 		}
 		
-		if(!(yt >= 0))
+		if(!(velocityX >= 0))
 		{
-			temp *=-1;
+			spinSpeed *=-1;
 		}
 		
 		
 		if(type == 0)
 		{
-			transform.Rotate(transform.up * (Time.deltaTime * temp * 10));
+			transform.Rotate(transform.up * (Time.deltaTime * spinSpeed * 10));
 		}
 		
 		if(type == 1)
 		{
-			transform.Rotate(transform.up * (Time.deltaTime * temp * -7));
+			transform.Rotate(transform.up * (Time.deltaTime * spinSpeed * -7));
 		}
 		
 		if(type == 2)
 		{
-			float temp2 = transform.eulerAngles.z + ((temp * Time.deltaTime) * 10);
+			float angleZ = transform.eulerAngles.z + ((spinSpeed * Time.deltaTime) * 10);
 			
 			Vector3 tempAngles = transform.eulerAngles;
-			tempAngles.z = temp2;
+			tempAngles.z = angleZ;
 			
 			transform.eulerAngles = tempAngles;
 		}
 		
 		if(type == 3)
 		{
-			transform.Rotate(transform.forward * (Time.deltaTime * temp * -9));
+			transform.Rotate(transform.forward * (Time.deltaTime * spinSpeed * -9));
 		}
 		
 		// -

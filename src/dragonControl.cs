@@ -153,9 +153,9 @@ this.transform.position = this.pos;
 if (this.stateCurrent == 3) {
 this.speed = this.speed + (Vector3.zero - this.speed) * (Time.deltaTime * 0.9f);
 if (this.fallSpeed < 7) this.fallSpeed = this.fallSpeed + 6 * Time.deltaTime;
-Vector3 fallSpeed = this.speed;
-fallSpeed.z = -this.fallSpeed;
-this.transform.position = this.transform.position + fallSpeed * Time.deltaTime;
+Vector3 fallVelocity = this.speed;
+fallVelocity.z = -this.fallSpeed;
+this.transform.position = this.transform.position + fallVelocity * Time.deltaTime;
 this.updateRot();
 if ((this.stateCounter >= 2 && this.screamCurrent < this.screamArray2.Length)) {
 this.screamCounter = this.screamCounter + Time.deltaTime * 15;

@@ -143,8 +143,7 @@ public class flyerControl : MonoBehaviour
 				if(shotCounter>=shotLimit)
 				{
 					Vector3 releasePoint = transform.position + (transform.forward * 0.8f);	// point just in front of the flyer
-					Quaternion temp000 = new Quaternion(0,0,0,0);
-					GameObject tempS = (GameObject) Object.Instantiate(hairBallObj,releasePoint,temp000);
+					GameObject tempS = (GameObject) Object.Instantiate(hairBallObj,releasePoint,new Quaternion(0,0,0,0));
 					// launch the ball
 					hairBallControl tempH = (hairBallControl)tempS.GetComponent(typeof(hairBallControl));
 					tempH.launch(transform.forward,shotForce,playerExists,0);
@@ -158,9 +157,8 @@ public class flyerControl : MonoBehaviour
 		// target rotation upon facing the player
 		float rotXFinal = dirX * -0.35f;
 		rotX += (rotXFinal - rotX) * (Time.deltaTime * 0.75f);
-		float rotX000 = rotX;
 		Quaternion temp = transform.rotation;
-		temp.x = rotX000;
+		temp.x = rotX;
 		transform.rotation = temp;
 	}
 	
@@ -207,18 +205,16 @@ public class flyerControl : MonoBehaviour
 		{
 			float rotYFinal = dirZ * 0.25f;
 			rotY += (rotYFinal - rotY) * (Time.deltaTime * 0.75f);
-			float rotY000 = rotY-rotZOffset;	// add on arbitrary negative value due to weird issue!!!!
 			Quaternion temp = transform.rotation;
-			temp.y = rotY000;
+			temp.y = rotY-rotZOffset;	// add on arbitrary negative value due to weird issue!!!!
 			transform.rotation = temp;
 		}
 		else
 		{
 			float rotXFinal = dirX * -0.5f;
 			rotX += (rotXFinal - rotX) * (Time.deltaTime * 0.75f);
-			float rotX000 = rotX;
 			Quaternion temp = transform.rotation;
-			temp.x = rotX000;
+			temp.x = rotX;
 			transform.rotation = temp;
 		}
 	}
@@ -245,9 +241,8 @@ public class flyerControl : MonoBehaviour
 			targetPos.x = posInitial.x + weaveOffset;
 			float rotXFinal = weaveDir * -0.5f;
 			rotX += (rotXFinal - rotX) * (Time.deltaTime * 0.75f);
-			float rotX000 = rotX;
 			Quaternion temp = transform.rotation;
-			temp.x = rotX000;
+			temp.x = rotX;
 			transform.rotation = temp;
 		}
 		else	// along z axis
@@ -255,9 +250,8 @@ public class flyerControl : MonoBehaviour
 			targetPos.z = posInitial.z + weaveOffset;
 			float rotYFinal = weaveDir * 0.25f;
 			rotY += (rotYFinal - rotY) * (Time.deltaTime * 0.75f);
-			float rotY000 = rotY-rotZOffset;	// add on arbitrary negative value due to weird issue!!!!
 			Quaternion temp = transform.rotation;
-			temp.y = rotY000;
+			temp.y = rotY-rotZOffset;	// add on arbitrary negative value due to weird issue!!!!
 			transform.rotation = temp;
 		}
 		

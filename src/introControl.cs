@@ -304,8 +304,7 @@ public class introControl : MonoBehaviour
 			.position, this.cam.transform.rotation);
 		if (snapToCam > 0)
 		{
-			Transform textTransform = textObj.transform;
-			textTransform.parent = this.cam.transform;
+			textObj.transform.parent = this.cam.transform;
 		}
 		(((textHolderControl)textObj.GetComponent(typeof(textHolderControl))))
 			.setText(txt, xx, zz, snapToCam, size, speed, align, lLimit, colour, 15);

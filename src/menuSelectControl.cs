@@ -51,13 +51,11 @@ public class menuSelectControl : MonoBehaviour
         {
             this.menuGame = GameObject.FindWithTag("menuItem");
         }
-        float mult = this.transform.position.x + 0.5f;
+        float newX = this.transform.position.x + 0.5f;
         {
             Vector3 pos = this.transform.position;
-            float another;
-            pos.x = another = mult;
-            Vector3 good;
-            this.transform.position = good = pos;
+            pos.x = newX;
+            this.transform.position = pos;
         }
     }
 
@@ -195,13 +193,10 @@ public class menuSelectControl : MonoBehaviour
                 }
             }
             this.transform.localScale = new Vector3(22, 8, 1) * this.scale;
-            float zoop = 1;
             {
                 Vector3 localScale = this.transform.localScale;
-                float tide;
-                localScale.z = tide = zoop;
-                Vector3 flow;
-                this.transform.localScale = flow = localScale;
+                localScale.z = 1;
+                this.transform.localScale = localScale;
             }
         }
     }
@@ -273,11 +268,9 @@ public class menuSelectControl : MonoBehaviour
         ((textHolderControl)newObj.GetComponent(typeof(textHolderControl))).setText(tStr, this.transform.position.x - 0.8f, this.transform.position.z + zMult, 0, xMult, 40, "middle", 0, "blue", 8);
         {
             float newY = this.transform.position.y - 2.3f;
-            Vector3 tasty = newObj.transform.position;
-            float chicken;
-            tasty.y = chicken = newY;
-            Vector3 recipe;
-            newObj.transform.position = recipe = tasty;
+            Vector3 pos = newObj.transform.position;
+            pos.y = newY;
+            newObj.transform.position = pos;
         }
         ((textHolderControl)newObj.GetComponent(typeof(textHolderControl))).canDestroy = true;
         ((textHolderControl)newObj.GetComponent(typeof(textHolderControl))).linkage = this.ID;
