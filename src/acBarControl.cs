@@ -8,13 +8,13 @@ public class acBarControl : MonoBehaviour {
 	private float scaleSpeed;
 	
 	public virtual void  Awake () {
-		transform.localEulerAngles = new Vector3((float)270, (float)0, (float)0);
+		transform.localEulerAngles = new Vector3(270, 0, 0);
 		scaleTarget = 3.625f;
-		transform.localScale = new Vector3((float)60, (float)0, (float)1);
+		transform.localScale = new Vector3(60, 0, 1);
 		
-		Vector3 tSet01 = transform.position;
-		tSet01.z = transform.position.z + 0.1f;;
-		transform.position = tSet01;
+		Vector3 temp = transform.position;
+		temp.z = transform.position.z + 0.1f;;
+		transform.position = temp;
 		
 		setScaleSpeed();
 	}
@@ -51,10 +51,9 @@ public class acBarControl : MonoBehaviour {
 			
 			}
 
-			float tSet02 = scale;
-			Vector3 tSet03 = transform.localScale;
-			tSet03.y = tSet02;
-			transform.localScale = tSet03;
+			Vector3 temp = transform.localScale;
+			temp.y = scale;
+			transform.localScale = temp;
 		}
 	}
 	

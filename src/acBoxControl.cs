@@ -116,10 +116,9 @@ public class acBoxControl : MonoBehaviour {
 			
 			transform.localScale = scaleDefault * scale;
 			
-			float tSet31 = 1.0f;
-			Vector3 tSet32 = transform.localScale;
-			tSet32.y = tSet31;
-			transform.localScale = tSet32;
+			Vector3 temp = transform.localScale;
+			temp.y = 1.0f;
+			transform.localScale = temp;
 		}
 		
 	}
@@ -142,23 +141,23 @@ public class acBoxControl : MonoBehaviour {
 		
 		//Overlay goal details
 		if ( com == 1 ) {
-			string[] removeArray = null;
-			removeArray = new string[count];
-			string[] removeArray2 = null;
-			removeArray2 = new string[count];
-			removeArray = new string[] {"FINISH THE TUTORIAL.", "EAT THE 1ST PIECE OF", "EAT THE 2ND PIECE OF", "EAT THE 3RD PIECE OF", "EAT THE FINAL PIECE OF", "DEFEAT THE", "BUY A HAT.", "BUY 5 HATS.", "BUY EVERY HAT.", "SCORE 100% ON", "SCORE 100% ON", "SCORE 100% ON", "AQUIRE A GOLDEN MEDAL", "AQUIRE A GOLDEN MEDAL", "AQUIRE A GOLDEN MEDAL", "FINISH 1ST ON A RACE.", "FINISH 1ST ON", "BEAT THE GOLDEN WORM", "FINISH 1ST ON A RACE", "PASS A CHECKPOINT WHILST", "GET INSIDE AN EXIT WHILST", "DEFEAT 10 BUMBLE-CATS", "FINISH STAGE 35 IN", "AQUIRE EVERY ACHIEVEMENT."};
-			removeArray2 = new string[] {string.Empty, "BUBBLE CAKE.", "BUBBLE CAKE.", "BUBBLE CAKE.", "BUBBLE CAKE.", "GOLDEN WORM.", string.Empty, string.Empty, string.Empty, "5 STAGES.", "15 STAGES.", "EVERY STAGE.", "ON 5 STAGES.", "ON 15 STAGES.", "ON EVERY STAGE.", string.Empty, "ALL 4 RACES.", "ON ALL 4 RACES.", "WITHOUT HITTING THE SIDES.", "FALLING TO YOUR DOOM.", "FALLING TO YOUR DOOM.", "WHILST FRENZIED.", "UNDER 25 SECONDS.", string.Empty};
+			string[] desArray = null;
+			desArray = new string[count];
+			string[] desArray2 = null;
+			desArray2 = new string[count];
+			desArray = new string[] {"FINISH THE TUTORIAL.", "EAT THE 1ST PIECE OF", "EAT THE 2ND PIECE OF", "EAT THE 3RD PIECE OF", "EAT THE FINAL PIECE OF", "DEFEAT THE", "BUY A HAT.", "BUY 5 HATS.", "BUY EVERY HAT.", "SCORE 100% ON", "SCORE 100% ON", "SCORE 100% ON", "AQUIRE A GOLDEN MEDAL", "AQUIRE A GOLDEN MEDAL", "AQUIRE A GOLDEN MEDAL", "FINISH 1ST ON A RACE.", "FINISH 1ST ON", "BEAT THE GOLDEN WORM", "FINISH 1ST ON A RACE", "PASS A CHECKPOINT WHILST", "GET INSIDE AN EXIT WHILST", "DEFEAT 10 BUMBLE-CATS", "FINISH STAGE 35 IN", "AQUIRE EVERY ACHIEVEMENT."};
+			desArray2 = new string[] {string.Empty, "BUBBLE CAKE.", "BUBBLE CAKE.", "BUBBLE CAKE.", "BUBBLE CAKE.", "GOLDEN WORM.", string.Empty, string.Empty, string.Empty, "5 STAGES.", "15 STAGES.", "EVERY STAGE.", "ON 5 STAGES.", "ON 15 STAGES.", "ON EVERY STAGE.", string.Empty, "ALL 4 RACES.", "ON ALL 4 RACES.", "WITHOUT HITTING THE SIDES.", "FALLING TO YOUR DOOM.", "FALLING TO YOUR DOOM.", "WHILST FRENZIED.", "UNDER 25 SECONDS.", string.Empty};
 
 			//Turn off
 			if ( GameObject.FindWithTag("Main").GetComponent<mainControl>().awards[id] == 0 ) {
-				transform.Find("ac box").renderer.material.SetColor("_EmisColor", new Color((float)1, 0.25f, 0.25f, (float)1));
-				acIcon.renderer.material.SetColor("_EmisColor", new Color((float)0, (float)0, (float)0, (float)1));
+				transform.Find("ac box").renderer.material.SetColor("_EmisColor", new Color(1, 0.25f, 0.25f, 1));
+				acIcon.renderer.material.SetColor("_EmisColor", new Color(0, 0, 0, 1));
 				
 				hasAward = false;
 			}
 
-			des1String = removeArray[id];
-			des2String = removeArray2[id];
+			des1String = desArray[id];
+			des2String = desArray2[id];
 			
 			//check specials
 			if ( id == 5 && main.GetComponent<mainControl>().progress < 3 ) {
@@ -189,7 +188,7 @@ public class acBoxControl : MonoBehaviour {
 		Vector2 renderOffset;
 		renderOffset = new Vector2();
 		renderOffset.x = (id % shiftCountY) * shiftMult.x;
-		renderOffset.y = ((int)(id / shiftCountY) * -shiftMult.y) - shiftMult.y;
+		renderOffset.y = ((id / shiftCountY) * -shiftMult.y) - shiftMult.y;
 
 		acIcon.renderer.material.SetTextureOffset("_MainTex", renderOffset);
 		

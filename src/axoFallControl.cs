@@ -184,8 +184,8 @@ public class axoFallControl : MonoBehaviour {
 				ppCounter = 0;
 
 				var q = new Quaternion(0, 0, 0, 0);
-				GameObject object2 = (GameObject)Instantiate(partyPopperObj, transform.position, q);
-				((partyPopperControl)object2.GetComponent(typeof(partyPopperControl))).setType(ppTotal);
+				GameObject partyPopper = (GameObject)Instantiate(partyPopperObj, transform.position, q);
+				((partyPopperControl)partyPopper.GetComponent(typeof(partyPopperControl))).setType(ppTotal);
 				ppTotal--;
 			}
 		}

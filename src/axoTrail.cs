@@ -20,8 +20,8 @@ public class axoTrail : MonoBehaviour
 
     public void Awake()
     {
-        shiftMultX = 1f / (float)rowX;
-        shiftMultY = 1f / (float)rowY;
+        shiftMultX = 1f / rowX;
+        shiftMultY = 1f / rowY;
         (GetComponent(typeof(TrailRenderer)) as TrailRenderer).material.SetTextureScale("_MainTex", new Vector2(-0.2f, 0.2f));
     }
 

@@ -52,7 +52,7 @@ public class camControl : MonoBehaviour
 
 	public void Start()
 	{			
-		int tempY = yOffset; Vector3 tempV = transform.position; float tempF; tempV.y = tempF = tempY; transform.position = tempV;
+		Vector3 tempV = transform.position; tempV.y = yOffset; transform.position = tempV;
 		posCurrent = transform.position;
 		posTarget = transform.position;
 		dirOffset = Vector3.zero;

@@ -46,7 +46,7 @@ public class coinControl : MonoBehaviour {
 		if (com == 2) {
 			Destroy(this.collider);
 			
-			((ParticleEmitter)((Component)twinkle).GetComponent(typeof(ParticleEmitter))).emit = false;
+			((ParticleEmitter)twinkle.GetComponent(typeof(ParticleEmitter))).emit = false;
 			scaleTarget = new Vector3(1f, 1f, 1f);
 			
 			rotPoint = transform.position;
@@ -73,7 +73,7 @@ public class coinControl : MonoBehaviour {
 		
 		if (com == 3) {
 			scaleTarget = new Vector3(2f, 2f, 2f);
-			((ParticleEmitter)((Component)twinkle).GetComponent(typeof(ParticleEmitter))).emit = false;
+			((ParticleEmitter)twinkle.GetComponent(typeof(ParticleEmitter))).emit = false;
 			Destroy(this.collider);
 			
 		}
@@ -153,7 +153,7 @@ public class coinControl : MonoBehaviour {
 	public void kill() {
 		if (!fading) {
 			fading = true;
-			((ParticleEmitter)((Component)twinkle).GetComponent(typeof(ParticleEmitter))).emit = false;
+			((ParticleEmitter)twinkle.GetComponent(typeof(ParticleEmitter))).emit = false;
 			scaleTarget = Vector3.zero;
 			if (this.collider) Destroy(this.collider);
 		}

@@ -58,8 +58,8 @@ if (this.ppTotal > 0) {
 this.ppCounter = this.ppCounter + Time.deltaTime * 25;
 if (this.ppCounter >= 12.5f) {
 this.ppCounter = 0;
-GameObject partyPopperObj = UnityEngine.Object.Instantiate(this.partyPopperObj, this.transform.position, this.transform.rotation) as GameObject;
-(partyPopperObj.GetComponent(typeof(partyPopperControl)) as partyPopperControl).setType(this.ppTotal);
+GameObject partyPopper = UnityEngine.Object.Instantiate(this.partyPopperObj, this.transform.position, this.transform.rotation) as GameObject;
+(partyPopper.GetComponent(typeof(partyPopperControl)) as partyPopperControl).setType(this.ppTotal);
 this.ppTotal--;
 }
 }
@@ -90,7 +90,7 @@ this.transform.localScale = new Vector3(this.scale, this.scaleInitial, this.scal
 }
 
 public virtual void vanish ()  {
-GameObject vanishSprayObj = UnityEngine.Object.Instantiate(this.vanishSprayObj, this.transform.position, this.transform.rotation) as GameObject;
+GameObject vanishSpray = UnityEngine.Object.Instantiate(this.vanishSprayObj, this.transform.position, this.transform.rotation) as GameObject;
 this.swirly.renderer.enabled = false;
 this.transform.Find("exitBubble/MESH_exitBubble").renderer.enabled = false;
 }

@@ -191,11 +191,11 @@ public class finalBossControl : MonoBehaviour {
 
 	public void greatWindCycle (int com) {
 		GameObject[] greatWinds = GameObject.FindGameObjectsWithTag ("greatWind");
-		foreach (GameObject ua in greatWinds) {
-			if (com == 0 && ua.GetComponent<greatWindControl>().dead == true)
-				Destroy (ua);
-			if (com == 1 && ua.GetComponent<greatWindControl>().dead == true)
-				Destroy (ua.collider);
+		foreach (GameObject greatWind in greatWinds) {
+			if (com == 0 && greatWind.GetComponent<greatWindControl>().dead == true)
+				Destroy (greatWind);
+			if (com == 1 && greatWind.GetComponent<greatWindControl>().dead == true)
+				Destroy (greatWind.collider);
 		}
 	}
 

@@ -28,8 +28,7 @@ public class frogControl : MonoBehaviour
 		flagTrail=transform.Find("frog/BONE tongue 1/BONE tongue 2/BONE tongue 3/BONE tongue 4/BONE tongue 5/flagTrail");
 		
 		
-		float x=-0.62f;
-		flagTrail.transform.localPosition=new Vector3((float)(x),(float)flagTrail.transform.localPosition.y,(float)flagTrail.transform.localPosition.z);
+		flagTrail.transform.localPosition=new Vector3(-0.62f,flagTrail.transform.localPosition.y,flagTrail.transform.localPosition.z);
 		flagTrail.renderer.enabled=false;
 		lControl=GameObject.FindWithTag("GameController");
 	}
@@ -63,12 +62,12 @@ public class frogControl : MonoBehaviour
 			flagTrail.renderer.enabled = true;
 			Vector3 cPoint = transform.position;
 			cPoint.y = 0;
-			cPoint.z = cPoint.z + (float)3.6;
+			cPoint.z = cPoint.z + 3.6f;
 			if (((levelControl)lControl.GetComponent(typeof(levelControl))).checkPointPassed(progress, cPoint)) {
 				((levelControl)lControl.GetComponent(typeof(levelControl))).textCycle(2);
-				((levelControl)lControl.GetComponent(typeof(levelControl))).createText("CHECK POINT", transform.position.x, transform.position.z + (float)2.65, 0, (float)2.2, 10, "middle", 0, "green", 6);
+				((levelControl)lControl.GetComponent(typeof(levelControl))).createText("CHECK POINT", transform.position.x, transform.position.z + 2.65f, 0, 2.2f, 10, "middle", 0, "green", 6);
 			}
-			animHolder.animation.CrossFade("leap", (float)0.25);
+			animHolder.animation.CrossFade("leap", 0.25f);
 			flagScrollSpeed=flagScrollSpeed*3.25f;
 			meshHolder.renderer.materials[0].mainTexture = bodyTex;
 			meshHolder.renderer.materials[1].mainTexture = flagTex;

@@ -20,7 +20,7 @@ public class godControl : MonoBehaviour
 	public virtual void  playEvent (int com)
 	{
 		if (com == 1) {
-			animHolder.animation.CrossFade("pose", (float)0.25);
+			animHolder.animation.CrossFade("pose", 0.25f);
 		}
 	}
 }

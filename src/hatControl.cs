@@ -104,7 +104,7 @@ public class hatControl : MonoBehaviour
 		if (animSpeedMult>0 && player!=null) {
 			if (player.rigidbody) {
 				float speed = player.rigidbody.velocity.sqrMagnitude * animSpeedMult + 0.65f;
-				if (sceneType == 11) speed *= (float)1.5;
+				if (sceneType == 11) speed *= 1.5f;
 				if (speed > 3)
 					speed = 3;
 				animation["idle"].speed = speed;

@@ -95,9 +95,8 @@ public class infoBoxControl : MonoBehaviour
 			}
 			transform.localScale = scaleDefault * scale;
 			
-			float z=1;
 			Vector3 newScale=transform.localScale;
-			newScale.z=z;
+			newScale.z=1;
 			transform.localScale=newScale;
 		}
 	}
@@ -124,21 +123,20 @@ public class infoBoxControl : MonoBehaviour
 	void createText (string tStr, int l, int lineTotal)
 	{
 		GameObject textHolder = (GameObject)Instantiate(textHolderObj,transform.position,new Quaternion(0,0,0,0));
-		float space = (float)0.825;
+		float space = 0.825f;
 		float newPos = 0;
 		if(lineTotal==1)newPos=transform.position.z;
 		if(lineTotal==2)newPos=transform.position.z+space*0.5f-l*space;
 		if(lineTotal==3)newPos=transform.position.z+space-l*space;
-		((textHolderControl)textHolder.GetComponent(typeof(textHolderControl))).setText(tStr, transform.position.x, newPos, 0, (float)2, 20, "middle", 0, "yellow", 8);
+		((textHolderControl)textHolder.GetComponent(typeof(textHolderControl))).setText(tStr, transform.position.x, newPos, 0, 2, 20, "middle", 0, "yellow", 8);
 		((textHolderControl)textHolder.GetComponent(typeof(textHolderControl))).canDestroy = true;
 		((textHolderControl)textHolder.GetComponent(typeof(textHolderControl))).linkage=ID;
 		
 		Transform nhot =  textHolder.transform;
 		nhot.parent = GameObject.FindWithTag("MainCamera").transform;
 		
-		float z=(float)3.85;
 		Vector3 localPos=textHolder.transform.localPosition;
-		localPos.z=z;
+		localPos.z=3.85f;
 		textHolder.transform.localPosition=localPos;
 		
 	}
@@ -156,8 +154,8 @@ public class infoBoxControl : MonoBehaviour
 	{
 		GameObject[] selects = null;
 		selects = GameObject.FindGameObjectsWithTag("menuSelect");
-		foreach (GameObject tHolder2a in selects) {
-			((menuSelectControl)tHolder2a.GetComponent(typeof(menuSelectControl))).activate(com);
+		foreach (GameObject menuSelect in selects) {
+			((menuSelectControl)menuSelect.GetComponent(typeof(menuSelectControl))).activate(com);
 		}
 	}
 	
@@ -166,10 +164,10 @@ public class infoBoxControl : MonoBehaviour
 	{
 		GameObject[] texts = null;
 		texts = GameObject.FindGameObjectsWithTag("text");
-		foreach (GameObject tHolder2a in texts) {
+		foreach (GameObject text in texts) {
 			if (com == 0)
-				if (((textHolderControl)tHolder2a.GetComponent(typeof(textHolderControl))).linkage == ID) {
-					((textHolderControl)tHolder2a.GetComponent(typeof(textHolderControl))).kill();
+				if (((textHolderControl)text.GetComponent(typeof(textHolderControl))).linkage == ID) {
+					((textHolderControl)text.GetComponent(typeof(textHolderControl))).kill();
 				}
 		}
 	}
@@ -199,7 +197,7 @@ public class infoBoxControl : MonoBehaviour
 			menuSelectCycle(0);
 			stateCurrent=1;
 			colourChange("activate");
-			scaleTarget = (float)1.14;
+			scaleTarget = 1.14f;
 			functional=false;
 			if (sceneType == 1)
 				((clickControl)lControl.GetComponent(typeof(clickControl))).alive = false;

@@ -8,15 +8,14 @@ public class introBeamControl : MonoBehaviour
 	
 	public virtual void  Awake ()
 	{
-		float newRotation=Mathf.Ceil((float)(UnityEngine.Random.value*360));
+		float newRotation=Mathf.Ceil(UnityEngine.Random.value*360);
 		Vector3 newAngles=transform.localEulerAngles;
 		newAngles.y=newRotation;
 		transform.localEulerAngles=newAngles;
-		float height=-30;
 		Vector3 newPos=transform.position;
-		newPos.y=height;
+		newPos.y=-30;
 		transform.position=newPos;
-		moveSpeed=Mathf.Ceil((float)(UnityEngine.Random.value*20))+10;
+		moveSpeed=Mathf.Ceil(UnityEngine.Random.value*20)+10;
 	}
 	
 	public virtual void  FixedUpdate ()
