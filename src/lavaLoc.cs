@@ -11,9 +11,8 @@ public class lavaLoc: MonoBehaviour {
 	
 
 			int current = 0;	
-			GameObject[] holes = null;
 			
-			holes = GameObject.FindGameObjectsWithTag("lavaBottom");
+			GameObject[] holes = GameObject.FindGameObjectsWithTag("lavaBottom");
 			
 			foreach(GameObject obj in holes) {
 			

@@ -19,20 +19,18 @@ public class livesControl : UnityEngine.MonoBehaviour
 
     public virtual void setType(int com)
     {
-        livesControl b = this;
         if (com == 0)
         {
             UnityEngine.GameObject game = UnityEngine.GameObject.FindWithTag("Main");
             this.scaleSpeed = 0.07f * ((mainControl) game.GetComponent(typeof (mainControl))).counterMult;
             float zoomMult = ((mainControl) game.GetComponent(typeof (mainControl))).zoomMult;
             float aspectMult = ((mainControl) game.GetComponent(typeof (mainControl))).aspectMult;
-            UnityEngine.Transform transform = this.transform;
-            transform.parent = UnityEngine.GameObject.FindWithTag("MainCamera").transform;
+            this.transform.parent = UnityEngine.GameObject.FindWithTag("MainCamera").transform;
             this.transform.localPosition = new UnityEngine.Vector3(1.2f * aspectMult * zoomMult, 5.425f * zoomMult, 3.75f);
             this.texScale = new UnityEngine.Vector2(1.0f, 1.0f);
             this.texScale.x = 0.5f;
             this.texScale.y = 0.33333333f;
-            b.updateScale();
+            this.updateScale();
         }
         if (com == 1)
         {
@@ -45,8 +43,8 @@ public class livesControl : UnityEngine.MonoBehaviour
     public virtual void updateLives(int l)
     {
         UnityEngine.Vector2 pos = new UnityEngine.Vector2();
-        pos.x = Mathf.Floor((float) (l % 2)) * this.texScale.x;
-        pos.y = (Mathf.Floor((float) (l / 2)) * -this.texScale.y) - this.texScale.y;
+        pos.x = Mathf.Floor(l % 2) * this.texScale.x;
+        pos.y = (Mathf.Floor(l / 2) * -this.texScale.y) - this.texScale.y;
         this.livesCounter.GetComponent<Renderer>().material.SetTextureOffset("_MainTex", pos);
     }
 
@@ -57,10 +55,9 @@ public class livesControl : UnityEngine.MonoBehaviour
 
     public virtual void Update()
     {
-        livesControl b = this;
         if ((this.scale != this.scaleTarget) && !this.isMenu)
         {
-            b.updateScale();
+            this.updateScale();
         }
     }
 

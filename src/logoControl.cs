@@ -28,7 +28,6 @@ public class logoControl : UnityEngine.MonoBehaviour
 
     public virtual void Awake()
     {
-        logoControl b = this;
         ((UnityEngine.ParticleEmitter) UnityEngine.GameObject.Find("fadeIn").GetComponent(typeof (UnityEngine.ParticleEmitter))).emit = true;
         this.cam = UnityEngine.GameObject.FindWithTag("MainCamera");
         this.logo = UnityEngine.GameObject.Find("MOD_oddityLogo");
@@ -42,12 +41,11 @@ public class logoControl : UnityEngine.MonoBehaviour
         this.bgColour2 = new UnityEngine.Vector3(0.71f, 0.95f, 1);
         this.bgColourTarget = this.bgColour1;
         this.bgColour = this.bgColourTarget;
-        b.updateColour();
+        this.updateColour();
     }
 
     public virtual void Update()
     {
-        logoControl b = this;
         this.camOffset += (this.camOffsetTarget - this.camOffset) * (UnityEngine.Time.deltaTime * 1.5f);
         this.camPosTarget = this.camMesh.transform.position + this.camOffset;
         this.cam.transform.position += (this.camPosTarget - this.cam.transform.position) * (UnityEngine.Time.deltaTime * 2.45f);
@@ -69,7 +67,7 @@ public class logoControl : UnityEngine.MonoBehaviour
         }
         else if (UnityEngine.Input.GetButton("Fire2"))
         {
-            b.fadeOut();
+            this.fadeOut();
         }
         if ((this.state == 0) && (this.lifeCounter >= 68))
         {
@@ -101,7 +99,7 @@ public class logoControl : UnityEngine.MonoBehaviour
         {
             this.state++;
             this.lifeCounter = 0;
-            b.fadeOut();
+            this.fadeOut();
         }
         if ((this.fadeState == 1) && (this.fadeCounter >= 28))
         {
@@ -109,7 +107,7 @@ public class logoControl : UnityEngine.MonoBehaviour
             ((mainControl) this.main.GetComponent(typeof (mainControl))).gotoScene = 2;
             UnityEngine.Application.LoadLevel("title");
         }
-        b.updateColour();
+        this.updateColour();
     }
 
     private void fadeOut()

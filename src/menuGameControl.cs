@@ -40,25 +40,16 @@ public class menuGameControl : MonoBehaviour
         this.menuImg = this.transform.Find("menuImg");
         this.transform.localEulerAngles = new Vector3(270, 180, 0);
         this.cam = GameObject.FindWithTag("MainCamera");
-        {
-            Transform tr = this.transform;
-            tr.parent = this.cam.transform;
-        }
-        float poop = 5.671f * aspect * zoom;
+        this.transform.parent = this.cam.transform;
         {
             Vector3 pos = this.transform.localPosition;
-            float jello;
-            pos.x = jello = poop;
-            Vector3 ty;
-            this.transform.localPosition = ty = pos;
+            pos.x = 5.671f * aspect * zoom;
+            this.transform.localPosition = pos;
         }
-        poop = 5.3f * zoom;
         {
             Vector3 pos = this.transform.localPosition;
-            float jello;
-            pos.y = jello = poop;
-            Vector3 ty;
-            this.transform.localPosition = ty = pos;
+            pos.y = 5.3f * zoom;
+            this.transform.localPosition = pos;
         }
         this.lControl = GameObject.FindWithTag("GameController");
         this.transform.localScale = Vector3.zero;
@@ -67,13 +58,10 @@ public class menuGameControl : MonoBehaviour
 
     public virtual void Update()
     {
-        float rad = this.menuImg.transform.localEulerAngles.z - 1.2f;
         {
             Vector3 angles = this.menuImg.transform.localEulerAngles;
-            float jello;
-            angles.z = jello = rad;
-            Vector3 ty;
-            this.menuImg.transform.localEulerAngles = ty = angles;
+            angles.z = this.menuImg.transform.localEulerAngles.z - 1.2f;
+            this.menuImg.transform.localEulerAngles = angles;
         }
         if (this.stateCurrent != 0)
         {

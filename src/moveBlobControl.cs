@@ -42,7 +42,7 @@ public class moveBlobControl : MonoBehaviour
         this.colourTarget = new Vector3(1, 1, 1);
         this.scale = new Vector3(0.1f, 0.1f, 1);
         this.scaleTarget = new Vector3(1.15f, 1.15f, 1);
-        ((Component)this.middleBlob).transform.localScale = this.scale;
+        this.middleBlob.transform.localScale = this.scale;
     }
 
     public virtual void Update()
@@ -80,32 +80,26 @@ public class moveBlobControl : MonoBehaviour
             }
         }
         this.scale += (this.scaleTarget - this.scale) * (Time.deltaTime * 6);
-        ((Component)this.middleBlob).transform.localScale = this.scale;
+        this.middleBlob.transform.localScale = this.scale;
         float extra = this.scaleCounter * 0.15f * (this.scale.x * 0.7f);
         {
-            float newX = ((Component)this.middleBlob).transform.localScale.x + extra;
-            Vector3 scaleX = ((Component)this.middleBlob).transform.localScale;
-            float assignedX;
-            scaleX.x = assignedX = newX;
-            Vector3 resultX;
-            ((Component)this.middleBlob).transform.localScale = resultX = scaleX;
+            float newX = this.middleBlob.transform.localScale.x + extra;
+            Vector3 scaleX = this.middleBlob.transform.localScale;
+            scaleX.x = newX;
+            this.middleBlob.transform.localScale = scaleX;
         }
         {
-            float newY = ((Component)this.middleBlob).transform.localScale.y + extra;
-            Vector3 scaleY = ((Component)this.middleBlob).transform.localScale;
-            float assignedY;
-            scaleY.y = assignedY = newY;
-            Vector3 resultY;
-            ((Component)this.middleBlob).transform.localScale = resultY = scaleY;
+            float newY = this.middleBlob.transform.localScale.y + extra;
+            Vector3 scaleY = this.middleBlob.transform.localScale;
+            scaleY.y = newY;
+            this.middleBlob.transform.localScale = scaleY;
         }
-        ((Component)this.middleBlob).transform.localScale = ((Component)this.middleBlob).transform.localScale * (1.45f * this.scaleMult * this.zoomGrow);
+        this.middleBlob.transform.localScale = this.middleBlob.transform.localScale * (1.45f * this.scaleMult * this.zoomGrow);
         {
             float newAngle = this.middleBlob.localEulerAngles.y - this.rotSpeed * Time.deltaTime;
             Vector3 angles = this.middleBlob.localEulerAngles;
-            float assignedAngle;
-            angles.y = assignedAngle = newAngle;
-            Vector3 resultAngles;
-            this.middleBlob.localEulerAngles = resultAngles = angles;
+            angles.y = newAngle;
+            this.middleBlob.localEulerAngles = angles;
         }
         this.updateColour();
         this.updateSize();
@@ -115,7 +109,7 @@ public class moveBlobControl : MonoBehaviour
     {
         this.stateCounter = 0;
         this.state = 1;
-        ((ParticleEmitter)((Component)this).GetComponent(typeof(ParticleEmitter))).emit = false;
+        ((ParticleEmitter)this.GetComponent(typeof(ParticleEmitter))).emit = false;
         this.scaleTarget = new Vector3(0.02f, 0, 1);
     }
 
@@ -141,7 +135,7 @@ public class moveBlobControl : MonoBehaviour
                     this.updateSize();
                 }
                 this.stateCounter = 0;
-                ((Component)this).transform.position = newPos;
+                this.transform.position = newPos;
                 this.posPrevious = newPos;
                 this.firstPlacement = false;
             }
@@ -170,16 +164,16 @@ public class moveBlobControl : MonoBehaviour
     {
         this.colour += (this.colourTarget - this.colour) * (Time.deltaTime * 5);
         Color finalColour = new Color(this.colour.x, this.colour.y, this.colour.z, 1);
-        ((Component)this).renderer.material.SetColor("_EmisColor", finalColour);
-        ((Component)this.middleBlob).renderer.material.SetColor("_EmisColor", finalColour);
+        this.renderer.material.SetColor("_EmisColor", finalColour);
+        this.middleBlob.renderer.material.SetColor("_EmisColor", finalColour);
     }
 
     void updateSize()
     {
         this.scaleMult += (this.scaleMultTarget - this.scaleMult) * (Time.deltaTime * 5.5f);
         float zoopSize = this.scaleMult * 1.9f * this.zoomGrow;
-        ((ParticleEmitter)((Component)this).GetComponent(typeof(ParticleEmitter))).minSize = zoopSize;
-        ((ParticleEmitter)((Component)this).GetComponent(typeof(ParticleEmitter))).maxSize = zoopSize;
+        ((ParticleEmitter)this.GetComponent(typeof(ParticleEmitter))).minSize = zoopSize;
+        ((ParticleEmitter)this.GetComponent(typeof(ParticleEmitter))).maxSize = zoopSize;
     }
 
     public virtual void Main()

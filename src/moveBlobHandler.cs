@@ -9,15 +9,13 @@ public class moveBlobHandler : MonoBehaviour
     // custom public functions
     public virtual void moveBlobCycle(int com, Vector3 clickPoint, float speedScale)
     {
-        GameObject[] moveBlobArray = null;
-        moveBlobArray = GameObject.FindGameObjectsWithTag("moveBlob");
+        GameObject[] moveBlobArray = GameObject.FindGameObjectsWithTag("moveBlob");
         bool makeNewMove = false;
         {
-            GameObject[] blobs = moveBlobArray;
             int index = 0;
-            for (; index < blobs.Length; index++)
+            for (; index < moveBlobArray.Length; index++)
             {
-                GameObject obj = blobs[index];
+                GameObject obj = moveBlobArray[index];
                 if (com == 0)
                 {
                     makeNewMove |= ((moveBlobControl)obj.GetComponent(typeof(moveBlobControl))).updatePos(clickPoint, speedScale);

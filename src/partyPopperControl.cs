@@ -4,9 +4,8 @@ public class partyPopperControl : MonoBehaviour{
     public GameObject[] strands;
     public GameObject ppStrandObj;
     public virtual void  Awake (){
-        float setY = 5.75f;
         Vector3 pos = transform.position;
-        pos.y = setY;
+        pos.y = 5.75f;
         transform.position = pos;
     }
     public virtual void  setType ( int  com  ){
@@ -29,8 +28,8 @@ public class partyPopperControl : MonoBehaviour{
         strands = new GameObject[totalStrands];
         for (int i = 0; i < totalStrands; i++){
             GameObject newStrand = (GameObject)Instantiate(ppStrandObj, transform.position, transform.rotation);
-            float maxStrand = i * 15 - 45;
-            newStrand.GetComponent<partyPopperStrand>().setType(maxStrand, upDownToggle);
+            float strandAngle = i * 15 - 45;
+            newStrand.GetComponent<partyPopperStrand>().setType(strandAngle, upDownToggle);
             strands[i] = newStrand;
             upDownToggle = !upDownToggle;
         }

@@ -31,8 +31,8 @@ public class partyPopperStrand : MonoBehaviour{
             sTrail.renderer.material.mainTexture = tex2;
         }
     }
-    public virtual void  setType ( float  strandTotal , bool  upDown  ){
-        float dirAdder = transform.localEulerAngles.y + strandTotal;
+    public virtual void  setType ( float  strandAngle , bool  upDown  ){
+        float dirAdder = transform.localEulerAngles.y + strandAngle;
         Vector3 angles = transform.localEulerAngles;
         angles.y = dirAdder;
         transform.localEulerAngles = angles;

@@ -21,11 +21,9 @@ public screenCoverControl () {
 }
   public void  Awake () {
 	shiftMult = 1f/rowSize;
-	Transform location;
 	
 	transform.position = new Vector3(transform.position.x, 12, transform.position.z);
-	location = transform;
-	location.parent = GameObject.FindWithTag("MainCamera").transform;
+	transform.parent = GameObject.FindWithTag("MainCamera").transform;
 	transform.localEulerAngles = Vector3.zero;
 }
 
@@ -93,8 +91,8 @@ public void kill () {
 void  drawFrame () {
 	Vector2 shiftVal; shiftVal = new Vector2();
 	
-	shiftVal.x = ((int)(frame%rowSize))*shiftMult;
-	shiftVal.y = ((int)(frame/rowSize))*-shiftMult;
+	shiftVal.x = (frame%rowSize)*shiftMult;
+	shiftVal.y = (frame/rowSize)*-shiftMult;
 	renderer.material.SetTextureOffset("_MainTex", shiftVal);
 }
 }

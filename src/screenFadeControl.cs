@@ -124,16 +124,16 @@ void  updateFace (bool initial) {
 	Vector2 scaleVal = new Vector2(faceScale, faceScale);
 	renderer.material.mainTextureScale = scaleVal;
 	
-	float offSetVal = (faceScale-1)*-0.5f;
-	Vector2 offsetVal = new Vector2(offSetVal, offSetVal);
+	float offset = (faceScale-1)*-0.5f;
+	Vector2 offsetVal = new Vector2(offset, offset);
 	renderer.material.SetTextureOffset("_MainTex", offsetVal);
 }	
 
 void  drawFrame () {
 	Vector2 shiftVal; shiftVal = new Vector2();
 	
-	shiftVal.x = ((int)(frame%rowSize))*shiftMult;
-	shiftVal.y = ((int)(frame/rowSize))*-shiftMult;
+	shiftVal.x = (frame%rowSize)*shiftMult;
+	shiftVal.y = (frame/rowSize)*-shiftMult;
 	
 	blackFade.renderer.material.SetTextureOffset("_MainTex", shiftVal);
 }

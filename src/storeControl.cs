@@ -28,8 +28,7 @@ public class storeControl : MonoBehaviour  {
 		store.transform.parent=transform;
 		if (type==0) {
 			( (jellyfishControl) store.GetComponent(typeof(jellyfishControl)) ).setType (0);
-			float z = 0.195f; 
-			Vector3 pos = store.transform.localPosition; pos.z=z; store.transform.localPosition=pos;
+			Vector3 pos = store.transform.localPosition; pos.z=0.195f; store.transform.localPosition=pos;
 		}
 		if (type==1) {
 			( (livesControl) store.GetComponent(typeof(livesControl)) ).setType (1);
@@ -41,13 +40,11 @@ public class storeControl : MonoBehaviour  {
 		if (type==3) {
 			( (arrowControl) store.GetComponent(typeof(arrowControl)) ).setType (4,100,1,true,arrowTex);
 			( (arrowControl) store.GetComponent(typeof(arrowControl)) ).setMenu ();
-			float z1 = 0.17f; 
-			Vector3 pos = store.transform.localPosition; pos.z=z1; store.transform.localPosition=pos;
+			Vector3 pos = store.transform.localPosition; pos.z=0.17f; store.transform.localPosition=pos;
 		}
 		if (type==4) {
 			( (axoFrenzyIconControl) store.GetComponent(typeof(axoFrenzyIconControl)) ).setType (0);
-			float z2 = 0.235f; 
-			Vector3 pos = store.transform.localPosition; pos.z=z2; store.transform.localPosition=pos;
+			Vector3 pos = store.transform.localPosition; pos.z=0.235f; store.transform.localPosition=pos;
 		}
 		if (type==5) {
 			( (flagControl) store.GetComponent(typeof(flagControl)) ).setType (0);

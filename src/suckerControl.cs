@@ -42,9 +42,9 @@ public class suckerControl : MonoBehaviour  {
 		suctionMesh = transform.Find ("suction/BONE suction 1");
 		suctionMesh.renderer.enabled=false; 
 
-		float a = 2.5f; 
-		suctionScaleMax = new Vector3(a , a,a);
-		suctionScaleMin= new Vector3(0 , a*1.15f,0);
+		float suctionSize = 2.5f; 
+		suctionScaleMax = new Vector3(suctionSize , suctionSize,suctionSize);
+		suctionScaleMin= new Vector3(0 , suctionSize*1.15f,0);
 		suctionScaleTarget=suctionScaleMin;
 		rotTarget = new Quaternion(0,0,0,0 );
 	}
@@ -121,8 +121,8 @@ public class suckerControl : MonoBehaviour  {
 
 		if (!sucking) {
 			if (suctionVisible) {
-				float a = suctionScaleMax.x*0.065f; 
-				if (suction.transform.localScale.x<a) {
+				float hideSize = suctionScaleMax.x*0.065f; 
+				if (suction.transform.localScale.x<hideSize) {
 					suctionMesh.renderer.enabled=false; 
 					suctionVisible=false; 
 				}

@@ -44,8 +44,7 @@ public class sunControl : MonoBehaviour  {
 			
 			GameObject beam = (GameObject)Instantiate (sunBeamObj,transform.position,transform.rotation);
 			
-			Transform beamHolder=beam.transform;
-			beamHolder.parent=transform;
+			beam.transform.parent=transform;
 					
 			beam.transform.localPosition=new Vector3(0,-0.6f,0);
 			float angle = i*45+22.5f;
@@ -94,10 +93,8 @@ public class sunControl : MonoBehaviour  {
 		(edgeScaleTarget-edgeHolder.transform.localScale)*
 		(Time.deltaTime*0.25f); 		
 		
-		float a = edgeHolder.transform.localEulerAngles.y+Time.deltaTime*10;
-		Vector3 rot = edgeHolder.transform.localEulerAngles; rot.y=a; edgeHolder.transform.localEulerAngles=rot;
-		a = sunMiddle.transform.localEulerAngles.y-Time.deltaTime*65;
-		rot = sunMiddle.transform.localEulerAngles; rot.y=a; sunMiddle.transform.localEulerAngles=rot;
+		Vector3 rot = edgeHolder.transform.localEulerAngles; rot.y=edgeHolder.transform.localEulerAngles.y+Time.deltaTime*10; edgeHolder.transform.localEulerAngles=rot;
+		rot = sunMiddle.transform.localEulerAngles; rot.y=sunMiddle.transform.localEulerAngles.y-Time.deltaTime*65; sunMiddle.transform.localEulerAngles=rot;
 		
 		if (beamsOn) {
 			beamScale+= 
@@ -120,8 +117,7 @@ public class sunControl : MonoBehaviour  {
 		for (int i=0;i<beams.Length;i++) {
 			
 			if (com==0) {
-				float a = beams[i].transform.localEulerAngles.y+Time.deltaTime*6;
-				Vector3 rot = beams[i].transform.localEulerAngles; rot.y=a; beams[i].transform.localEulerAngles=rot;
+				Vector3 rot = beams[i].transform.localEulerAngles; rot.y=beams[i].transform.localEulerAngles.y+Time.deltaTime*6; beams[i].transform.localEulerAngles=rot;
 				
 				beams[i].transform.localScale=beamScale;
 			}

@@ -34,8 +34,7 @@ public class textControl : MonoBehaviour  {
 	
 	public virtual void  Awake  (){
 		
-		int a = 270; 
-		Vector3 rot = transform.localEulerAngles; rot.x=a; transform.localEulerAngles=rot;
+		Vector3 rot = transform.localEulerAngles; rot.x=270; transform.localEulerAngles=rot;
 		transform.localScale=new Vector3(1.25f,0,1);
 		
 		targetScale=new Vector3(1,1,1); 
@@ -60,12 +59,9 @@ public class textControl : MonoBehaviour  {
 		}
 		
 		if (com==2) {
-			float a = 0; 
-			Vector3 rot = transform.localPosition; rot.y=a; transform.localPosition=rot;
-			a = transform.localPosition.x+xx; 
-			rot = transform.localPosition; rot.x=a; transform.localPosition=rot;
-			a = transform.localPosition.z-yy; 
-			rot = transform.localPosition; rot.z=a; transform.localPosition=rot;
+			Vector3 pos = transform.localPosition; pos.y=0; transform.localPosition=pos;
+			pos = transform.localPosition; pos.x=transform.localPosition.x+xx; transform.localPosition=pos;
+			pos = transform.localPosition; pos.z=transform.localPosition.z-yy; transform.localPosition=pos;
 			initialPos=transform.localPosition; 
 			targetPos=initialPos; 
 			
@@ -126,8 +122,7 @@ public class textControl : MonoBehaviour  {
 		if (frozen) {
 			transform.localScale=new Vector3(-1,1,1); 
 			if (circular) {
-				int a = -1; 
-				Vector3 rot = transform.localScale; rot.y=a; transform.localScale=rot;
+				Vector3 temp = transform.localScale; temp.y=-1; transform.localScale=temp;
 			}
 		}else {
 			scaleSpeed = 0.7f*counterMult; 
@@ -136,8 +131,7 @@ public class textControl : MonoBehaviour  {
 			
 			appearDelay =aDelay;
 			scaleMult=sc*0.25f; 
-			float a = transform.localEulerAngles.y+180; 
-			Vector3 rot = transform.localEulerAngles; rot.y=a; transform.localEulerAngles=rot;
+			Vector3 rot = transform.localEulerAngles; rot.y=transform.localEulerAngles.y+180; transform.localEulerAngles=rot;
 		}
 	}
 }

@@ -19,11 +19,10 @@ public class textHandler : MonoBehaviour  {
 
 	public virtual void  textCycle  ( int com  ){
 	
-		GameObject[] a = null;
-		a = GameObject.FindGameObjectsWithTag("text");
-		foreach (GameObject ua in a) {
+		GameObject[] texts = GameObject.FindGameObjectsWithTag("text");
+		foreach (GameObject text in texts) {
 			if (com==1) {
-				((  textHolderControl)(ua.GetComponent(typeof(textHolderControl))) ).kill ();
+				((  textHolderControl)(text.GetComponent(typeof(textHolderControl))) ).kill ();
 			}
 		}	
 	}
@@ -33,8 +32,7 @@ public class textHandler : MonoBehaviour  {
 		GameObject textBox = (GameObject)Instantiate (textHolderObj,cam.transform.position,cam.transform.rotation);
 
 		if (snapToCam > 0) {
-			Transform textBoxTransform=textBox.transform;
-			textBoxTransform.parent=cam.transform;
+			textBox.transform.parent=cam.transform;
 		}
 		( (textHolderControl) textBox.GetComponent(typeof(textHolderControl)) ).setText (txt,xx,zz,snapToCam,size,speed,align,lLimit,colour,extra);
 	}
