@@ -241,8 +241,7 @@ namespace UnityEngine
 			}
 			if (engine && value != null && value.GetType().IsGenericType)
 			{
-				var clone = Activator.CreateInstance(value.GetType(), value);
-				return clone;
+				return Activator.CreateInstance(value.GetType(), value);
 			}
 			return value;
 		}
