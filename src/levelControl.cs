@@ -1360,9 +1360,7 @@ public class levelControl : MonoBehaviour
         holder = (GameObject) Instantiate(textHolderObj, cam.transform.position, transform.rotation);
         if (snapToCam > 0)
         {
-            Transform tr;
-            tr = holder.transform;
-            tr.parent = cam.transform;
+            holder.transform.parent = cam.transform;
         }
         ((textHolderControl) holder.GetComponent(typeof(textHolderControl))).setText(txt, xx, zz, snapToCam, size, speed, align, lLimit, colour, extra);
         if (txt == "GO!")
@@ -1955,9 +1953,7 @@ public class levelControl : MonoBehaviour
         GameObject thisBox;
         thisBox = (GameObject) Instantiate(infoBoxObj, pos, transform.rotation);
         ((infoBoxControl) thisBox.GetComponent(typeof(infoBoxControl))).setType(line1, line2, line3, 0);
-        Transform tr;
-        tr = thisBox.transform;
-        tr.parent = cam.transform;
+        thisBox.transform.parent = cam.transform;
         infoBoxOn = true;
     }
     
